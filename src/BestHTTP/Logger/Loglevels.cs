@@ -1,0 +1,10 @@
+namespace BestHTTP.Logger
+{
+    /// <summary>
+    /// Backed by byte and ordered All 0, Information 1, Warning 2, Error 3, Exception 4, None 5.
+    /// </summary>
+    public enum Loglevels : byte
+    {
+        All = 0, Information, Warning, Error, Exception, None
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace BestHTTP.ServerSentEvents
+{
+    /// <summary>
+    /// Delegate for a general event.
+    /// </summary>
+    public delegate void OnGeneralEventDelegate(EventSource eventSource);
+}

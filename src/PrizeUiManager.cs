@@ -1,0 +1,393 @@
+using DG.Tweening;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PrizeUiManager : GameUiManger {
+    public PrizeUiManager() {
+    }
+
+    private void Awake() {
+        this.AwakeProc();
+    }
+
+    protected override void AwakeProc() {
+        UIBaseManager.UiInit(null, null);
+        this.gameSenceInitor = GameObject.Find("SenceInit").GetComponent<GameSenceInitor>();
+        this.isGameUiClick = false;
+        this.gameControl = this.gameSenceInitor.gameController.GetComponent<GameControl>();
+        this.sizeScreen.x = (float)Screen.width;
+        this.sizeScreen.y = (float)Screen.height;
+        this.passCount = 0;
+        // The mask starts fully transparent; DarkBackgroud and LightBackgroud change it later.
+        Color color = this.panelMask.color;
+        color.a = 0f;
+        this.panelMask.color = color;
+        this.cvsGame = GameObject.Find("cvsGame");
+        this.palPause = this.cvsGame.transform.Find("palPause").gameObject;
+        this.palFinish = this.cvsGame.transform.Find("palFinishBorder").gameObject;
+    }
+
+    private void Start() {
+        this.StartProc();
+    }
+
+    protected override void StartProc() {
+        // Saved so ResumeGame can return the pause panel to its starting height.
+        this.initPausePos = this.palPause.GetComponent<RectTransform>().localPosition;
+        this.LoadSelfHead();
+        this.LoadGameBorder();
+        GameSDKManager.s_instance.ShowBannerToTop(true);
+        this.isBeginRefreshTotalRank = false;
+    }
+
+    protected override void LoadGameBorder() {
+        this.LoadPrizeGameData();
+    }
+
+    private void LoadPrizeGameData() {
+        GameLevData gameLevData = GameDataManager.GetGameLevData();
+        Image component = this.btmGameData.transform.Find("imghead").GetComponent<Image>();
+        if (!GameConfig.isUseGoogleHead) {
+            UIBaseManager.RefreshHeadImage(component, HeadManager.selfHead);
+        }
+        else if (GameSDKManager.s_instance.GetGoogleLoginStatus()) {
+            UIBaseManager.RefreshGoogleHeadImage(component, TextrueIndex.selfHead);
+        }
+        this.ResetDistanceShow(gameLevData.distBridle);
+    }
+
+    private void Update() {
+        this.UpdateProc();
+    }
+
+    public override void ShowPassTarget(int index, int order = 0) {
+    }
+
+    public override void BackUiLayer() {
+        GameSDKManager.s_instance.HideBanner();
+        // Set before hiding so a pending ShowNativeAdvPause call does not bring the ad back after
+        // the player has left.
+        this.isCancleNative = true;
+        if (this.isShowNative) {
+            this.HideNativeAdv();
+        }
+        MusicManager.StopMusic();
+        MusicManager.PlayBGM(0);
+        this.gameControl.CheckHasAsync("cvsMainMenu");
+        UmengTrack.Track(UmengTrack.TRACK_ID.Level, 3, GameDataManager.GetGameLevData().umengID, string.Empty, 0f, 0f);
+        this.gameControl.setShootStatus(ShootStatus.gameOver);
+    }
+
+    public override void FinishPassTargetGame() {
+        this.DarkBackgroud(this.panelMask);
+        this.reflushFinishBoder();
+        this.btnPauseGame.gameObject.SetActive(false);
+        this.MoveToCenter(this.palFinish);
+        GameObject gameObject = this.palFinish.transform.Find("btnRestart").gameObject;
+        GameObject gameObject2 = this.palFinish.transform.Find("btnGotoLogo").gameObject;
+        Transform transform = this.cvsGame.transform.Find("palFinish").Find("btnGoShop");
+        if (transform != null) {
+            this.PlayShopScale();
+        }
+        gameObject.SetActive(true);
+        gameObject2.SetActive(true);
+        // Key 1 selects the pass interstitial; the half-second delay lets the finish panel start
+        // moving in first.
+        base.StartCoroutine(this.ShowInterstitialDelay(1));
+    }
+
+    private IEnumerator ShowInterstitialDelay(int key) {
+        yield return new WaitForSeconds(0.5f);
+        this.showInterstitial(key);
+        yield break;
+    }
+
+    protected override void showInterstitial(int key) {
+        // Interstitials appear only on release builds; any key other than 0 or 1 shows the fail
+        // interstitial.
+        if (GameConfig.platformType == PlatformType.andirodRelease || GameConfig.platformType == PlatformType.iosRelease) {
+            if (key == 0) {
+                GameSDKManager.s_instance.ShowPauseInterstitial();
+            }
+            else if (key == 1) {
+                GameSDKManager.s_instance.ShowPassInterstitial();
+            }
+            else {
+                GameSDKManager.s_instance.ShowFailInterstitial();
+            }
+        }
+    }
+
+    protected override void reflushFinishBoder() {
+        this.RefreshEquipPrize();
+        this.RefreshSmallPrize();
+        Text component = this.palFinish.transform.Find("txtDesc").GetComponent<Text>();
+        // A count of zero or less means nothing was opened this round.
+        if (PrizeDataManager.GetPrizeCount() <= 0) {
+            component.text = "The prize hasn't been opened yet.";
+        }
+        else {
+            component.text = "Your prizes include:";
+        }
+    }
+
+    private void RefreshEquipPrize() {
+        Transform transform = this.palFinish.transform.Find("palEquipPrize").transform;
+        GameObject gameObject = transform.transform.Find("equipShow").gameObject;
+        GameObject gameObject2 = transform.transform.Find("txtProm").gameObject;
+        PrizeInfo equipPrize = PrizeDataManager.GetEquipPrize();
+        if (equipPrize == null) {
+            gameObject2.SetActive(true);
+            gameObject.SetActive(false);
+        }
+        else {
+            gameObject2.SetActive(false);
+            gameObject.SetActive(true);
+            this.SetEquipPrizeInfo(gameObject, equipPrize);
+        }
+    }
+
+    private void SetEquipPrizeInfo(GameObject equipShow, PrizeInfo prizeInfo) {
+        EquipData equipData = EquipDataManager.GetEquipData(prizeInfo.id);
+        Image component = equipShow.transform.Find("prizeShow").Find("imgEquip").GetComponent<Image>();
+        UIBaseManager.RefreshPrizeImage(ref component, prizeInfo.awardType, prizeInfo.id);
+        Text component2 = equipShow.transform.Find("txtTitle").GetComponent<Text>();
+        if (prizeInfo.isNew) {
+            component2.text = "NEW EQUIPMENT!";
+        }
+        else {
+            component2.text = "BECOME STRONGER!";
+        }
+        // At most two property rows are filled (prop1, prop2); an equipment with fewer level
+        // entries fills only that many, and with none the loop is skipped.
+        int num = 2;
+        if (equipData.levelDataList.Count > num) {
+            num = 2;
+        }
+        else if (equipData.levelDataList.Count < num) {
+            num = equipData.levelDataList.Count;
+        }
+        // Row i reads the prize's old value from orcData1 for the first row and orcData2 for the
+        // second, so the new and old columns line up per property.
+        for (int i = 0; i < num; i++) {
+            float equipPropData = EquipDataManager.GetEquipPropData(equipData, (PropType)equipData.levelDataList[i].propType);
+            int num2 = i + 1;
+            string name = "prop" + num2;
+            Transform transform = equipShow.transform.Find("palProp").Find(name);
+            transform.gameObject.SetActive(true);
+            Image component3 = transform.GetComponent<Image>();
+            UIBaseManager.SetPropEffectSprite((PropType)equipData.levelDataList[i].propType, ref component3);
+            Text component4 = transform.Find("newData").GetComponent<Text>();
+            Text component5 = transform.Find("orcData").GetComponent<Text>();
+            component4.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, equipPropData);
+            if (num2 == 1) {
+                component5.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, prizeInfo.orcData1);
+            }
+            else {
+                component5.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, prizeInfo.orcData2);
+            }
+        }
+    }
+
+    private void RefreshSmallPrize() {
+        Transform transform = this.palFinish.transform.Find("palSmallPrize").transform;
+        PrizeInfo equipPrize = PrizeDataManager.GetEquipPrize();
+        for (int i = 0; i < PrizeDataManager.GetPrizeDataCount(); i++) {
+            PrizeInfo prize = PrizeDataManager.GetPrize(i);
+            if (prize != null) {
+                // Skips the equipment already shown in the large panel above. This reads
+                // equipPrize.id whenever an equipment prize is in the list, so it relies on
+                // GetEquipPrize returning non-null in that case.
+                if (prize.awardType != AwardType.equip || prize.id != equipPrize.id) {
+                    GameObject gameObject = ResourceManager.CreateUiObj("btmPrizeAward");
+                    gameObject.transform.SetParent(transform, false);
+                    GameObject gameObject2 = gameObject.transform.Find("prizeShow").gameObject;
+                    this.SetSmallPrizeInfo(gameObject2, prize);
+                }
+            }
+        }
+    }
+
+    public override void RefershExtralArrowBorder() {
+        Button component = this.palPayForMoreArrow.transform.Find("palButton").Find("btnAdv").GetComponent<Button>();
+        // A zero result hides the video option; any other value shows it and is later passed to
+        // ShowVideo.
+        int num = GameSDKManager.s_instance.CanShowVideo();
+        if (num != 0) {
+            component.gameObject.SetActive(true);
+        }
+        else {
+            component.gameObject.SetActive(false);
+        }
+    }
+
+    public override void ShowPrize(PrizeInfo prizeInfo) {
+        if (prizeInfo.awardType == AwardType.equip) {
+            GameObject gameObject = ResourceManager.CreateUiObj("palEquipPrize");
+            gameObject.transform.SetParent(this.cvsGame.transform, false);
+            gameObject.transform.localPosition = default(Vector3);
+            // Created at zero scale so the popup is invisible until ShowPrzieDelay scales it up to
+            // 1.
+            gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
+            this.SetEquipPrizeInfo(gameObject, prizeInfo);
+            base.StartCoroutine(this.ShowPrzieDelay(0f, gameObject.GetComponent<Image>()));
+        }
+        else {
+            GameObject gameObject2 = ResourceManager.CreateUiObj("btmPrizeAward");
+            gameObject2.transform.SetParent(this.cvsGame.transform, false);
+            gameObject2.transform.localPosition = default(Vector3);
+            gameObject2.transform.localScale = new Vector3(0f, 0f, 0f);
+            GameObject gameObject3 = gameObject2.transform.Find("prizeShow").gameObject;
+            this.SetSmallPrizeInfo(gameObject3, prizeInfo);
+            base.StartCoroutine(this.ShowPrzieDelay(0f, gameObject2.GetComponent<Image>()));
+        }
+    }
+
+    private IEnumerator ShowPrzieDelay(float delay, Image prizeShow) {
+        yield return new WaitForSeconds(delay);
+        base.StartCoroutine(MusicManager.PlaySoundWithEvent(0.2f, SoundEvent.classicCupAppear, -1));
+        // Scale-in and the 100-unit rise run together, then the popup holds for 2 seconds and
+        // fades out over 0.5 seconds.
+        Tween twScale = prizeShow.rectTransform.DOScale(1f, 0.3f);
+        Vector3 pos = prizeShow.transform.localPosition;
+        pos.y += 100f;
+        Tween twMoveUp = prizeShow.rectTransform.DOLocalMoveY(pos.y, 0.5f, false);
+        Color color = prizeShow.color;
+        color.a = 0f;
+        Tween twColor = prizeShow.DOColor(color, 0.5f);
+        Sequence sequence = DOTween.Sequence();
+        sequence.Append(twScale);
+        sequence.Join(twMoveUp);
+        sequence.AppendInterval(2f);
+        sequence.Append(twColor);
+        // The follow-up starts 2.5 seconds after the pop-in, the same time the sequence above
+        // reaches its fade (0.5 s move plus 2 s wait).
+        base.StartCoroutine(this.ShowCollectPrzieDelay(2.5f, prizeShow));
+        yield break;
+    }
+
+    private IEnumerator ShowCollectPrzieDelay(float delay, Image btmPrize) {
+        yield return new WaitForSeconds(delay);
+        // The target slot is chosen by the current prize count, so the count must already include
+        // this prize when the 2.5 second delay ends; a child named "offset" plus that count must
+        // exist under btmPrize.
+        string offsetName = "offset" + PrizeDataManager.GetPrizeCount();
+        Transform offset = this.btmGameData.transform.Find("btmPrize").Find(offsetName);
+        GameObject prizeShow = btmPrize.transform.Find("prizeShow").gameObject;
+        // The world position is saved before reparenting and restored after, so the icon starts
+        // where it was on screen and then tweens to the slot's local origin.
+        Vector3 pos = prizeShow.transform.position;
+        prizeShow.transform.SetParent(offset, false);
+        prizeShow.transform.position = pos;
+        pos = prizeShow.transform.localPosition;
+        pos.y += 50f;
+        Tween twMove1 = prizeShow.transform.DOLocalMove(new Vector3(0f, 0f, 0f), 0.8f, false);
+        Tween twScale = prizeShow.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 0.8f);
+        Sequence sequence = DOTween.Sequence();
+        sequence.Append(twMove1);
+        sequence.Join(twScale);
+        GameObject btmAward = offset.transform.Find("btmAward").gameObject;
+        base.StartCoroutine(UIBaseManager.ShowObjDelay(0.8f, btmAward));
+        base.StartCoroutine(MusicManager.PlaySoundWithEvent(0.8f, SoundEvent.collectACoin, -1));
+        // Only the emptied popup frame is destroyed; prizeShow was moved to the slot beforehand
+        // and survives.
+        UnityEngine.Object.Destroy(btmPrize.gameObject, 0.3f);
+        yield break;
+    }
+
+    public override void ClickBtnPayExtraArrow() {
+        MusicManager.PlaySoundWithEvent(SoundEvent.clickBtn, -1);
+        // The flag blocks repeated taps; UnLockGetExtralArrow clears it after 1.5 seconds whether
+        // the purchase succeeded or not.
+        if (this.isGetExtralArrow) {
+            return;
+        }
+        this.isGetExtralArrow = true;
+        base.StartCoroutine(this.UnLockGetExtralArrow(1.5f));
+        // Spends payForGiftGameOnce diamonds; when the balance is short nothing is granted and the
+        // diamond shop opens instead.
+        if (GameDataManager.ChangeDiamond(-GameConfig.payForGiftGameOnce, true)) {
+            ArrowCountManager component = this.gameUiShow.GetComponent<ArrowCountManager>();
+            // A paid revive always grants 3 arrows, while the video revive grants
+            // GameConfig.extralArrow.
+            component.arrowCount = 3;
+            this.HideReviveBorder();
+            this.gameControl.JudegeFinishOrGoNextRound();
+            this.RefreshArrowCountUi();
+            UmengTrack.Track(UmengTrack.TRACK_ID.UseProp, 1, "revive", string.Empty, 1f, 0f);
+        }
+        else {
+            this.topUi.ClickDiamondShop();
+        }
+    }
+
+    public override void ClickBtnAdvExtraArrow() {
+        MusicManager.PlaySoundWithEvent(SoundEvent.clickBtn, -1);
+        // isShowVideo is cleared only in ViewAdvForExtralArrow, so the button stays blocked until
+        // a video reward arrives.
+        if (this.isShowVideo) {
+            return;
+        }
+        this.isShowVideo = true;
+        int num = GameSDKManager.s_instance.CanShowVideo();
+        GameSDKManager.s_instance.ShowVideo(SDKEventType.viewAdvForDrawPrize, this, num);
+    }
+
+    public override void ViewAdvForExtralArrow() {
+        // Shares the isGetExtralArrow guard with the paid revive, so a reward within 1.5 seconds
+        // of another revive is ignored.
+        if (this.isGetExtralArrow) {
+            return;
+        }
+        this.isGetExtralArrow = true;
+        base.StartCoroutine(this.UnLockGetExtralArrow(1.5f));
+        ArrowCountManager component = this.gameUiShow.GetComponent<ArrowCountManager>();
+        component.arrowCount = GameConfig.extralArrow;
+        this.HideReviveBorder();
+        this.gameControl.JudegeFinishOrGoNextRound();
+        this.isShowVideo = false;
+        UmengTrack.Track(UmengTrack.TRACK_ID.UseProp, 1, "revive", string.Empty, 1f, 0f);
+        this.RefreshArrowCountUi();
+    }
+
+    protected override void ResumeGame() {
+        this.LightBackgroud(this.panelMask);
+        this.isCancleNative = true;
+        if (this.isShowNative) {
+            this.HideNativeAdv();
+            GameSDKManager.s_instance.ShowBannerToTop(true);
+        }
+        GameObject gameObject = this.cvsGame.transform.Find("palPause").gameObject;
+        this.gameControl.resumeStatus();
+        this.gameControl.targetsControl.ResumeTargetsMove();
+        this.btnPauseGame.gameObject.SetActive(true);
+        this.MoveToTop(gameObject, this.initPausePos.y);
+    }
+
+    public override void ClickBtnRestart() {
+        // Restarting costs the same diamond amount as a revive; prize and target data are reset
+        // only after payment succeeds, then the Loading scene is reloaded.
+        if (GameDataManager.ChangeDiamondOnline(-GameConfig.payForGiftGameOnce)) {
+            MusicManager.PlaySoundWithEvent(SoundEvent.clickBtn, -1);
+            GameLevTargetManager.ResetTargetData();
+            PrizeDataManager.ResetPrizeGameData();
+            SceneOperator.GotoScene("Loading");
+            return;
+        }
+        this.topUi.ClickDiamondShop();
+    }
+
+    public override void ShowNativeAdvPause() {
+        // The native ad is shown once per pause and only while still paused; isCancleNative is set
+        // on resume or leaving so a late call does nothing.
+        if (this.isShowNative || this.gameControl.getShootStatus() != ShootStatus.pause || this.isCancleNative) {
+            return;
+        }
+        this.isShowNative = true;
+        Image component = this.palPause.transform.Find("palNative").GetComponent<Image>();
+        UIBaseManager.ShowNativeAdv(component, this.cvsGame.GetComponent<Canvas>());
+    }
+}
