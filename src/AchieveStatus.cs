@@ -1,0 +1,8 @@
+//成就状态
+public enum AchieveStatus
+{
+    noUse,
+    notComplete,
+    completed,
+    received
+}

@@ -1,0 +1,9 @@
+//AI的行为
+public enum AiBehavior
+{
+    none,
+    normal,
+    winWithProvocation,
+    winWithProvocationAhead,
+    loseGiveUp
+}

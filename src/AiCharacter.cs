@@ -1,0 +1,7 @@
+//AI的性格
+public enum AiCharacter
+{
+    normal,
+    Publicity,
+    Conservative
+}

@@ -1,0 +1,7 @@
+//AI比赛的状态
+public enum AiMatchStatus
+{
+    normal,
+    drop,
+    quitEarly
+}

@@ -1,0 +1,13 @@
+//AI的情绪
+public enum AiMood
+{
+    none,
+    friendly,
+    publicity,
+    pround,
+    depressed,
+    anger,
+    fear,
+    boring,
+    but
+}

@@ -1,0 +1,8 @@
+//宾果格子的状态
+public enum BingoStatus
+{
+    none,
+    show,
+    hide,
+    ban
+}

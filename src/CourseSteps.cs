@@ -1,0 +1,20 @@
+//新手教程的步骤
+public enum CourseSteps
+{
+    over,
+    touchToDraw,
+    moveToAim,
+    releaseToShoot,
+    windShoot,
+    targetStep,
+    finish,
+    waitForAimStep,
+    waitForReleaseProm,
+    waitForReleaseShoot,
+    waitForWindPrompt,
+    waitForTargetStep,
+    waitForPropPromptStep,
+    waitForPropUseStep,
+    waitForLastShoot,
+    waitForFinish
+}

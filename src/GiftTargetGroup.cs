@@ -1,0 +1,83 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Gift-box table, the twin of BottleTargetGroup: each child of the group is a slot, giftsFlag
+/// holds the gift type in each slot, 0 when the slot is empty.
+/// </summary>
+public class GiftTargetGroup : BridleManager
+{
+    System.Collections.Generic.List<int> giftsFlag;
+
+    void Awake()
+    {
+        Init();
+    }
+
+    protected override void Init()
+    {
+        giftsFlag = new System.Collections.Generic.List<int>();
+        shooters = new System.Collections.ArrayList();
+        // As for the bottles, the group's parent object is the bridle frame.
+        bridleFrame = this.transform.parent.gameObject;
+
+        GameSenceInitor gameMgr = GameObject.Find("SenceInit").GetComponent<GameSenceInitor>();
+        gameController = gameMgr.gameController;
+        gameControl = gameController.GetComponent<GameControl>();
+        isVibrating = false;
+        hitCount = 0;
+    }
+
+    void Start()
+    {
+        SpecicalTargetData targetData = SpecicalTargetsData.GetSpecialData(TargetType.gift, GameDataManager.GetGameLevData().specId);
+        // The level's colour list gives the gift type of each slot in turn.
+        int slotCount = transform.childCount;
+        for (int n = 0; n < slotCount; n++)
+        {
+            giftsFlag.Add(0);
+            CreateAGift(n, (GiftTargetType)targetData.color[n % targetData.color.Count]);
+        }
+        SetPrize(GetGiftCountOnTheTable());
+    }
+
+    void CreateAGift(int pos, GiftTargetType type)
+    {
+        GameObject gift = SpecicalTargetsData.CreateNewGift(type);
+        if (gift != null)
+        {
+            gift.transform.SetParent(transform.GetChild(pos), false);
+            gift.transform.localPosition = new Vector3(0f, 0f, 0f);
+            giftsFlag[pos] = (int)type;
+        }
+    }
+
+    void SetPrize(int giftCount)
+    {
+        if (GameDataManager.gameMode == GameMode.drawPrize)
+        {
+            gameControl.gameDrawPrize.Init(giftCount, gameControl);
+        }
+    }
+
+    /// <summary>
+    /// Frees a slot whose gift was shot, as BottleTarget does on its group.
+    /// </summary>
+    public void RemoveGiftAtPos(int pos)
+    {
+        giftsFlag[pos] = 0;
+    }
+
+    public int GetGiftCountOnTheTable()
+    {
+        int count = 0;
+        for (int i = 0; i < giftsFlag.Count; i++)
+        {
+            if (giftsFlag[i] > 0)
+            {
+                count++;
+            }
+        }
+        return count;
+    }
+}
