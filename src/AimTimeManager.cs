@@ -19,7 +19,7 @@ public class AimTimeManager : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         // Guide and prize-draw modes leave the display untouched.
-        if (GameDataManager.gameMode == GameMode.guide || GameDataManager.gameMode == GameMode.drawPrize)
+        if (GameDataManager.gameMode == GameMode.course || GameDataManager.gameMode == GameMode.drawPrize)
         {
             return;
         }

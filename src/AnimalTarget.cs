@@ -16,7 +16,7 @@ public class AnimalTarget : MultiChildsTargets
    
     protected override void HighlightBridle(int ring, int targetIndex = 0)
     {
-        if (ring == 10 && ring == 15)
+        if (ring == 10 || ring == 15)
         {
             string hilightName = "highlight" + ring;
             GameObject hilighteObj = childTargets[targetIndex].transform.Find(hilightName).gameObject;

@@ -142,7 +142,7 @@ public class BattleFinishUi : ClassicFinishUi
 
 	protected override void ChangeAiTrophy ()
 	{
-		if(result == GameResult.success)
+		if(result == GameResult.win)
 		{
 			// A player win costs the opponent the stage's loseTrophy, floored at 0; a loss gives
 			// it winTrophy, capped at GetMultiMaxTrophy(). Other results leave it unchanged.

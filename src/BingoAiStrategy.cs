@@ -2621,7 +2621,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 	{
 		if (!RoundDataManager.IsPlayerOnTheOffensive())
 		{
-			if (RoundMatchBase.GetInstance().expectResult == RoundExpectResult.Win)
+			if (RoundMatchBase.GetInstance().expectResult == RoundExpectResult.smallWin)
 			{
 				return this.GeneralOneScoreForSmallWinOffensive();
 			}
@@ -2654,7 +2654,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else
 		{
-			if (RoundMatchBase.GetInstance().expectResult == RoundExpectResult.Win)
+			if (RoundMatchBase.GetInstance().expectResult == RoundExpectResult.smallWin)
 			{
 				return this.GeneralOneScoreForSamllWinDefensive();
 			}

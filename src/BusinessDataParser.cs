@@ -366,7 +366,7 @@ public class BusinessDataParser
         msgData.Add("country", new JSONData(CountryManager.selectIndex));
         msgData.Add("nickname", new JSONData(GameDataManager.GetPlayerName()));
         int type = 2;
-        if (GameConfig.platformType == PlatformType.android || GameConfig.platformType == PlatformType.andirodRelease)
+        if (GameConfig.platformType == PlatformType.andirodDebug || GameConfig.platformType == PlatformType.andirodRelease)
         {
             type = 1;
         }
@@ -845,7 +845,7 @@ public class BusinessDataParser
     {
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
-        isSaleFlags.Add("first", new JSONData((int)GameIapSaleStatus.owned));
+        isSaleFlags.Add("first", new JSONData((int)IapSaleStatus.saled));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -855,7 +855,7 @@ public class BusinessDataParser
     {
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
-        isSaleFlags.Add("rmadv", new JSONData((int)GameRmAdvStatus.open));
+        isSaleFlags.Add("rmadv", new JSONData(0));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -865,7 +865,7 @@ public class BusinessDataParser
     {
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
-        isSaleFlags.Add("stamina", new JSONData((int)GameIapSaleStatus.owned));
+        isSaleFlags.Add("stamina", new JSONData((int)IapSaleStatus.saled));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -875,7 +875,7 @@ public class BusinessDataParser
     {
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
-        isSaleFlags.Add("dblreward", new JSONData((int)GameIapSaleStatus.owned));
+        isSaleFlags.Add("dblreward", new JSONData((int)IapSaleStatus.saled));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -885,7 +885,7 @@ public class BusinessDataParser
     {
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
-        isSaleFlags.Add("headgift", new JSONData((int)GameIapSaleStatus.owned));
+        isSaleFlags.Add("headgift", new JSONData((int)IapSaleStatus.saled));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -895,7 +895,7 @@ public class BusinessDataParser
     {
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
-        isSaleFlags.Add("mepic", new JSONData((int)GameIapSaleStatus.owned));
+        isSaleFlags.Add("mepic", new JSONData((int)IapSaleStatus.saled));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -905,7 +905,7 @@ public class BusinessDataParser
     {
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
-        isSaleFlags.Add("tepic", new JSONData((int)GameIapSaleStatus.owned));
+        isSaleFlags.Add("tepic", new JSONData((int)IapSaleStatus.saled));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -917,7 +917,7 @@ public class BusinessDataParser
         JSONClass msgData = new JSONClass();
         JSONClass isSaleFlags = new JSONClass();
         string name = "stage" + stage;
-        isSaleFlags.Add(name, new JSONData((int)GameIapSaleStatus.owned));
+        isSaleFlags.Add(name, new JSONData((int)IapSaleStatus.saled));
         msgData.Add("iapRec", isSaleFlags);
         CustructIapBody(transData, msgData);
         return msgData;
@@ -947,7 +947,7 @@ public class BusinessDataParser
         {
             msgData.Add("hasPlatAcc", new JSONData(true));
             int type = 2;
-            if (GameConfig.platformType == PlatformType.android || GameConfig.platformType == PlatformType.andirodRelease)
+            if (GameConfig.platformType == PlatformType.andirodDebug || GameConfig.platformType == PlatformType.andirodRelease)
             {
                 type = 1;
             }
@@ -967,7 +967,7 @@ public class BusinessDataParser
         JSONClass msgData = new JSONClass();
         msgData.Add("account", new JSONData(NetManager.GetInstance().userAccount));
         int type = 2;
-        if (GameConfig.platformType == PlatformType.android || GameConfig.platformType == PlatformType.andirodRelease)
+        if (GameConfig.platformType == PlatformType.andirodDebug || GameConfig.platformType == PlatformType.andirodRelease)
         {
             type = 1;
         }
@@ -1339,7 +1339,7 @@ public class BusinessDataParser
             }
             else
             {
-                stages.Add((int)GameIapSaleStatus.unowned);
+                stages.Add((int)IapSaleStatus.waitSale);
             }
         }
         GameSDKManager.GetInstance().GetIapIns().SetMultiStageListStatus(stages);
@@ -1578,7 +1578,7 @@ public class BusinessDataParser
     {
         GameChestDataManager.GetInstance().ReceiveChestAward();
         GameDataManager.SetTrainChestOpen(GameDataManager.curTrainLevel);
-        DailyDataManager.AddCompPercetCount(TaskType.trainningChest);
+        DailyDataManager.AddCompPercetCount(TaskType.trainningChest, 1);
         GameChestDataManager.GetInstance().AddTrainChestCount();
         GameDataManager.SumbitTrainGGPScore();
     }

@@ -652,11 +652,11 @@ public class CameraManager : MonoBehaviour
         {
             CameraFollowArrowClassicProc();
         }
-        else if (GameDataManager.gameMode == GameMode.story || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize)
+        else if (GameDataManager.gameMode == GameMode.train || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize)
         {
             // In these modes a shot judged to hit the target also gets the perfect-shot framing,
             // not only a perfect result.
-            if (gameControl.IsLastArrowHitTarget() || gameControl.shootResult == ShootResultType.perfect)
+            if (gameControl.IsLastArrowHitTarget() || gameControl.shootResult == ShootResult.perfecet)
             {
                 CameraFollowPerfectArrow();
             }
@@ -667,7 +667,7 @@ public class CameraManager : MonoBehaviour
         }
         else if (GameDataManager.gameMode == GameMode.course)
         {
-            if (gameControl.shootResult == ShootResultType.perfect)
+            if (gameControl.shootResult == ShootResult.perfecet)
             {
                 CameraFollowPerfectArrow();
             }
@@ -958,7 +958,7 @@ public class CameraManager : MonoBehaviour
 
     void CameraFollowArrowClassicProc()
     {
-        if (gameControl.shootResult == ShootResultType.perfect)
+        if (gameControl.shootResult == ShootResult.perfecet)
         {
             CameraFollowPerfectArrow();
         }
@@ -1438,7 +1438,7 @@ public class CameraManager : MonoBehaviour
                     ((MissionController)gameControl).isCutDown = true;
                 }
             }
-            else if (GameDataManager.gameMode == GameMode.story)
+            else if (GameDataManager.gameMode == GameMode.train)
             {
                 if (GameDataManager.GetGameLevData().cutDownTime > 0)
                 {
@@ -1459,7 +1459,7 @@ public class CameraManager : MonoBehaviour
         {
             ShowClassicPalyerTurn();
         }
-        else if (GameDataManager.gameMode == GameMode.story || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize)
+        else if (GameDataManager.gameMode == GameMode.train || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize)
         {
             ShowSinglePalyerTurn();
         }

@@ -377,7 +377,7 @@ public class ChestAwardShow : BorderBase {
 	public void NetDoubleAwardCallback(NetAckData ackData)
 	{
 		UIBaseManager.OverNetWaiting ();
-		if (ackData.code == NetResponseCode.success) {
+		if (ackData.code == ServerRetCode.success) {
 			DoubleAwardAftrerVedio ();
 		} else {
 			DoubleFailedCallback ();

@@ -172,11 +172,11 @@ public class ChestContentView : BorderBase
 	///</summary>
 	public override void ClickBtnClose()
 	{
-		// Stops a double close. Nothing in the shown code resets acu.
-		if(acu)
+		// Stops a double close.
+		if(isBtnLocked)
 			return;
 
-		acu = true;
+		isBtnLocked = true;
 		MusicManager.PlaySoundWithEvent(SoundEvent.clickBtn);
 
 		Image imgChest = palTitle.Find("imgChest").GetComponent<Image>();

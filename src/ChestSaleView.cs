@@ -114,7 +114,7 @@ public class ChestSaleView : ChestContentView
 	{
 		UIBaseManager.OverNetWaiting();
 		UIBaseManager.PopRemoveABorder();
-		if(ackData.code == HttpCode.Normal)
+		if(ackData.code == ServerRetCode.success)
 		{
 			if(buyChestArgs != null)
 			buyChestArgs(this, new EventArgs());

@@ -97,7 +97,7 @@ public class ClassicControl : GameControl {
         }
         cameraManager.Init();
 
-        if (GameConfig.aimViewMode == TouchMode.gyro)
+        if (GameConfig.aimViewMode == 1)
             cameraManager.ResetShootCameraStartRatation(true);
         
     }
@@ -219,7 +219,7 @@ public class ClassicControl : GameControl {
             return;
         if (status == ShootStatus.idle)
             IdleProc();
-        else if (status == ShootStatus.showPlayerTurn)
+        else if (status == ShootStatus.showSence)
             ShowPlayerTurn();
         else if (status == ShootStatus.nextDrawPrepare)
             DrawPrepare();
@@ -287,7 +287,7 @@ public class ClassicControl : GameControl {
             isPlayHeartBeat = false;
         }
 
-        if (shootResult == ShootResult.perfectShoot)
+        if (shootResult == ShootResult.perfecet)
             shooterManager.arrow.transform.GetComponent<ArrowObj>().StartRotaion();
        
         // The face button stays hidden while the arrow flies. NextArrowPrapre shows it again.
@@ -1136,7 +1136,7 @@ public class ClassicControl : GameControl {
 
     override public void ShootingProc() {
         CheckArrowOutBridle();
-        if (shootResult == ShootResult.perfectShoot)
+        if (shootResult == ShootResult.perfecet)
             TimeScaleChange();
     }
 
@@ -1285,7 +1285,7 @@ public class ClassicControl : GameControl {
         ClassicDataManager.SetExtalDist(shooterManager.isSelf, dist);
         if (shooterManager.isSelf) {
             float curBridleDist = ClassicDataManager.GetCurRoundClassicData().distBridle;
-            ClassicDentargMatch.GetInstance().RecordEvaluate(precisionScore, environmentManager.windForce, curBridleDist);
+            ClassicDentargMatch.GetInstance().RecordEvaluate(precisionScore, environmentManager.windForce, curBridleDist, 0f);
         }
         ClassicUiManager classicUi = (ClassicUiManager)GetGameUi();
         classicUi.RecordScore(shooterManager.isSelf);
@@ -1437,7 +1437,7 @@ public class ClassicControl : GameControl {
     }
 
     override protected Vector3 AdjustPerfVelocity(Vector3 arrowVelocity) {
-        if (shootResult == ShootResult.perfectShoot) {
+        if (shootResult == ShootResult.perfecet) {
             float sourceTime = cameraManager.timeShooting;
             cameraManager.SetShootingTimeWhenPerfect();
             // Velocity is scaled by the ratio of the old to the new shooting time so the arrow

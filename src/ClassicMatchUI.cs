@@ -613,7 +613,7 @@ public class ClassicMatchUi : MonoBehaviour {
     /// and shows a robot.
     /// </summary>
     void MatchOnlineFinish(NetAckData netSeqData) {
-        if (netSeqData.code == ErrorCode.SUCCESS) {
+        if (netSeqData.code == ServerRetCode.success) {
             MatchOnlineSuccess();
         } else {
             Debug.Log("match failed!");

@@ -458,7 +458,7 @@ public class ClassicSleceUI : MonoBehaviour {
 	}
 
 	public virtual void ClickRankingsBegan() {
-		UIBaseManager.MakeBtnScale (btnRankings);
+		UIBaseManager.MakeBtnScale (btnRankings, true);
 	}
 
 	public virtual void ClickRankingsCancle() {

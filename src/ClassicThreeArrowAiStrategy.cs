@@ -57,7 +57,7 @@ public class ClassicThreeArrowAiStrategy : RoundAiStrategyBase
 			if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.Suppress) {
 				resultData.exactScore = UnityEngine.Random.Range(10.5f, 10.99f);
 			}
-			else if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.tie 
+			else if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.smallWin 
 				|| RoundMatchBase.GetInstance().expectResult == RoundExpectResult.turnedWin) {
 				resultData.exactScore = UnityEngine.Random.Range(10.3f, 10.95f);	
 			}
@@ -120,7 +120,7 @@ public class ClassicThreeArrowAiStrategy : RoundAiStrategyBase
 		// relative to selfScore plus expectScore; defensive targets one relative to selfScore
 		// alone.
 		if(RoundDataManager.IsPlayerOnTheOffensive() == false) {
-			if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.tie) {
+			if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.smallWin) {
 				return GeneralOneScoreForSmallWinOffensive();
 			}
 			else if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.Suppress) {
@@ -146,7 +146,7 @@ public class ClassicThreeArrowAiStrategy : RoundAiStrategyBase
 			return GeneralOneScoreForLastFaultOffensive();
 		}
 		else {
-			if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.tie) {
+			if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.smallWin) {
 				return GeneralOneScoreForSamllWinDefensive();
 			}
 			else if(RoundMatchBase.GetInstance().expectResult == RoundExpectResult.Suppress) {

@@ -90,30 +90,30 @@ public class ClassicUiManager : GameUiBaseManager
 
     protected void SetSelfTurnHead(Image imgHead, Image imgCountry)
     {
-        RefreshCountrySprite(CountryManager.selectIndex, ref imgCountry);
+        UIBaseManager.RefreshCountrySprite(CountryManager.selectIndex, ref imgCountry);
         if (!GameConfig.isUseGoogleHead)
         {
-            RefreshHeadImage(imgHead, HeadManager.selfHead);
+            UIBaseManager.RefreshHeadImage(imgHead, HeadManager.selfHead);
         }
         else {
             if (GameSDKManager.s_instance.GetGoogleLoginStatus()) {
-                RefreshGoogleHeadImage(imgHead, TextrueIndex.selfHead, GameSDKManager.s_instance.GetGameSelfInfo().headUri);
+                UIBaseManager.RefreshGoogleHeadImage(imgHead, TextrueIndex.selfHead, GameSDKManager.s_instance.GetGameSelfInfo().headUri, this);
             }
         }
     }
 
     protected void SetOppentTurnHead(Image imgHead, Image imgCountry)
     {
-        RefreshCountrySprite(RobotManager.curRobot.country, ref imgCountry);
+        UIBaseManager.RefreshCountrySprite(RobotManager.curRobot.country, ref imgCountry);
         if (!GameConfig.isUseGoogleHead)
         {
-            RefreshHeadImage(imgHead, RobotManager.curRobot.head);
+            UIBaseManager.RefreshHeadImage(imgHead, RobotManager.curRobot.head);
         }
         else {
             if (GameSDKManager.s_instance.GetGoogleLoginStatus() && GameSDKManager.s_instance.platformSdkFactory.isFindOpponent)
             {
                 // The opponent's profile head is taken from the first entry of the list.
-                RefreshGoogleHeadImage(imgHead, TextrueIndex.oppentHead, GameSDKManager.s_instance.GetGameLBList()[0].headUri);
+                UIBaseManager.RefreshGoogleHeadImage(imgHead, TextrueIndex.oppentHead, GameSDKManager.s_instance.GetGameLBList()[0].headUri, this);
             }
         }
     }
@@ -121,14 +121,14 @@ public class ClassicUiManager : GameUiBaseManager
     //刷新全部都显示
     protected void SetSelfNameAndHead(Text txtName, Image imgHead, Image imgSelfCountry)
     {
-        RefreshCountrySprite(CountryManager.selectIndex, ref imgSelfCountry);
+        UIBaseManager.RefreshCountrySprite(CountryManager.selectIndex, ref imgSelfCountry);
         if (!GameConfig.isUseGoogleHead)
         {
-            RefreshHeadImage(imgHead, HeadManager.selfHead);
+            UIBaseManager.RefreshHeadImage(imgHead, HeadManager.selfHead);
         }
         txtName.text = GameDataManager.GetPlayerName();
         if (GameSDKManager.s_instance.GetGoogleLoginStatus() && GameConfig.isUseGoogleHead) {
-            RefreshGoogleHeadImage(imgHead, TextrueIndex.selfHead, GameSDKManager.s_instance.GetGameSelfInfo().headUri);
+            UIBaseManager.RefreshGoogleHeadImage(imgHead, TextrueIndex.selfHead, GameSDKManager.s_instance.GetGameSelfInfo().headUri, this);
         }
 
 
@@ -137,11 +137,11 @@ public class ClassicUiManager : GameUiBaseManager
 
     protected virtual void SetOppentNameAndHead(Text txtName, Image imgHead, Image imgCountry)
     {
-        RefreshCountrySprite(RobotManager.curRobot.country, ref imgCountry);
+        UIBaseManager.RefreshCountrySprite(RobotManager.curRobot.country, ref imgCountry);
 
         if (!GameConfig.isUseGoogleHead)
         {
-            RefreshHeadImage(imgHead, RobotManager.curRobot.head);
+            UIBaseManager.RefreshHeadImage(imgHead, RobotManager.curRobot.head);
         }
 
         // The opponent name is the same in both branches; only the profile head load depends on
@@ -151,7 +151,7 @@ public class ClassicUiManager : GameUiBaseManager
             txtName.text = RobotManager.curRobot.name;
             if (GameConfig.isUseGoogleHead)
             {
-                RefreshGoogleHeadImage(imgHead, TextrueIndex.oppentHead, GameSDKManager.s_instance.GetGameLBList()[0].headUri);
+                UIBaseManager.RefreshGoogleHeadImage(imgHead, TextrueIndex.oppentHead, GameSDKManager.s_instance.GetGameLBList()[0].headUri, this);
             }
         }
         else {
@@ -162,7 +162,7 @@ public class ClassicUiManager : GameUiBaseManager
 
     protected override void AwakeProc()
     {
-        UiInit();
+        UIBaseManager.UiInit();
         isGameUiClick = false;
         // Needs an object named "SenceInit" in the scene; without it this line throws.
         gameSenceInitor = GameObject.Find("SenceInit").GetComponent<GameSenceInitor>();
@@ -177,7 +177,7 @@ public class ClassicUiManager : GameUiBaseManager
 
         imgCups = new List<Image>();
         cvsGame = GameObject.Find("cvsGame");
-        SetGameUi(cvsGame.GetComponent<Canvas>());
+        UIBaseManager.SetGameUi(cvsGame.GetComponent<Canvas>());
         palPause = cvsGame.transform.Find("palPause").gameObject;
     }
     //环数统计重置
@@ -865,7 +865,7 @@ public class ClassicUiManager : GameUiBaseManager
         imgCutDown.color = color;
         // time + 1 picks the sprite for the number being shown, so there must be cutdown_ sprites
         // for each value this reaches, including 0 on the last call.
-        string strtImageName = GetUiSpritePath("classic/cutdown_") + (time + 1);//cutdown path
+        string strtImageName = UIBaseManager.GetUiSpritePath("classic/cutdown_") + (time + 1);//cutdown path
 
         imgCutDown.overrideSprite = Resources.Load(strtImageName, typeof(Sprite)) as Sprite;
         Tween twScale = imgCutDown.rectTransform.DOScale(new Vector3(1, 1, 1), 0.5f)
@@ -887,7 +887,7 @@ public class ClassicUiManager : GameUiBaseManager
 
     public override void OverGame()
     {
-        PushUiName("cvsClassicFinish", false);
+        UIBaseManager.PushUiName("cvsClassicFinish", false);
     }
 
     protected override void pauseGame()
@@ -915,9 +915,9 @@ public class ClassicUiManager : GameUiBaseManager
         // current.
         NetManager.GetInstance().SendMsgToWs("uus", null, null, 30, 2);
         ClassicDentargMatch.GetInstance().BalanceEvaluateWhenExit();
-        PushUiName("cvsMainMenu", false);
-        PushUiName("cvsClassicSelect", false);
-        PushUiName("cvsClassicFinish", false);
+        UIBaseManager.PushUiName("cvsMainMenu", false);
+        UIBaseManager.PushUiName("cvsClassicSelect", false);
+        UIBaseManager.PushUiName("cvsClassicFinish", false);
         MusicManager.StopMusic();
         MusicManager.PlayBGM();
         UmengTrack.Track(UmengTrack.TRACK_ID.Level, 3,
@@ -959,7 +959,7 @@ public class ClassicUiManager : GameUiBaseManager
         seqScale.SetAutoKill();
         // The warning object is removed after 2 seconds, which is longer than its 0.6 seconds of
         // pulses plus the 1 second fade.
-        StartCoroutine(DestroyObjDelay(2, imgNotYourTurn.gameObject));
+        StartCoroutine(UIBaseManager.DestroyObjDelay(2, imgNotYourTurn.gameObject));
     }
 
     private IEnumerator HideNotYourTurnDelay(float delay)

@@ -80,7 +80,7 @@ public class CompareEquipBorder : BorderBase
 
         Transform hasSkillParent = imgBtm.transform.Find("hasSkill");
         Transform txtNoskill = imgBtm.transform.Find("txtNoskill");
-        if (equipData.chrct != EquipCharacter.NULL)
+        if (equipData.chrct != EquipCharacteristic.none)
         {
             hasSkillParent.gameObject.SetActive(true);
             txtNoskill.gameObject.SetActive(false);

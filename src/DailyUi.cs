@@ -474,7 +474,7 @@ public class DailyUi : MonoBehaviour
     {
         UIBaseManager.OverNetWaiting();
 
-        if (ackData.code == NetCode.success)
+        if (ackData.code == ServerRetCode.success)
         {
             // The bonus is marked as received only after the server confirms; on failure it stays
             // unclaimed, but isReceiveAll remains set.
@@ -504,7 +504,7 @@ public class DailyUi : MonoBehaviour
     {
         UIBaseManager.OverNetWaiting();
 
-        if (ackData.code == NetCode.success)
+        if (ackData.code == ServerRetCode.success)
         {
             // Marks the task received again after the server succeeds; curIndex must not have
             // changed while the request was waiting.

@@ -48,7 +48,7 @@ public class EnvironmentManager : MonoBehaviour
 
     public void ResetWindParam(int count = 0)
     {
-        if(GameDataManager.gameMode == GameMode.Casual || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize )
+        if(GameDataManager.gameMode == GameMode.train || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize )
         {
             GameLevData levData = GameDataManager.GetGameLevData();
             minWind = levData.minWind;
@@ -121,7 +121,7 @@ public class EnvironmentManager : MonoBehaviour
 
     protected EquipData GetBowData()
     {
-        if (GameDataManager.gameMode == GameMode.Casual)
+        if (GameDataManager.gameMode == GameMode.train)
         {
             return EquipDataManager.GetCurEquipData(EquipType.bow);
         }

@@ -1011,7 +1011,7 @@ public class EquipDataManager
 
     public static bool IsFreeUnlock(int equipId){
         EquipData tmpData = GetEquipData(equipId);
-        if (tmpData.unlockCond != EquipUnlockCond.Cond0)
+        if (tmpData.unlockCond != EquipUnlockCond.sale)
         {
             return true;
         }
@@ -1021,7 +1021,7 @@ public class EquipDataManager
     public static bool IsFreeTargetUnlock(int equipId)
     {
         EquipData tmpData = GetEquipData(equipId);
-        if (tmpData.unlockCond != EquipUnlockCond.Cond0 && tmpData.unlockCond != EquipUnlockCond.miniGame)
+        if (tmpData.unlockCond != EquipUnlockCond.sale && tmpData.unlockCond != EquipUnlockCond.miniGame)
         {
             return true;
         }
@@ -1378,7 +1378,7 @@ public class EquipDataManager
             return false;
         }
         EquipData data = GetEquipData(equipId);
-        if (data.unlockCond == EquipUnlockCond.Cond0)
+        if (data.unlockCond == EquipUnlockCond.sale)
         {
             return false;
         }

@@ -326,7 +326,7 @@ public class EquipPromBanner : MonoBehaviour
 		// next time the banner checks.
 		EquipDataManager.RemoveNewEquips(equipId);
 		GameObject uiBorderOut = UIBaseManager.PushANewBorder("EquipShop/CompareEquipBorder", null, BorderShowMode.scaleUp, null);
-		uiBorderOut.transform.GetComponent<CompareEquipBorder>().LoadEquipInfo(equipId);
+		uiBorderOut.transform.GetComponent<CompareEquipBorder>().LoadEquipInfo(equipId, null);
 		palNewEquipmentProm.gameObject.SetActive(false);
 	}
 
@@ -350,7 +350,7 @@ public class EquipPromBanner : MonoBehaviour
 		// before the selection view opens.
 		CheckHasEquipProm();
 		GameObject uiBorderOut = UIBaseManager.PushANewBorder("EquipShop/SelectEquipBorder", null, BorderShowMode.scaleUp, null);
-		uiBorderOut.transform.GetComponent<SelectEquipPush>().LoadEquipInfo(equipId);
+		uiBorderOut.transform.GetComponent<SelectEquipPush>().LoadEquipInfo(equipId, null);
 		palEquipmentUpgradeProm.gameObject.SetActive(false);
 	}
 }

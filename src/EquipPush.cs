@@ -54,7 +54,7 @@ public class EquipPush : MonoBehaviour
 
         if (this.txtCharacteristic != null)
         {
-            if (this.equipData.chrct != EquipCharacter.NULL)
+            if (this.equipData.chrct != EquipCharacteristic.none)
             {
                 this.txtCharacteristic.gameObject.SetActive(true);
                 this.txtCharacteristic.text = DescManager.GetInstance().GetChrctDesc(this.equipData);

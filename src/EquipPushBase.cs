@@ -32,7 +32,7 @@ public class EquipPushBase: BorderBase
         Transform noSkill = btmSkill.transform.Find("txtNoskill");
         // EquipSkillEnd marks an item with no skill; only then is the "no skill" label shown
         // instead of the skill panel.
-        if (equipData.chrct != EquipSkill.EquipSkillEnd)
+        if (equipData.chrct != EquipCharacteristic.none)
         {
             innerSkill.gameObject.SetActive(true);
             noSkill.gameObject.SetActive(false);
@@ -83,7 +83,7 @@ public class EquipPushBase: BorderBase
             int propType = equipData.levelDataList[i].propType;
             // This stat gets no row, but i still advances, so the percent lookups below stay keyed
             // to the list index, not the row count.
-            if(propType == (int)PropType.prop_wench_kill)
+            if(propType == (int)PropType.skill)
             {
                 continue;
             }
@@ -226,7 +226,7 @@ public class EquipPushBase: BorderBase
             //play light effect
             SpriteAnimation anim = levParent.Find("imgEffect").GetComponent<SpriteAnimation>();
             // Starts the looping light effect at 15 frames per second.
-            anim.InitSpriteFrame(SpriteFrameManager.advSpriteFrame, true, 15.0f);
+            anim.InitSpriteFrame(SpriteFrameManager.advSpriteFrame, true, 15);
             anim.play();
         }
     }

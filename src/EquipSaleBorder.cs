@@ -174,7 +174,7 @@ public class EquipSaleBorder : EquipPushBase
     private void NetBuyCallback(NetAckData ackData)
     {
         UIBaseManager.OverNetWaiting();
-        if (ackData.code == PROTO_CODE.CSS_SUCCESS)
+        if (ackData.code == ServerRetCode.success)
         {
             ShowBuySuccessfull();
         }
@@ -273,6 +273,6 @@ public class EquipSaleBorder : EquipPushBase
         GameObject compareObj = UIBaseManager.PushANewBorder("EquipShop/CompareEquipBorder",
            null, BorderShowMode.scaleUp);
         CompareEquipBorder compareEquip = compareObj.transform.GetComponent<CompareEquipBorder>();
-        compareEquip.LoadEquipInfo(equipData.id);
+        compareEquip.LoadEquipInfo(equipData.id, null);
     }
 }

@@ -157,7 +157,7 @@ public class EquipShopUiManager : MonoBehaviour
         txtName.text = equipData.name;
 
         //set desc
-        if (equipData.chrct != EquipChrct.normal)
+        if (equipData.chrct != EquipCharacteristic.none)
         {
             txtCharacteristic.gameObject.SetActive(true);
             txtCharacteristic.text = DescManager.GetInstance().GetChrctDesc(equipData);
@@ -300,7 +300,7 @@ public class EquipShopUiManager : MonoBehaviour
         txtOriPrice.SetActive(false);
 
         string strIconPath = UIBaseManager.GetUiSpritePath("public/");
-        if (equipData.currency == EquipCurrency.gold)
+        if (equipData.currency == CurrencyType.gold)
         {
             strIconPath += "ne_jb_2";
         }
@@ -359,7 +359,7 @@ public class EquipShopUiManager : MonoBehaviour
             string strPath = UIBaseManager.GetUiSpritePath("public/shop_g_11");
             btnBuy.GetComponent<Image>().overrideSprite = Resources.Load(strPath, typeof(Sprite)) as Sprite;
             
-            if (equipData.currency == EquipCurrency.gold)
+            if (equipData.currency == CurrencyType.gold)
             {
                 // If the player can't afford it, the button is turned off and gets a grey sprite,
                 // so the buy branch in BuyEquip only runs through other paths.
@@ -451,7 +451,7 @@ public class EquipShopUiManager : MonoBehaviour
 
         bool isSucess = false;
         // check gold or diamond
-        if (equipData.currency == EquipCurrency.gold)
+        if (equipData.currency == CurrencyType.gold)
         {            
             isSucess = GameDataManager.ChangeGoldOnline(-equipData.price);
         }
@@ -465,7 +465,7 @@ public class EquipShopUiManager : MonoBehaviour
             ObainNewEquip();      
             
             // Only the counter for the currency spent is refreshed.
-            if(equipData.currency == EquipCurrency.gold )
+            if(equipData.currency == CurrencyType.gold )
                 palTop.GetComponent<TopUiManager>().ReflushGold();
             else
                 palTop.GetComponent<TopUiManager>().ReflushDiamond();
@@ -475,7 +475,7 @@ public class EquipShopUiManager : MonoBehaviour
             UIBaseManager.PushNewBorder("palCompleteSuccess", cvsUi.transform, BorderShowMode.scaleUp);
         }else
         {
-            if( equipData.currency == EquipCurrency.gold )
+            if( equipData.currency == CurrencyType.gold )
                 topUiManager.ClickCoinShop();
             else
                 topUiManager.ClickDiamondShop();
@@ -636,7 +636,7 @@ public class EquipShopUiManager : MonoBehaviour
 
         Image imgGole = equipItem.transform.Find("imgGole").GetComponent<Image>();
         string strIconPath = UIBaseManager.GetUiSpritePath("public/");
-        if (equipData.currency == EquipCurrency.gold)
+        if (equipData.currency == CurrencyType.gold)
         {
             strIconPath += "ne_jb_1";
         }

@@ -44,7 +44,7 @@ public class EquipUpgradeBorder : BorderBase
     {
         Transform innerSkill = btmSkill.transform.Find("hasSkill");
         Transform noSkill = btmSkill.transform.Find("txtNoskill");
-        if (equipData.chrct != EquipSkill.EquipSkillEnd)
+        if (equipData.chrct != EquipCharacteristic.none)
         {
             innerSkill.gameObject.SetActive(true);
             noSkill.gameObject.SetActive(false);
@@ -76,7 +76,7 @@ public class EquipUpgradeBorder : BorderBase
         for (int i = 0; i < equipData.levelDataList.Count; ++i)
         {
             int propType = equipData.levelDataList[i].propType;
-            if (propType == (int)PropType.prop_wench_kill)
+            if (propType == (int)PropType.skill)
             {
                 continue;
             }

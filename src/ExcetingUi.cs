@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 
 /// <summary>
 /// Drives the burst meter: each scored shot fills a pending bar, a full bar switches into burst

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 
 /// <summary>
 /// Popup shown after a lost match. It offers to try a piece of equipment for gems or by watching a

@@ -49,7 +49,7 @@ public class FailedEquipPushBorder : BorderBase {
         Transform skillParent = btmSkill.transform.Find("hasSkill");
         Transform noSkillParent = btmSkill.transform.Find("txtNoskill");
         //有技能
-        if (equipData.chrct != GameConst.Characteristic.none)
+        if (equipData.chrct != EquipCharacteristic.none)
         {
             skillParent.gameObject.SetActive(true);
             noSkillParent.gameObject.SetActive(false);

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EventHandle;
 
 /// <summary>
 /// Popup for one free chest slot; Init must run before any button handler, since they all read

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EventHandle;
 
 /// <summary>
 /// Button on one free-slot chest; Init must be called with the slot index and owner before clicks

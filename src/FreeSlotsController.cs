@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using EventHandle;
 
 /// <summary>
 /// Drives the four free chest slots; every loop assumes this object has exactly four children, each
@@ -12,6 +11,7 @@ using EventHandle;
 /// </summary>
 public class FreeSlotsController : MonoBehaviour
 {
+	public const int FREE_ZERO_SLOT = 0;
 	private int slotCount;
 	public TopUiManager topUi;
 

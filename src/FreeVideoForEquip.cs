@@ -13,7 +13,7 @@ public class FreeVideoForEquip : FreeWayForEquip
 		txtDesc.text = EquipDataManager.GetDescForUnlock (equipData, false);
 
 		int isCanVedio = GameSDKManager.s_instance.CanShowVideo ();
-		if(isCanVedio != (int)SDKVideoStatus.notConfig)
+		if(isCanVedio != (int)VideoType.NULL_VIDEO)
 		{
 			btnPlayGame1.gameObject.SetActive (true);
 		}

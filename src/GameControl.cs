@@ -972,7 +972,7 @@ public class GameControl : MonoBehaviour
             || ChallengeDataManager.curIndex >= (ChallengeDataManager.GetRoundDataCount() - 1))
         {
             ChallengeDataManager.CheckBreakRecord();
-            GameSDKManager.s_instance.SumbitScoreToLB(RingsManager.totalScore);
+            GameSDKManager.s_instance.SumbitScoreToLB(RingsManager.totalScore, 0);
 
 
             aiManager.ContinueAiPlay();
@@ -1030,7 +1030,7 @@ public class GameControl : MonoBehaviour
         int curStar = GameLevTargetManager.GetFinishStar(true);
         GameLevTargetManager.starCount = curStar;
         //结算完成任务获得的奖励
-        GameLevTargetManager.BalanceAwardWhenFinish();
+        GameLevTargetManager.BalanceAwardWhenFinish(true);
         // Stars are only ever raised, never lowered, and the three-star unlock runs only when the
         // record improves.
         if (curStar > curHisStar)
@@ -1081,7 +1081,7 @@ public class GameControl : MonoBehaviour
         //只清除训练venison的，以防结算地方部分时断网作弊
         GameDataManager.AddTrainVersion();
         // Offline data is sent only after gold, experience and the version change are all applied.
-        NetManager.GetInstance().SendOfflineDataToWs("utr");
+        NetManager.GetInstance().SendOfflineDataToWs("utr", null, null, 30f);
     }
 
     protected virtual void OverGameDelay()

@@ -45,6 +45,7 @@ public class GameCourseManager : MonoBehaviour {
 	{
 		senceInitor = GameObject.Find("SenceInit").transform.GetComponent<GameSenceInitor>();
 		gameControl = senceInitor.gameController.GetComponent<GameControl>();
+		courseData = GameCourseDataManager.curCourseData;
 
 		txtCoursePrompt = palCoursePrompt.transform.Find("txtCoursePrompt").GetComponent<Text>();
 		palCoursePrompt.gameObject.SetActive(false);

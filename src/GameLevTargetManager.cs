@@ -474,7 +474,7 @@ public class GameLevTargetManager
 				// Training awards depend on starCount, which this class only resets to zero, so it
 				// must be set before calling.
 				if (isSuccess) {
-						if (GameDataManager.gameMode == eGameMode.Train) {
+						if (GameDataManager.gameMode == GameMode.train) {
 								//教学奖励
 								award = GameDataManager.GetTrainStageAward (GameDataManager.curTrainLevel,starCount);
 						} else {

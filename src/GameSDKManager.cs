@@ -523,7 +523,7 @@ public  class GameSDKManager : MonoBehaviour
 		{
 			return platformSdkFactory.GetSdkEventType();
 		}
-		public void UmengTrack(UmengTrack.TRACK_ID id,int para1,string spara1,string spara2,float fpara1,float fpara2)
+		public void UmengTrack(UmengTrack.TRACK_ID id,int para1,string spara1 = "",string spara2 = "",float fpara1 = 0,float fpara2 = 0)
 		{
 			platformSdkFactory.CallUmengTrack(id,para1,spara1,spara2,fpara1,fpara2);
 		}

@@ -1,5 +1,3 @@
-using Deploy;
-using GameDataEnum;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -2,8 +2,6 @@ using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Core.PathCore;
 using GameInput;
 
 /// <summary>
@@ -83,9 +81,9 @@ public class GameUiBaseManager : MonoBehaviour
             Image missImage = UIBaseManager.TextBtmMoveOutFromLeft("imgMiss", cvsGame.transform, DescManager.GetInstance().GetMissTargetDesc(), 0.2f);
             StartCoroutine(RemoveGmoDelay(missImage.gameObject, 1.8f));
         }
-        else if (gameControl.targetsControl.family == TargetFamily.shark)
+        else if (gameControl.targetsControl.family == TargetFamily.animal)
         {
-            // Shark targets always display "X10" for a bullseye, however far the real score went
+            // Animal targets always display "X10" for a bullseye, however far the real score went
             // above the threshold.
             if (realScore >= mibulleyescore)
             {

@@ -175,7 +175,7 @@ public class IapControl : MonoBehaviour
         {
             for (int i = 1; i < GameDataManager.GetMultiTrophyCount(); i++)
             {
-                multiStageSaleStatus.Add((int)IapSaleStatus.notSale);
+                multiStageSaleStatus.Add((int)IapSaleStatus.waitSale);
             }
             PlayerPrefsX.SetIntList("multiStageSaleStatus", multiStageSaleStatus);
         }
@@ -183,7 +183,7 @@ public class IapControl : MonoBehaviour
         {
             for (int i = multiStageSaleStatus.Count + 1; i < GameDataManager.GetMultiTrophyCount(); i++)
             {
-                multiStageSaleStatus.Add((int)IapSaleStatus.notSale);
+                multiStageSaleStatus.Add((int)IapSaleStatus.waitSale);
             }
             PlayerPrefsX.SetIntList("multiStageSaleStatus", multiStageSaleStatus);
         }
@@ -427,7 +427,7 @@ public class IapControl : MonoBehaviour
         iapTotal = 0;
         for (int i = 0; i < iapDatas.Count;i++)
         {
-            if (iapDatas[i].useIap == (int)UseIapType.useIt)
+            if (iapDatas[i].useIap == 1)
             {
                 iapTotal++;
             }
@@ -457,7 +457,7 @@ public class IapControl : MonoBehaviour
             {
                 for (int i = 0; i < iapDatas.Count; i++)
                 {
-                    if (iapDatas[i].useIap == (int)UseIapType.useIt)
+                    if (iapDatas[i].useIap == 1)
                     {
                         string priceTmp = this.m_pruducts[iapDatas[i].productid]["price"].ToString().Replace("\"", string.Empty);
                         SetPayDataLocalPrice(i, priceTmp);
@@ -573,7 +573,7 @@ public class IapControl : MonoBehaviour
         for (int i = 0; i < GetIapDataCount(); i++)
         {
             IapData data = GetIapData(i + 1);
-            if (data.useIap == (int)UseIapType.useIt)
+            if (data.useIap == 1)
             {
                 projectIds[idsIndex] = data.productid;
                 idsIndex++;

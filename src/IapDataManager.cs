@@ -189,7 +189,7 @@ public class IapDataManager
         {
             for (int i = 1; i < GameDataManager.GetMultiTrophyCount(); i++)
             {
-                multiStageSaleStatus.Add((int)IapSaleStatus.failed);
+                multiStageSaleStatus.Add((int)IapSaleStatus.waitSale);
             }
             PlayerPrefsX.SetIntList("multiStageSaleStatus", multiStageSaleStatus);
         }
@@ -198,7 +198,7 @@ public class IapDataManager
             // Appends only the missing trailing stages, keeping saved ones.
             for (int i = multiStageSaleStatus.Count+1; i < GameDataManager.GetMultiTrophyCount(); i++)
             {
-                multiStageSaleStatus.Add((int)IapSaleStatus.failed);
+                multiStageSaleStatus.Add((int)IapSaleStatus.waitSale);
             }
             PlayerPrefsX.SetIntList("multiStageSaleStatus", multiStageSaleStatus);
         }

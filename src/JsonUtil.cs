@@ -69,7 +69,7 @@ public class JsonUtil {
 
             // Only moving target types read a range and a cycle. normal and olympics targets
             // always get range 0 and cycle 1, and whatever the JSON holds for them is ignored.
-            if ( (tempLevData.bridleMoveType != TargetType.normal) && (tempLevData.bridleMoveType != TargetType.olympics) ) {
+            if ( (tempLevData.bridleMoveType != TargetType.stationary) && (tempLevData.bridleMoveType != TargetType.olympics) ) {
                 tempLevData.bridleMoveRange = gameDataJSON[i]["bridleMoveRange"].AsFloat;
                 
                 tempLevData.bridleMoveCycle = gameDataJSON[i]["bridleMoveCycle"].AsFloat;
@@ -543,7 +543,7 @@ public class JsonUtil {
 
             tempLevData.isOverAdvance = gameDataJSON[i]["isOverAdvance"].AsBool;
            
-            if ( (tempLevData.bridleMoveType != TargetType.normal) && (tempLevData.bridleMoveType != TargetType.olympics) ) {
+            if ( (tempLevData.bridleMoveType != TargetType.stationary) && (tempLevData.bridleMoveType != TargetType.olympics) ) {
                 tempLevData.bridleMoveRange = gameDataJSON[i]["bridleMoveRange"].AsFloat;
                 
                 tempLevData.bridleMoveCycle = gameDataJSON[i]["bridleMoveCycle"].AsFloat;
@@ -614,7 +614,7 @@ public class JsonUtil {
 
             tempLevData.isOverAdvance = gameDataJSON[i]["isOverAdvance"].AsBool;
             
-            if ( (tempLevData.bridleMoveType != TargetType.normal) && (tempLevData.bridleMoveType != TargetType.olympics) ) {
+            if ( (tempLevData.bridleMoveType != TargetType.stationary) && (tempLevData.bridleMoveType != TargetType.olympics) ) {
                 tempLevData.bridleMoveRange = gameDataJSON[i]["bridleMoveRange"].AsFloat;
                 
                 tempLevData.bridleMoveCycle = gameDataJSON[i]["bridleMoveCycle"].AsFloat;
@@ -986,7 +986,7 @@ public class JsonUtil {
             // winGame entries, and ParseRechargeGiftDatas keeps every other type, so each entry
             // ends up in exactly one of the two lists. If you change one filter, change the other
             // to match.
-            if ( (tempGiftData.type != GiftType.startGame) && (tempGiftData.type != GiftType.winGame) ) {
+            if ( (tempGiftData.type != GiftType.gradeLev) && (tempGiftData.type != GiftType.winGame) ) {
                 continue;
             }
 
@@ -1072,7 +1072,7 @@ public class JsonUtil {
 
             // This filter is the inverse of the one in ParseGiftDatas on the same data. Together
             // they split GiftDatas by type, and no entry is dropped or duplicated.
-            if ( (tempGiftData.type == GiftType.startGame) || (tempGiftData.type == GiftType.winGame) ) {
+            if ( (tempGiftData.type == GiftType.gradeLev) || (tempGiftData.type == GiftType.winGame) ) {
                 continue;
             }
 
@@ -1564,7 +1564,7 @@ public class JsonUtil {
             tempRoundData.bridleMoveType = (TargetType)roundDatasJSON[i]["bridleMoveType"].AsInt;
 
             // Only the cycle is read here. No move range is stored for these levels.
-            if ( (tempRoundData.bridleMoveType != TargetType.normal) && (tempRoundData.bridleMoveType != TargetType.olympics)) {
+            if ( (tempRoundData.bridleMoveType != TargetType.stationary) && (tempRoundData.bridleMoveType != TargetType.olympics)) {
                 tempRoundData.bridleMoveCycle = roundDatasJSON[i]["bridleMoveCycle"].AsFloat;
             } else {
                 tempRoundData.bridleMoveCycle = 1.0f;
@@ -1616,7 +1616,7 @@ public class JsonUtil {
 
             tempRushData.bridleMoveType = (TargetType)rushDatasJSON[i]["bridleMoveType"].AsInt;
 
-            if ( (tempRushData.bridleMoveType != TargetType.normal) && (tempRushData.bridleMoveType != TargetType.olympics)) {
+            if ( (tempRushData.bridleMoveType != TargetType.stationary) && (tempRushData.bridleMoveType != TargetType.olympics)) {
                 tempRushData.bridleMoveCycle = rushDatasJSON[i]["bridleMoveCycle"].AsFloat;
             } else {
                 tempRushData.bridleMoveCycle = 1.0f;
@@ -1669,7 +1669,7 @@ public class JsonUtil {
 
             tempClassicData.bridleMoveType = (TargetType)classicDatasJSON[i]["bridleMoveType"].AsInt;
 
-            if ( (tempClassicData.bridleMoveType != TargetType.normal) && (tempClassicData.bridleMoveType != TargetType.olympics)) {
+            if ( (tempClassicData.bridleMoveType != TargetType.stationary) && (tempClassicData.bridleMoveType != TargetType.olympics)) {
                 tempClassicData.bridleMoveCycle = classicDatasJSON[i]["bridleMoveCycle"].AsFloat;
             } else {
                 tempClassicData.bridleMoveCycle = 1.0f;

@@ -1,4 +1,3 @@
-using Spine;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
@@ -210,7 +209,7 @@ public class LeagueLevDataManager
             {
                 return true;
             }
-        }else if(leagueStatus == (int)LeagueState.WeekFinished)
+        }else if(leagueStatus == (int)LeagueStatus.finish)
         {
             return true;
         }
@@ -742,7 +741,7 @@ public class LeagueLevDataManager
             {
                 lastGameWeek = gameWeek;
                 lastLeagueno = leagueno;
-                leagueStatus = (int)LeagueState.NoBonusAssigned;
+                leagueStatus = (int)LeagueStatus.waitingFinish;
                 PlayerPrefs.SetInt("leagueStatus", leagueStatus);
             }
             PlayerPrefs.SetInt("lastGameWeek", lastGameWeek);
@@ -770,7 +769,7 @@ public class LeagueLevDataManager
             {
                 lastGameWeek = week;
                 lastLeagueno = leagueno;
-                leagueStatus = (int)LeagueState.NoBonusAssigned;
+                leagueStatus = (int)LeagueStatus.waitingFinish;
                 PlayerPrefs.SetInt("leagueStatus", leagueStatus);
             }
             gameWeek = week;
@@ -797,7 +796,7 @@ public class LeagueLevDataManager
     }
     public void FinishLeague()
     {
-        leagueStatus = (int)LeagueState.WeekFinished;
+        leagueStatus = (int)LeagueStatus.finish;
         PlayerPrefs.SetInt("leagueStatus", leagueStatus);
         PlayerPrefs.Save();
     }

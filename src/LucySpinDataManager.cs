@@ -212,7 +212,7 @@ public class LucySpinDataManager
 	// 检查二名武器是否获得
 	public bool IsDrawBigPirze ()
 	{
-		if (EquipDataManager.IsOwnedEquip(EpicEquipmentType.NemeanLeo)) {
+		if (EquipDataManager.IsOwnedEquip(GetSpinData(SpinType.vip, 0).awardId)) {
 			if (bigPrizeAdd >= epicEquipeedWhenOwned) {
 				ResetBigPrizeAdd();
 				return true;
@@ -227,7 +227,7 @@ public class LucySpinDataManager
 	}
 
 	/// <summary>
-	/// Counts this spin first, then checks, so with NemeanLeo owned the 10th call returns true.
+	/// Counts this spin first, then checks, so with the vip big prize owned the 10th call returns true.
 	/// </summary>
 	public bool CheckMustBigPrize()
 	{

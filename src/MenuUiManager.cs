@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
-using PureMVC.Patterns;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System;
 using UnityEngine.UI;
 using DG.Tweening;
-using Plugins.SimpleLineDrawer;
 using Debug = UnityEngine.Debug;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using BridgeUtils;
 using UnityEngine.SceneManagement;
 
 public class MissionUiControl : GameUiManger {

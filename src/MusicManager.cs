@@ -134,7 +134,7 @@ public class MusicManager : MonoBehaviour
     /// Scene id to clip slot: 0 and 2 map to 0, 1 and 3 to 1, 4 to 3, 5 to 2, 6 and 9 to 4, 7 to 5,
     /// 8 to 6. Any other id plays nothing and keeps the current track.
     /// </summary>
-    public static void PlayBGM(int senceid)
+    public static void PlayBGM(int senceid = 0)
     {
         if (senceid == 0)
         {

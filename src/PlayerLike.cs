@@ -47,11 +47,11 @@ public class PlayerLike : BorderBase
 
     public override void ClickBtnClose()
     {
-        // acu guards close the same way isRate guards like.
-        if (acu)
+        // isBtnLocked guards close the same way isRate guards like.
+        if (isBtnLocked)
             return;
 
-        acu = true;
+        isBtnLocked = true;
         MusicManager.PlaySoundWithEvent(SoundEvent.clickBtn);
         CloseBorder();
     }

@@ -9,7 +9,7 @@ public class PurchaseTrainSuccessBorder : BorderBase {
 	{
 		StringBuilder spritePath = new StringBuilder();
 		spritePath.Append (UIBaseManager.GetStarUiSpritePath ("Shop/"));
-		if (type == TrainGiftType.advantage) {
+		if (type == TrainGiftType.unlimitedEnergy) {
 			spritePath.Append ("ui_fb_tl_01");
 		} else if (type == TrainGiftType.doubleReward) {
 			spritePath.Append ("ui_fb_db_01");

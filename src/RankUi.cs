@@ -95,7 +95,7 @@ public class RankUi : MonoBehaviour
     void LoadRanksFinish(NetAckData ackData){
         UIBaseManager.OverNetWaiting();
         // A reply with a non-success code is handled the same as a failed request.
-        if(ackData.code == NetCode.success){
+        if(ackData.code == ServerRetCode.success){
             rankType = RankType.trpohiesRank;
             leagueWeekRankUi.gameObject.SetActive(false);
             leagueThophiesRank.gameObject.SetActive(true);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using BrivaRio;
 
 public class RoundControl : ClassicControl {
 
@@ -781,7 +780,7 @@ public class RoundControl : ClassicControl {
 		if(isPlayHeartBeat==true){
 			isPlayHeartBeat=false;
 		}
-		if (shootResult == ShootResult.normal) {
+		if (shootResult == ShootResult.perfecet) {
 			shooterManager.arrow.transform.GetComponent<ArrowObj>().StartRotaion();
 		}
 		roundUiManager.gameface.btnFace.gameObject.SetActive (false);
@@ -1317,7 +1316,7 @@ public class RoundControl : ClassicControl {
 		NetManager.GetInstance().SendMsgToWs("uus",null,null,30f,2);
 		GameSDKManager.s_instance.HideBanner();
 		MusicManager.StopMusic ();
-		MusicManager.PlayBGM (MusicTag.NORMAL);
+		MusicManager.PlayBGM (0);
 		roundUiManager.OverGame ();		
 		status = ShootStatus.gameOver;	
 		

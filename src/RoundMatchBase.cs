@@ -257,7 +257,7 @@ public class RoundMatchBase : GameAiMatchBase {
     {
         TargetFamily targetFamily = TargetsControl.GetTargetFamily(
             RoundDataManager.GetCurRoundLevelData().bridleMoveType);
-        if(targetFamily == TargetFamily.normal)
+        if(targetFamily == TargetFamily.classic)
         {
             // Level 1 of the normal family has its own three-arrow strategy.
             if(RoundDataManager.curLevel == 1)

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using UnityEngine.UI;
-using UnityEngine.Events;
 
 /// <summary>
 /// Match screen for the turn-based rounds: player turn banner, per-round scores or shoot-off
@@ -561,7 +560,7 @@ public class RoundUiManager : ClassicUiManager {
         // Leaving mid-match resets the win streak, counts a failure and marks the shooting state
         // as game over.
         GameDataManager.SetStaticData(GameStasticsType.winSteak, 0);
-        NetManager.GetInstance().SendMsgToWs("uus", null);//从局里退出的包 发送
+        NetManager.GetInstance().SendMsgToWs("uus", null, null, 30, 2);//从局里退出的包 发送
         RoundMatchBase.GetInstance().BalanceEvaluateWhenExit();
         UIBaseManager.PushUiName("cvsMainMenu", false);
         UIBaseManager.PushUiName("cvsBattleSelect", false);

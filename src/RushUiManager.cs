@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.EventSystems;
 using System.Linq;
 using DG.Tweening;
@@ -335,29 +334,29 @@ public class RushUiManager : GameUiBaseManager
 		RushDentargMatch.GetInstance ().BalanceEvaluateWhenExit();
 
 		MusicManager.StopMusic();
-        MusicManager.PlayBGM(MusicBank.BGMIndex.mainBG);
-		UmengTrack.Track (UmengTrack.TRACK_ID.Level, UmengTrack.LEVEL.fail, RushDataManager.GetCurRushData ().umengID, "", 0, 0);
+        MusicManager.PlayBGM(0);
+		UmengTrack.Track (UmengTrack.TRACK_ID.Level, 3, RushDataManager.GetCurRushData ().umengID, "", 0, 0);
         GameDataManager.gameFailedTime++;
         // The pushes run in this order so the stack ends with cvsRushFinish on top of rush select
         // and the main menu.
-        GameObject cvsBorder = UIBaseManager.PushUiName("cvsMainMenu",false);
-		cvsBorder = UIBaseManager.PushUiName("cvsRushSelect",false);
-		cvsBorder = UIBaseManager.PushUiName("cvsRushFinish",false);
+        UIBaseManager.PushUiName("cvsMainMenu",false);
+		UIBaseManager.PushUiName("cvsRushSelect",false);
+		UIBaseManager.PushUiName("cvsRushFinish",false);
 		gameControl.setShootStatus(ShootStatus.gameOver);
 	}
 
 	protected override IEnumerator ShowPointsProcess(int realScore, bool isSpecial = false)
 	{
 		yield return null;
-		// A negative score means a miss. Scores above 10 on people or none targets get a shorter
-		// 1-second popup, and a none target always shows X10.
+		// A negative score means a miss. Scores above 10 on people or warPeople targets get a shorter
+		// 1-second popup, and a warPeople target always shows X10.
 		if (realScore < 0) {
 			Image miss = UIBaseManager.TextBtmMoveOutFromLeft ("imgMiss", cvsGame.transform, DescManager.GetInstance().GetMissTargetDesc(), 0.2f);
 			StartCoroutine (RemoveGmoDelay (miss.gameObject, 1.2f));
-		} else if (gameControl.targetsControl.family == TargetFamily.people || gameControl.targetsControl.family == TargetFamily.none) {
+		} else if (gameControl.targetsControl.family == TargetFamily.people || gameControl.targetsControl.family == TargetFamily.warPeople) {
 			if (realScore > 10) {
 				string imgDec = "X" + realScore;
-				if (TargetFamily.none == gameControl.targetsControl.family)
+				if (TargetFamily.warPeople == gameControl.targetsControl.family)
 				{
 					imgDec = "X10";
 				}

@@ -18,9 +18,9 @@ public class SDKListenner : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Windows and iOS debug builds skip the timeout entirely, so the SDK status is never reset
+        // Android and iOS debug builds skip the timeout entirely, so the SDK status is never reset
         // there.
-        if (GameConfig.platformType == PlatformType.win ||
+        if (GameConfig.platformType == PlatformType.andirodDebug ||
             GameConfig.platformType == PlatformType.iosDebug)
         {
             return;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EventHandle;
 
 /// <summary>
 /// The free chest on a cooldown; signChestCount is the number of chests ready to claim.

@@ -185,7 +185,7 @@ public class SignUi : MonoBehaviour {
 		
 		Image imgReceived = item.transform.Find("imgReceived").GetComponent<Image>();
 		
-		UIBaseManager.FideIn(imgReceived);
+		UIBaseManager.FideIn(imgReceived, 0.8f, Ease.Linear);
 
 		SignInData data = SignInDataManager.GetSignData(curIndex);
 

@@ -31,7 +31,7 @@ public class SpecialMovement : TargetMovement {
     protected override void InitTargetMoveParam(TargetParam param, float multiple) {
         // Move parameters are loaded only in these three modes; in other modes moveType,
         // movexDistance and moveCycle keep their previous values.
-        if (GameDataManager.gameMode == GameMode.timeLimit || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize) {
+        if (GameDataManager.gameMode == GameMode.train || GameDataManager.gameMode == GameMode.mission || GameDataManager.gameMode == GameMode.drawPrize) {
             var gameLevData = GameDataManager.GetGameLevData();
             // GetSpecialData returns null for an unknown type or id outside 1..Count, which would
             // throw on the next line.

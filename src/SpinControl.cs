@@ -108,7 +108,7 @@ public class SpinControl : BorderBase
     private void NetAwardCallback(NetAckData ackData)
     {
         UIBaseManager.OverNetWaiting();
-        if (ackData.code == NetCode.SUCCESS)
+        if (ackData.code == ServerRetCode.success)
         {
             ShowSpinResult();
         }
@@ -121,7 +121,7 @@ public class SpinControl : BorderBase
     private void NetVideoAwardCallback(NetAckData ackData)
     {
         UIBaseManager.OverNetWaiting();
-        if (ackData.code == NetCode.SUCCESS)
+        if (ackData.code == ServerRetCode.success)
         {
             ShowVideoSpinResult();
         }
@@ -641,20 +641,20 @@ public class SpinControl : BorderBase
         }
     }
     /// <summary>
-    /// Every branch that keeps the screen open clears acu before returning.
+    /// Every branch that keeps the screen open clears isBtnLocked before returning.
     /// </summary>
     public override void CloseBorder()
     {
         if (isSpanning == true)
         {
-            acu = false;
+            isBtnLocked = false;
             return;
         }
         // The first close that passes CanPopVideoBorder switches to the free page and shows the
         // watch-video prompt instead of closing.
         if (LucySpinDataManager.GetInstance().CanPopVideoBorder())
         {
-            acu = false;
+            isBtnLocked = false;
             ShowFreePage();
             ShowViewVideoBorder();
             LucySpinDataManager.GetInstance().PopFreeSpin();
@@ -672,7 +672,7 @@ public class SpinControl : BorderBase
 
     public void ClickVideoShowBtn()
     {
-        acu = false;
+        isBtnLocked = false;
         ClickBtnViewSpin();
         palViewVideo.gameObject.SetActive(false);
     }
@@ -742,7 +742,7 @@ public class SpinControl : BorderBase
     private void NetVipSpinCallback(NetAckData ackData)
     {
         UIBaseManager.OverNetWaiting();
-        if (ackData.code == NetCode.SUCCESS)
+        if (ackData.code == ServerRetCode.success)
         {
             ShowVipSpinResult();
         }

@@ -74,7 +74,7 @@ public class StageUnlock : BorderBase
 
         Image maskLock = btmMap.transform.Find("btmMap").Find("maskLock").GetComponent<Image>();
         
-        UIBaseManager.ArrFideOut(maskLock.gameObject, 0.1f);
+        UIBaseManager.ArrFideOut(maskLock.gameObject, 0.1f, Ease.Linear);
 
         yield return new WaitForSeconds(0.2f);
 

@@ -113,7 +113,7 @@ public class StaminaIapItem : IapItemBase
     protected override void NetBuyCallback(NetAckData ackData)
     {
         UIBaseManager.OverNetWaiting();
-        if (ackData.code == NormalReturnCode.dataNormal)
+        if (ackData.code == ServerRetCode.success)
         {
             BuySuccessCallback();
         }

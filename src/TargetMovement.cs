@@ -48,7 +48,7 @@ public class TargetMovement : MonoBehaviour
     /// <summary>
     /// Only played when moveCount is above 1; none leaves the second motion idle.
     /// </summary>
-    protected TargetMoveType moveType2 = TargetMoveType.none;
+    protected TargetMoveType moveType2 = TargetMoveType.stand;
     public AnimationCurve curveMove2;
     public float moveCycle2 = 10;
 

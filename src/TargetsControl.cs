@@ -244,7 +244,7 @@ public class TargetsControl : MonoBehaviour
         {
             goName += "LineMoveBridle";
         }
-        else if (movenType == TargetModelType.stationary)
+        else if (movenType == TargetModelType.stand)
         {
             goName += "StandBridle";
         }

@@ -116,7 +116,7 @@ public class ToolsPackIap : IapItemBase
     void NetBuyCallback(NetAckData ackData)
     {
         UIBaseManager.OverNetWaiting();
-        if (ackData.code == NormalReturnCode.dataNormal)
+        if (ackData.code == ServerRetCode.success)
         {
             BuySuccessCallback();
         }

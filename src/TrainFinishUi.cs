@@ -321,7 +321,7 @@ public class TrainFinishUi : MonoBehaviour
     {
         UIBaseManager.OverNetWaiting();
         btnChallenge.gameObject.SetActive(false);
-        if (ackData.code == NetConfig.ErrorCode.success)
+        if (ackData.code == ServerRetCode.success)
         {
             ShowRewardChest();
         }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
-using UnityEngine.Networking;
 
 
 public enum BorderCreateMode
@@ -409,7 +408,7 @@ public class UIBaseManager
     /// therefore goes to its BorderBase. The prefab is expected to have a "body" image child, and
     /// for fly-in an "offsetInitBorder" child whose y becomes the return position.
     /// </summary>
-    public static GameObject PushANewBorder(string borderName, Transform parent, BorderShowMode showMode = BorderShowMode.flyFromTop, MonoBehaviour self = null)
+    public static GameObject PushANewBorder(string borderName, Transform parent = null, BorderShowMode showMode = BorderShowMode.flyFromTop, MonoBehaviour self = null)
     {
         MusicManager.PlaySoundWithEvent(SoundEvent.borderFlyIn);
         BorderInfo tempBorder = new BorderInfo();
@@ -2076,9 +2075,9 @@ public class UIBaseManager
     //设置货币图标
     public static void SetCurrencyImage(Image image, CurrencyType type)
     {
-        // Any type other than coin gets the diamond icon.
+        // Any type other than gold gets the diamond icon.
         string path = GetUiSpritePath("public/");
-        if (type == CurrencyType.coin)
+        if (type == CurrencyType.gold)
         {
             path += "ne_jb_2";
         }
@@ -2091,7 +2090,7 @@ public class UIBaseManager
     }
 
     //弹出广告观看失败提示
-    public static void PromptViewAdvFailed(GameObject obj)
+    public static void PromptViewAdvFailed(GameObject obj = null)
     {
         GameObject grp = PushANewBorder("common/ShowAdvFailedBorder", null, BorderShowMode.scaleUp, null);
 
@@ -2303,7 +2302,7 @@ public class UIBaseManager
     //设置单机或多机push buy装备板
     public static void CheckFailedPushEquip()
     {
-        if (GameDataManager.gameMode == GameMode.single)
+        if (GameDataManager.gameMode == GameMode.train)
         {
             EquipDataManager.GeneralSinglePushEquip();
         }

@@ -30,7 +30,7 @@ public class UmengTrack {
 	/// Every tracking helper funnels through here, so the event id and the order of the int, two
 	/// string and two float parameters are fixed by this one call.
 	/// </summary>
-	public static void Track(TRACK_ID id, int para1, string spara1, string spara2,float fpara1, float fpara2)
+	public static void Track(TRACK_ID id, int para1, string spara1 = "", string spara2 = "",float fpara1 = 0, float fpara2 = 0)
 	{
 		GameSDKManager.s_instance.UmengTrack (id, para1, spara1, spara2, fpara1, fpara2);
 	}

@@ -10,7 +10,7 @@ public class WarPeopleTarget : MultiChildsTargets {
     }
 
     protected override void HighlightBridle(int ring, int targetIndex = 0) {
-        if (ring == 10 && ring == 15) {
+        if (ring == 10 || ring == 15) {
             string highlightName = "highlight" + ring;
             GameObject go = childTargets[targetIndex].transform.Find(highlightName).gameObject;
             StartCoroutine(ShowVedioAdvDelay(go));

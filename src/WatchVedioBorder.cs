@@ -183,7 +183,7 @@ public class WatchVedioBorder: BorderBase {
     /// </summary>
     private void NetRewardCallback(NetAckData ackData){
         UIBaseManager.OverNetWaiting();
-        if(ackData.code==NetRespondCode.success){
+        if(ackData.code==ServerRetCode.success){
             AdvGiftDataManager.GetInstance().ReceiveGift();
             ShowRewardChest();
             ReceiveShow();

@@ -1,4 +1,3 @@
-using BestHTTP.SocketIO;
 using BestHTTP.WebSocket;
 using System;
 using System.Collections;

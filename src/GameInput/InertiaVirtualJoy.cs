@@ -66,6 +66,30 @@ namespace GameInput
                 ReleaseToOverControl();
             }
         }
+        //按下后取手指(无手指时为鼠标左键)的当前位置，首次取到时记下手指id
+        protected bool CheckHasInput(ref Vector3 touchPos)
+        {
+            if (!isPress)
+            {
+                return false;
+            }
+            for (int n = 0; n < Input.touchCount; n++)
+            {
+                if (touchid == -1 || Input.touches[n].fingerId == touchid)
+                {
+                    touchid = Input.touches[n].fingerId;
+                    touchPos = Input.touches[n].position;
+                    return true;
+                }
+            }
+            touchid = -1;
+            if (Input.GetMouseButton(0))
+            {
+                touchPos = Input.mousePosition;
+                return true;
+            }
+            return false;
+        }
 
         protected void TouchToControl()
         {

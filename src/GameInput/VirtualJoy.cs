@@ -104,6 +104,24 @@ namespace GameInput
             }
             
         }
+        //按下的手指(无手指时为鼠标左键)仍在则取其当前位置
+        protected bool CheckHasInput(ref Vector3 curpos)
+        {
+            for (int n = 0; n < Input.touchCount; n++)
+            {
+                if (Input.touches[n].fingerId == m_touchid)
+                {
+                    curpos = Input.touches[n].position;
+                    return true;
+                }
+            }
+            if (m_touchid == -1 && Input.GetMouseButton(0))
+            {
+                curpos = Input.mousePosition;
+                return true;
+            }
+            return false;
+        }
         protected virtual void TouchToControl(Vector3 curpos)   //摇杆
 		{
 
