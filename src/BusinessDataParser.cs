@@ -441,9 +441,9 @@ public class BusinessDataParser
         msgData.Add("exp", new JSONData(GameDataManager.exp));
         msgData.Add("level", new JSONData(GameDataManager.lev));
         msgData.Add("stamina", new JSONData(GameDataManager.strenth));
-        msgData.Add("nowind", new JSONData(GameDataManager.propCounts[(int)GamePropType.nowind]));
-        msgData.Add("roomin", new JSONData(GameDataManager.propCounts[(int)GamePropType.roomin]));
-        msgData.Add("bullseye", new JSONData(GameDataManager.propCounts[(int)GamePropType.bullseye]));
+        msgData.Add("nowind", new JSONData(GameDataManager.GetPropCount(GamePropType.nowind)));
+        msgData.Add("roomin", new JSONData(GameDataManager.GetPropCount(GamePropType.roomin)));
+        msgData.Add("bullseye", new JSONData(GameDataManager.GetPropCount(GamePropType.bullseye)));
         msgData.Add("iapTotal", new JSONData(GameSDKManager.GetInstance().GetIapIns().iapAddCount));
         msgData.Add("leagueLev", new JSONData(LeagueLevDataManager.GetInstance().leagueLevel));
         return msgData;

@@ -1305,9 +1305,9 @@ public class CameraManager : MonoBehaviour
 
             gameControl.environmentManager.resetWindForce(false, false);
             ((ClassicControl)gameControl).classicUiManager.btnPauseGame.gameObject.SetActive(true);
-            // For idle, self == 1 decides whose turn follows. Any status other than the three
-            // handled here is left as it is.
-            if (shootState == ShootStatus.idle)
+            // At the start of the match (showSence), self == 1 decides whose turn follows. Any
+            // status other than the three handled here is left as it is.
+            if (shootState == ShootStatus.showSence)
             {
                 if (ClassicDataManager.GetCurClassicData().self == 1)
                 {
@@ -1375,7 +1375,8 @@ public class CameraManager : MonoBehaviour
             shootCamera.transform.position = aimOffset;
             gameControl.environmentManager.resetWindForce(gameControl.isNoWind, gameControl.IsHideWind());
             ((RoundControl)gameControl).roundUiManager.btnPauseGame.gameObject.SetActive(true);
-            if (shootState == ShootStatus.idle)
+            // At the start of the match (showSence), self == 1 decides whose turn follows.
+            if (shootState == ShootStatus.showSence)
             {
                 if (RoundDataManager.GetCurRoundData().self == 1)
                 {

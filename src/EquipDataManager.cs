@@ -2211,8 +2211,8 @@ public class EquipDataManager
     public static void GeneralEquipsForAi()
     {
         EquipData bow;
-        // The default game mode uses bow; all others use battleBow.
-        if(GameDataManager.gameMode == default(GameMode)){
+        // Classic uses bow, as ShooterManager reads it for the rival; all others use battleBow.
+        if(GameDataManager.gameMode == GameMode.classicsolo){
             bow = GeneralAiEquipData(EquipType.bow);
         }else{
             bow = GeneralAiEquipData(EquipType.battleBow);
@@ -2221,7 +2221,7 @@ public class EquipDataManager
         EquipData sight = GeneralAiEquipData(EquipType.sight);
         EquipData gear = GeneralAiEquipData(EquipType.gear);
         
-        if(GameDataManager.gameMode == default(GameMode)){
+        if(GameDataManager.gameMode == GameMode.classicsolo){
             SetOpponentEquipId(EquipType.bow, bow.id);
         }
         else

@@ -75,7 +75,8 @@ public class LoadDataBorder : BorderBase
 		// any other code hides it and shows a failure notice.
 		if ((int)ackData.code == 0)
 		{
-			// newAccount is never assigned in the code shown, so it still holds string.Empty here.
+			// The reply names the account that the code belongs to.
+			this.newAccount = (string)ackData.msgData["account"];
 			NetManager.GetInstance().ChangeAccountAndReconnect(this.newAccount);
 		}
 		else

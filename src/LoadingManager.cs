@@ -416,6 +416,8 @@ public class LoadingManager : MonoBehaviour
 		GameChestDataManager.GetInstance ().LoadLocalData ();
 		AdvGiftDataManager.GetInstance ().LoadLocalData ();
 		GameCourseDataManager.InitGameCourseData ();
+		PrizeDataManager.InitPrizeData ();
+		MissionDataManager.InitMissionData ();
 		LucySpinDataManager.GetInstance ().LoadLocalData ();
 		PopDataManager.GetInstance().LoadLocalData ();
 		PopDataManager.GetInstance ().Init ();
@@ -722,7 +724,7 @@ public class LoadingManager : MonoBehaviour
 		loadingNetProcs.RegisterProc(UpdateUserStats,29,30);
 		loadingNetProcs.RegisterProc(CheckAccountActive,20,18);
 		loadingNetProcs.RegisterProc(CheckAccountExist,20,19);
-		loadingNetProcs.RegisterProc(CreateAccount,28,29);
+		loadingNetProcs.RegisterProc(CreateAccount,29,30);
 		loadingNetProcs.RegisterProc(QueryAccount,21,30);
 		loadingNetProcs.RegisterProc(QueryTrainRec,22,19);
 		loadingNetProcs.RegisterProc(QueryUserHead,23,30);

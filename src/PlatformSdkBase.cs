@@ -1490,7 +1490,7 @@ public class PlatformSdkBase
             {
                 resultType = "SkipMission";
                 MissionUIManager border = (MissionUIManager)callbackClass;
-                border.SkipMissionFailedCallback();
+                border.ViewAdvForSkipMissionCallback();
             }
             else if (eventType == SDKEventType.viewAdvForMultyGame)
             {

@@ -22,18 +22,38 @@ namespace GameServer
 
             Server server = new Server();
             server.Log = Console.WriteLine;
+            HttpListener listener = Start(server, port);
+            Console.WriteLine("game server stand-in listening on ws://127.0.0.1:" + port + "/");
+            await Task.Delay(Timeout.Infinite);
+        }
 
+        /// <summary>
+        /// Starts the listener for the server on 127.0.0.1:port in this process (the tests run it so);
+        /// it serves until the caller closes the returned listener.
+        /// </summary>
+        public static HttpListener Start(Server server, int port)
+        {
             // Any path under the root is accepted, since the game's address may carry one.
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            Console.WriteLine("game server stand-in listening on ws://127.0.0.1:" + port + "/");
-
-            while (true)
+            _ = Task.Run(async () =>
             {
-                HttpListenerContext ctx = await listener.GetContextAsync();
-                _ = Task.Run(() => Serve(server, ctx));
-            }
+                while (listener.IsListening)
+                {
+                    HttpListenerContext ctx;
+                    try
+                    {
+                        ctx = await listener.GetContextAsync();
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                    _ = Task.Run(() => Serve(server, ctx));
+                }
+            });
+            return listener;
         }
 
         static async Task Serve(Server server, HttpListenerContext ctx)

@@ -22,7 +22,10 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
-            return default(T);
+            // What the device answers, when a host or test plays the device's part (EngineHost.AndroidAnswer).
+            Func<string, string, object[], object> device = EngineHost.AndroidAnswer;
+            object answer = device == null ? null : device(className, methodName, args);
+            return answer is T ? (T)answer : default(T);
         }
 
         public void Dispose()

@@ -51,6 +51,7 @@ namespace UnityEngine
             go.tag = src.tag;
             go.activeSelfValue = src.activeSelfValue;
             go.IsPlaceholder = src.IsPlaceholder;
+            go.fromPrefabFile = src.fromPrefabFile;
             Transform st = src.transform, dt = go.transform;
             dt.localPos = st.localPos;
             dt.localRot = st.localRot;
@@ -97,6 +98,7 @@ namespace UnityEngine
                 if (v != Skip) f.SetValue(dst, v);
                 else if (!f.FieldType.IsValueType) f.SetValue(dst, null);
             }
+            Placeholders.CopyKeptNull(src, dst);
         }
 
         private static object Copy(object v, Dictionary<Object, Object> map, int depth, bool deep)

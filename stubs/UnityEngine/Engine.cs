@@ -186,6 +186,7 @@ namespace UnityEngine
                     {
                         UpdatePass("FixedUpdate");
                         foreach (Rigidbody rb in bodies.ToArray()) rb.Simulate(Time.fixedDeltaTimeValue);
+                        EngineHost.RaiseAfterPhysicsStep();
                     }
                     finally
                     {

@@ -21,6 +21,9 @@ namespace UnityEngine
         // Where Debug output goes: (level, message). The default writes to the console.
         public static Action<string, string> Log = (level, message) => Console.Out.WriteLine("[" + level + "] " + message);
 
+        // Plays the device's part for AndroidJavaClass.CallStatic<T>: (class, method, args) to the answer; null = none.
+        public static Func<string, string, object[], object> AndroidAnswer;
+
         // Set by Application.Quit.
         public static bool QuitRequested;
 
@@ -40,6 +43,10 @@ namespace UnityEngine
 
         // Raised once a frame after Update (for the library stand-ins that move with the frames).
         internal static event Action FrameUpdate;
+
+        // Raised after each physics step, where the engine reports contacts: whoever plays the physics engine's
+        // part may deliver them here (Collide/Trigger), before the frame's Update sees the bodies' new positions.
+        public static event Action AfterPhysicsStep;
 
         // Raised by Reset (for the library stand-ins that keep state).
         internal static event Action Resetting;
@@ -72,6 +79,7 @@ namespace UnityEngine
             lock (posted) posted.Clear();
             lock (Exceptions) Exceptions.Clear();
             QuitRequested = false;
+            AndroidAnswer = null;
             CurrentScene = null;
             PlayerPrefs.LoadFrom(playerPrefsFile);
             Action r = Resetting;
@@ -171,6 +179,14 @@ namespace UnityEngine
             lock (posted) posted.Enqueue(action);
         }
 
+        // Runs the action in one frame, where the engine delivers a tap or a device message (what it destroys goes at
+        // the frame's end, as in the engine); its exception is caught as the engine's.
+        public static void InFrame(Action action)
+        {
+            Post(action);
+            Step();
+        }
+
         internal static void RunPosted()
         {
             while (true)
@@ -189,6 +205,20 @@ namespace UnityEngine
                 {
                     Debug.LogException(e);
                 }
+            }
+        }
+
+        internal static void RaiseAfterPhysicsStep()
+        {
+            Action a = AfterPhysicsStep;
+            if (a == null) return;
+            try
+            {
+                a();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
 

@@ -14,6 +14,9 @@ namespace UnityEngine
         internal bool isAsset;
         // Set on the blank placeholders the stand-in makes where scene data would have put an object.
         internal bool IsPlaceholder;
+        // Set on the objects of a prefab file and their copies: a component the game's code adds to such an
+        // object in the scene gets default fields, as in the engine (no placeholders).
+        internal bool fromPrefabFile;
         // For a placeholder made for a script's field: the object of that script (it shares its DontDestroyOnLoad).
         internal GameObject placeholderFor;
         // Set by Destroy: the object is on its way out (it goes at the end of the frame).
@@ -82,11 +85,11 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        internal Component AddComponent(Type type)
+        public Component AddComponent(Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type)) return rectTransform;
             Component c = Engine.CreateComponent(this, type);
-            Placeholders.FillFields(c);
+            if (!(fromPrefabFile && InScene)) Placeholders.FillFields(c);
             Lifecycle.Added(c);
             return c;
         }

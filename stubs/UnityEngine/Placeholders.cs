@@ -84,6 +84,27 @@ namespace UnityEngine
             }
         }
 
+        // Fields a prefab file set to null on purpose ("name=null"): they stay null, in its copies too.
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<string>> keptNull =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<string>>();
+
+        internal static void KeepNull(object c, string field)
+        {
+            keptNull.GetOrCreateValue(c).Add(field);
+        }
+
+        internal static void CopyKeptNull(object src, object dst)
+        {
+            HashSet<string> fields;
+            if (keptNull.TryGetValue(src, out fields)) keptNull.GetOrCreateValue(dst).UnionWith(fields);
+        }
+
+        private static bool IsKeptNull(object c, string field)
+        {
+            HashSet<string> fields;
+            return keptNull.TryGetValue(c, out fields) && fields.Contains(field);
+        }
+
         // A component was added: its still-null serialized fields get blank placeholders.
         internal static void FillFields(Component c)
         {
@@ -96,21 +117,22 @@ namespace UnityEngine
             bool asset = c.owner != null && !c.owner.InScene;
             GameObject forObject = c.owner == null ? null : c.owner.placeholderFor ?? c.owner;
             inProgress.Add(c.GetType());
-            Fill(c, c.GetType(), depth, inProgress, asset, forObject);
+            Fill(c, c.GetType(), depth, inProgress, asset, forObject, depth == 0 && c.owner != null && !c.owner.IsPlaceholder ? c.owner : null);
             inProgress.Remove(c.GetType());
         }
 
-        private static void Fill(object target, Type type, int depth, HashSet<Type> inProgress, bool asset, GameObject forObject)
+        private static void Fill(object target, Type type, int depth, HashSet<Type> inProgress, bool asset, GameObject forObject, GameObject self = null)
         {
             foreach (FieldInfo f in SerializedFields(type))
             {
                 if (f.FieldType.IsValueType) continue;
                 object value = f.GetValue(target);
-                if (value != null) continue;
+                if (value != null || IsKeptNull(target, f.Name)) continue;
                 object blank;
                 try
                 {
-                    blank = Blank(f.FieldType, f.Name, depth, inProgress, asset, forObject);
+                    blank = self == null ? null : Wired(self, f.FieldType, f.Name);
+                    if (blank == null) blank = Blank(f.FieldType, f.Name, depth, inProgress, asset, forObject);
                 }
                 catch (Exception e)
                 {
@@ -119,6 +141,39 @@ namespace UnityEngine
                 }
                 if (blank != null) f.SetValue(target, blank);
             }
+        }
+
+        // What the scene or prefab would have wired the field to, from the objects that exist: a game script of the
+        // field's type on the same object, then below it, then anywhere under its root; for a GameObject or an engine
+        // component, an object of the field's name under the root (with that component). Else null.
+        private static object Wired(GameObject self, Type ft, string name)
+        {
+            if (!typeof(Component).IsAssignableFrom(ft) && ft != typeof(GameObject)) return null;
+            GameObject root = self.transform.root.gameObject;
+            if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !IsUnityNamespace(ft))
+            {
+                foreach (GameObject top in new[] { self, root })
+                    foreach (Component c in top.GetComponentsInChildren<Component>(true))
+                        if (ft.IsInstanceOfType(c) && !IsPlaceholderObject(c.owner)) return c;
+                return null;
+            }
+            List<GameObject> tree = new List<GameObject>();
+            Engine.Collect(root, tree);
+            foreach (GameObject go in tree)
+            {
+                if (go.name != name || IsPlaceholderObject(go)) continue;
+                if (ft == typeof(GameObject)) return go;
+                foreach (Component c in go.components)
+                    if (ft.IsInstanceOfType(c) && !c.destroyed) return c;
+            }
+            return null;
+        }
+
+        private static bool IsPlaceholderObject(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parentTransform)
+                if (t.gameObject.IsPlaceholder) return true;
+            return false;
         }
 
         private static object Blank(Type ft, string name, int depth, HashSet<Type> inProgress, bool asset, GameObject forObject)

@@ -6,6 +6,15 @@
 //   each TypeName is a component added to that object, looked up in all loaded assemblies by full name
 //   (game scripts in the global namespace: "GameController"; engine parts: "UnityEngine.UI.Image", or short "Image");
 //   "#" starts a comment; blank lines are skipped. A line "path:" with no types just makes the object.
+//   A path part "name[n]" is the n-th (from 0) child of that name, for objects that share a name;
+//   an entry "tag=T" in the type list sets the object's tag.
+//   "TypeName(name=value; name=value)" also sets the component's fields or properties as the inspector does
+//   (numbers, bools, strings, enum member names, vectors "x y z"; "null" keeps a reference field empty, with no placeholder;
+//   "@a/b" is the prefab's own object at that path, or its component of the field's type).
+//   As the inspector wires a prefab's own parts: once the file is read, a game-script field that still
+//   holds a blank placeholder is pointed at the prefab's own component of that type, if it has one
+//   (on the same object first, else the first in the prefab). A component the game's code adds at run time
+//   to a copy of a prefab file gets default fields, as in the engine.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,6 +95,7 @@ namespace UnityEngine
                 return root;
             }
             int lineNo = 0;
+            List<Action<Transform>> references = new List<Action<Transform>>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 lineNo++;
@@ -103,30 +113,172 @@ namespace UnityEngine
                     foreach (string part in objPath.Split('/'))
                     {
                         if (part.Length == 0 || part == ".") continue;
-                        Transform next = target.FindChild(part);
-                        if (next == null)
-                        {
-                            GameObject child = new GameObject(part);
-                            child.transform.SetParent(target, false);
-                            next = child.transform;
-                        }
-                        target = next;
+                        target = PrefabChild(target, part);
                     }
                 }
-                foreach (string t in types.Split(','))
+                foreach (string t in SplitEntries(types))
                 {
                     string typeName = t.Trim();
+                    string settings = null;
+                    int paren = typeName.IndexOf('(');
+                    if (paren > 0 && typeName.EndsWith(")", StringComparison.Ordinal))
+                    {
+                        settings = typeName.Substring(paren + 1, typeName.Length - paren - 2);
+                        typeName = typeName.Substring(0, paren).Trim();
+                    }
                     if (typeName.Length == 0) continue;
+                    if (typeName.StartsWith("tag=", StringComparison.Ordinal))
+                    {
+                        target.gameObject.tag = typeName.Substring(4).Trim();
+                        continue;
+                    }
                     Type ct = FindType(typeName);
                     if (ct == null || !typeof(Component).IsAssignableFrom(ct))
                     {
                         Debug.LogError(file + ":" + lineNo + ": no component type '" + typeName + "'");
                         continue;
                     }
-                    target.gameObject.AddComponent(ct);
+                    Component added = target.gameObject.AddComponent(ct);
+                    if (settings != null) Apply(added, settings, file + ":" + lineNo, references);
                 }
             }
+            foreach (Action<Transform> reference in references) reference(root.transform);
+            WireOwnParts(root);
+            MarkFromFile(root);
             return root;
+        }
+
+        // The entries of a type list: split at commas outside parentheses.
+        private static List<string> SplitEntries(string types)
+        {
+            List<string> entries = new List<string>();
+            int depth = 0, start = 0;
+            for (int i = 0; i < types.Length; i++)
+            {
+                if (types[i] == '(') depth++;
+                else if (types[i] == ')') depth--;
+                else if (types[i] == ',' && depth == 0)
+                {
+                    entries.Add(types.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+            entries.Add(types.Substring(start));
+            return entries;
+        }
+
+        // "name=value; name=value" set on a component's fields or properties, as the inspector would.
+        private static void Apply(Component c, string settings, string where, List<Action<Transform>> references)
+        {
+            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance
+                | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            foreach (string pair in settings.Split(';'))
+            {
+                int eq = pair.IndexOf('=');
+                if (eq < 0) continue;
+                string name = pair.Substring(0, eq).Trim();
+                string text = pair.Substring(eq + 1).Trim();
+                System.Reflection.FieldInfo f = null;
+                System.Reflection.PropertyInfo p = null;
+                for (Type t = c.GetType(); t != null && f == null && p == null; t = t.BaseType)
+                {
+                    f = t.GetField(name, flags | System.Reflection.BindingFlags.DeclaredOnly);
+                    if (f == null) p = t.GetProperty(name, flags | System.Reflection.BindingFlags.DeclaredOnly);
+                }
+                Type vt = f != null ? f.FieldType : p != null && p.CanWrite ? p.PropertyType : null;
+                if (vt == null)
+                {
+                    Debug.LogError(where + ": no field '" + name + "' on " + c.GetType().Name);
+                    continue;
+                }
+                if (text.StartsWith("@", StringComparison.Ordinal))
+                {
+                    string refPath = text.Substring(1);
+                    System.Reflection.FieldInfo rf = f;
+                    System.Reflection.PropertyInfo rp = p;
+                    references.Add(root =>
+                    {
+                        Transform t = refPath == "." ? root : root.Find(refPath);
+                        object target = t == null ? null : vt == typeof(GameObject) ? (object)t.gameObject : t.GetComponent(vt);
+                        if (target == null) Debug.LogError(where + ": nothing at '" + refPath + "' for " + name);
+                        else if (rf != null) rf.SetValue(c, target);
+                        else rp.SetValue(c, target);
+                    });
+                    continue;
+                }
+                object value = text == "null" && !vt.IsValueType ? null
+                    : vt.IsEnum ? Enum.Parse(vt, text)
+                    : vt == typeof(Vector3) ? ParseVector3(text)
+                    : Convert.ChangeType(text, vt, System.Globalization.CultureInfo.InvariantCulture);
+                if (value == null) Placeholders.KeepNull(c, name);
+                if (f != null) f.SetValue(c, value);
+                else p.SetValue(c, value);
+            }
+        }
+
+        // "x y z" (a position on the Transform, e.g. "Transform(localPosition=3.5 0 0)").
+        private static object ParseVector3(string text)
+        {
+            string[] p = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InvariantCulture;
+            return new Vector3(float.Parse(p[0], ci), float.Parse(p[1], ci), float.Parse(p[2], ci));
+        }
+
+        // The named child of a prefab file's path part ("name" or "name[n]"), made when missing.
+        private static Transform PrefabChild(Transform parent, string part)
+        {
+            int n = 0;
+            int open = part.IndexOf('[');
+            if (open > 0 && part.EndsWith("]", StringComparison.Ordinal))
+            {
+                n = int.Parse(part.Substring(open + 1, part.Length - open - 2));
+                part = part.Substring(0, open);
+            }
+            int seen = 0;
+            foreach (Transform c in parent.children)
+                if (c.gameObject.name == part && seen++ == n) return c;
+            Transform made = null;
+            for (; seen <= n; seen++)
+            {
+                GameObject child = new GameObject(part);
+                child.transform.SetParent(parent, false);
+                made = child.transform;
+            }
+            return made;
+        }
+
+        // Game-script fields left with a blank placeholder get the prefab's own component of their type.
+        private static void WireOwnParts(GameObject root)
+        {
+            List<Component> all = new List<Component>();
+            Collect(root, all);
+            foreach (Component c in all)
+            {
+                if (!(c is MonoBehaviour) || Placeholders.IsUnityNamespace(c.GetType())) continue;
+                foreach (System.Reflection.FieldInfo f in Placeholders.SerializedFields(c.GetType()))
+                {
+                    if (!typeof(MonoBehaviour).IsAssignableFrom(f.FieldType)) continue;
+                    Component cur = f.GetValue(c) as Component;
+                    if (cur != null && !(cur.owner != null && cur.owner.IsPlaceholder)) continue;
+                    Component own = c.owner.GetComponent(f.FieldType);
+                    if (own == null)
+                        foreach (Component o in all)
+                            if (f.FieldType.IsInstanceOfType(o)) { own = o; break; }
+                    if (own != null && own != c) f.SetValue(c, own);
+                }
+            }
+        }
+
+        private static void MarkFromFile(GameObject go)
+        {
+            go.fromPrefabFile = true;
+            foreach (Transform child in go.transform.children) MarkFromFile(child.gameObject);
+        }
+
+        private static void Collect(GameObject go, List<Component> into)
+        {
+            into.AddRange(go.components);
+            foreach (Transform child in go.transform.children) Collect(child.gameObject, into);
         }
 
         private static Type FindType(string typeName)
@@ -135,7 +287,11 @@ namespace UnityEngine
             lock (typeCache)
             {
                 if (typeCache.TryGetValue(typeName, out found)) return found;
-                foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                // The assemblies of this load context first (a host may load the game more than once).
+                List<System.Reflection.Assembly> assemblies = new List<System.Reflection.Assembly>(
+                    System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies);
+                assemblies.AddRange(AppDomain.CurrentDomain.GetAssemblies());
+                foreach (System.Reflection.Assembly a in assemblies)
                 {
                     found = a.GetType(typeName, false);
                     if (found == null)

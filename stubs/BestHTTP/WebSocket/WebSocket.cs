@@ -34,8 +34,16 @@ namespace BestHTTP.WebSocket
         private readonly object sendLock = new object();
         private Task sendChain = Task.CompletedTask;
 
+        // The one setting that points the game's server address at this machine: every address the game opens
+        // keeps its path and query but takes its scheme, host and port from here. Read from the environment
+        // variable GAME_SERVER_URL, default ws://127.0.0.1:18080 (the server stand-in, stubs/GameServer, has no TLS);
+        // the host and tests may set it in code. The addresses written in WebScoketControl are never connected to.
+        public static string ServerUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "ws://127.0.0.1:18080";
+
         public WebSocket(Uri uri)
         {
+            Uri server = new Uri(ServerUrl);
+            uri = new UriBuilder(uri) { Scheme = server.Scheme, Host = server.Host, Port = server.Port }.Uri;
             this.uri = uri;
             InternalRequest = new HTTPRequest(uri);
             PingFrequency = 1000;

@@ -44,7 +44,7 @@ namespace UnityEngine
             int n = m_Times.Length;
             if (n == 0)
                 return 0f;
-            if (time <= m_Times[0])
+            if (time <= m_Times[0] || float.IsNaN(time))
                 return m_Values[0];
             if (time >= m_Times[n - 1])
                 return m_Values[n - 1];

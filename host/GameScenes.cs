@@ -1,0 +1,252 @@
+// The scene table: for each scene name the code loads, the root objects and scripts the engine would start there
+// and that the code looks up by name. Each entry is "path: types": the first path part is a root object, "a/b" a
+// named child; a path ending in "!" is built inactive. Lines run in order, so a script's fields that the scene
+// would wire (a component of the same hierarchy, or an object of the field's name) find what the lines above made.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class GameScenes
+{
+    // The scene the engine opens first (its name is not in the code).
+    public const string First = "Splash";
+
+    // The names SceneOperator.GetGameSceneName gives for scene ids 1 to 9.
+    public static readonly string[] GameSceneNames =
+    {
+        "SpringparkScene", "Urban", "TrainCenterScene", "Sandy beach", "OlympicsCenter", "Field",
+        "AutumnparkScene", "WinterparkScene", "SummerparkScene",
+    };
+
+    static readonly (string, Type[])[] Splash =
+    {
+        ("Canvas", T(typeof(Canvas))),
+        ("Canvas/Splush", T(typeof(Image))),
+        ("Canvas/GameSplush", T(typeof(GameSplush))),
+    };
+
+    static readonly (string, Type[])[] Loading =
+    {
+        ("Canvas", T(typeof(Canvas), typeof(CanvasScaler))),
+        ("Canvas/palNative", T(typeof(Image))),
+        ("Canvas/Loading/imgLoading", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/Loading", T(typeof(NetProcFlow), typeof(SceneLoading))),
+    };
+
+    // One scene holds every menu canvas (inactive until UiCvsManager shows it), each with its screen script.
+    static readonly (string, Type[])[] MainMenu =
+    {
+        ("Canvas", T(typeof(Canvas))),
+        ("Canvas/cvsMainMenu!", T(typeof(Canvas))),
+        ("Canvas/cvsMainMenu/classic/btnClassic", T(typeof(Button))),
+        ("Canvas/cvsMainMenu/olympics/btnOlympics", T(typeof(Button))),
+        ("Canvas/cvsMainMenu/leagueTimer", T(typeof(LeagueTimer))),
+        ("Canvas/cvsMainMenu/trainGuid/imgTrainFinger", T(typeof(Image), typeof(FingerTouch))),
+        ("Canvas/cvsMainMenu/trainGuid", T(typeof(TrainGuid))),
+        ("Canvas/cvsMainMenu/classicGuid/imgClassicFinger", T(typeof(Image), typeof(FingerTouch))),
+        ("Canvas/cvsMainMenu/classicGuid", T(typeof(ClassicGuid))),
+        ("Canvas/cvsMainMenu/rushGuid/imgRushFinger", T(typeof(Image), typeof(FingerTouch))),
+        ("Canvas/cvsMainMenu/rushGuid", T(typeof(RushGuid))),
+        ("Canvas/cvsMainMenu/battleGuid/imgBattleFinger", T(typeof(Image), typeof(FingerTouch))),
+        ("Canvas/cvsMainMenu/battleGuid", T(typeof(BattleGuid))),
+        ("Canvas/cvsMainMenu/chestGuid/imgChest", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/chestGuid/imgFinger", T(typeof(Image), typeof(FingerTouch))),
+        ("Canvas/cvsMainMenu/chestGuid", T(typeof(ChestGuid))),
+        // The menu's top bar (currencies, stamina) and bottom bar (shop, daily, rank, equipment buttons and their badges).
+        ("Canvas/cvsMainMenu/palTop", T(typeof(Image), typeof(TopUiManager))),
+        ("Canvas/cvsMainMenu/palBottom/btnShop/flagNewEquip", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/palBottom/btnDaily/flagNewMission", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/palBottom/btnEquipment/flagNewEquip", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/palBottom/btnShop", T(typeof(Button))),
+        ("Canvas/cvsMainMenu/palBottom/btnDaily", T(typeof(Button))),
+        ("Canvas/cvsMainMenu/palBottom/btnEquipment", T(typeof(Button))),
+        ("Canvas/cvsMainMenu/palBottom", T(typeof(BottomManager))),
+        ("Canvas/cvsMainMenu", T(typeof(MenuUiManager))),
+        // The menu's four chest slots (FreeSlotsController: each slot's button and the parts a filled slot animates)
+        // and the free chest every 4 h (SignChestController).
+        ("Canvas/cvsMainMenu/palFreeSlots/slot0/btnCardChest/imgChest", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot0/btnCardChest/btmOpen/imgEffect", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot0/btnCardChest/btmWaitUnlock/txtCutDown", T(typeof(Text), typeof(FreeSlotCuntdown))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot0/btnCardChest", T(typeof(FreeSlotItem))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot1/btnCardChest/imgChest", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot1/btnCardChest/btmOpen/imgEffect", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot1/btnCardChest/btmWaitUnlock/txtCutDown", T(typeof(Text), typeof(FreeSlotCuntdown))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot1/btnCardChest", T(typeof(FreeSlotItem))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot2/btnCardChest/imgChest", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot2/btnCardChest/btmOpen/imgEffect", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot2/btnCardChest/btmWaitUnlock/txtCutDown", T(typeof(Text), typeof(FreeSlotCuntdown))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot2/btnCardChest", T(typeof(FreeSlotItem))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot3/btnCardChest/imgChest", T(typeof(Image), typeof(JumpAndBack))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot3/btnCardChest/btmOpen/imgEffect", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot3/btnCardChest/btmWaitUnlock/txtCutDown", T(typeof(Text), typeof(FreeSlotCuntdown))),
+        ("Canvas/cvsMainMenu/palFreeSlots/slot3/btnCardChest", T(typeof(FreeSlotItem))),
+        ("Canvas/cvsMainMenu/palFreeSlots", T(typeof(FreeSlotsController))),
+        ("Canvas/cvsMainMenu/palSignChest/btnFreeChest/btmLight", T(typeof(RotationZLoop))),
+        ("Canvas/cvsMainMenu/palSignChest/btnFreeChest", T(typeof(Button))),
+        ("Canvas/cvsMainMenu/palSignChest", T(typeof(SignChestController))),
+        ("Canvas/cvsTrainSelect!", T(typeof(Canvas), typeof(TrainSelectUi))),
+        ("Canvas/cvsTrainFinish/btmStrength/txtStrength", T(typeof(Text))),
+        ("Canvas/cvsTrainFinish!", T(typeof(Canvas), typeof(TrainFinishUi))),
+        ("Canvas/cvsClassicSelect!", T(typeof(Canvas), typeof(ClassicSleceUI))),
+        ("Canvas/cvsClassicMatch!", T(typeof(Canvas), typeof(ClassicMatchUi))),
+        ("Canvas/cvsClassicFinish!", T(typeof(Canvas), typeof(ClassicFinishUi))),
+        ("Canvas/cvsRushSelect!", T(typeof(Canvas), typeof(RushSelectUi))),
+        ("Canvas/cvsRushMatch!", T(typeof(Canvas), typeof(RushMatchUi))),
+        ("Canvas/cvsRushFinish!", T(typeof(Canvas), typeof(RushFinishUi))),
+        ("Canvas/cvsBattleSelect!", T(typeof(Canvas), typeof(BattleSelectUi))),
+        ("Canvas/cvsBattleMatch!", T(typeof(Canvas), typeof(BattleMatchUi))),
+        ("Canvas/cvsBattleFinish!", T(typeof(Canvas), typeof(BattleFinishUi))),
+        ("Canvas/cvsMissionSelect!", T(typeof(Canvas))),
+        ("Canvas/cvsMissionSelect/MissionUiController", T(typeof(MissionUIManager))),
+        // The shop: its top bar, the stage offer, and the section scrolls the shop's events ask for.
+        ("Canvas/cvsShop!", T(typeof(Canvas))),
+        ("Canvas/cvsShop/palTop", T(typeof(Image), typeof(TopUiManager))),
+        ("Canvas/cvsShop/MultiStageIap", T(typeof(MultiStageIap))),
+        ("Canvas/cvsShop", T(typeof(ArcheryShopUi), typeof(GotoGoldShopEvent), typeof(GoToDimondsShopEvent), typeof(GoToChestSaleEvent))),
+        ("Canvas/cvsGift!", T(typeof(Canvas), typeof(RechargetGiftUi))),
+        ("Canvas/cvsArchieve!", T(typeof(Canvas), typeof(AchieveUi))),
+        // The daily screen's all-tasks bonus button and its effect (DailyUi.LoadTotal).
+        ("Canvas/cvsDaily/comleteCond/btnReceive/imgEffect", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/cvsDaily/comleteCond/btnReceive", T(typeof(Button))),
+        ("Canvas/cvsDaily/comleteCond", T(typeof(Image))),
+        ("Canvas/cvsDaily!", T(typeof(Canvas), typeof(DailyUi), typeof(DimondsFlyDown))),
+        ("Canvas/cvsMutiRank!", T(typeof(Canvas))),
+        ("Canvas/cvsMutiRank/weekRank/palPpromotion", T(typeof(Image))),
+        ("Canvas/cvsMutiRank/weekRank/palNormalZone", T(typeof(Image))),
+        ("Canvas/cvsMutiRank/weekRank/btmLeagueDivisions/palDivision", T(typeof(Image))),
+        ("Canvas/cvsMutiRank/weekRank!", T(typeof(LeagueWeekRankUi))),
+        ("Canvas/cvsMutiRank/trophiesRank/rankContent", T(typeof(RectTransform))),
+        ("Canvas/cvsMutiRank/trophiesRank!", T(typeof(LeagueThophiesRank))),
+        ("Canvas/cvsMutiRank", T(typeof(RankUi))),
+        // The statistics screen's achievement button and its glow (GameStasticsUi.CheckAchivementInfo).
+        ("Canvas/cvsStastics/btnAchieve/light", T(typeof(RotationZLoop))),
+        ("Canvas/cvsStastics/btnAchieve", T(typeof(Button))),
+        ("Canvas/cvsStastics!", T(typeof(Canvas), typeof(GameStasticsUi))),
+        ("Canvas", T(typeof(UiCvsManager))),
+    };
+
+    // The equipment shop canvas of MainMenu: its top bar, the loadout bags (one a type, in type order) and each type's
+    // list (child index = type value) with one slot an item of that type; each item view has its level effect.
+    static IEnumerable<(string, Type[])> EquipShop()
+    {
+        string[] types = { "bow", "battleBow", "arrow", "sight", "gear" };
+        yield return ("Canvas/cvsEquipShop!", T(typeof(Canvas)));
+        yield return ("Canvas/cvsEquipShop/palTop", T(typeof(Image), typeof(TopUiManager)));
+        foreach (string t in types)
+        {
+            string bag = "Canvas/cvsEquipShop/palSelectEquipBags/" + t;
+            yield return (bag + "/PlayerEquipItem/equipLev/imgEffect", T(typeof(Image), typeof(SpriteAnimation)));
+            yield return (bag + "/PlayerEquipItem/btnUpgrade/imgEffect", T(typeof(Image), typeof(SpriteAnimation)));
+            yield return (bag + "/PlayerEquipItem", T(typeof(Image)));
+            yield return (bag, T(typeof(Image)));
+        }
+        yield return ("Canvas/cvsEquipShop/palSelectEquipBags", T(typeof(Image)));
+        yield return ("Canvas/cvsEquipShop/gmobjAllEquipBags/none", T());
+        foreach (string t in types)
+            for (int i = 0; i < 3; i++)
+            {
+                string slot = "Canvas/cvsEquipShop/gmobjAllEquipBags/" + t + "/show/palContent/item" + i;
+                yield return (slot + "/scaleShow/PlayerEquipItem/equipLev/imgEffect", T(typeof(Image), typeof(SpriteAnimation)));
+                yield return (slot + "/scaleShow/PlayerEquipItem", T(typeof(Image)));
+                yield return (slot, T(typeof(EquipItem)));
+            }
+        yield return ("Canvas/cvsEquipShop", T(typeof(EquipShopUiManager)));
+    }
+
+    // A game scene: GameSenceInitor instantiates the mode's controller prefab, which finds the rest by name.
+    static readonly (string, Type[])[] GameScene =
+    {
+        ("cvsGame", T(typeof(Canvas))),
+        ("CameraController", T(typeof(Camera), typeof(CameraManager))),
+        ("SenceInit", T(typeof(GameSenceInitor))),
+    };
+
+    // Registers every scene with the engine stand-in.
+    public static void Register()
+    {
+        EngineHost.RegisterScene(First, () => Build(Splash));
+        // Both spellings are loaded by the code.
+        EngineHost.RegisterScene("Loading", () => Wire(Build(Loading)));
+        EngineHost.RegisterScene("loading", () => Wire(Build(Loading)));
+        EngineHost.RegisterScene("MainMenu", () => WireMenu(Build(MainMenu.Concat(EquipShop()).ToArray())));
+        foreach (string name in GameSceneNames)
+            EngineHost.RegisterScene(name, () => WireGame(Build(GameScene)));
+    }
+
+    // The camera rig follows the scene's initialiser (CameraManager.Init reads its controller).
+    static void WireGame(Dictionary<string, GameObject> made)
+    {
+        made["CameraController"].GetComponent<CameraManager>().senceInitor = made["SenceInit"].GetComponent<GameSenceInitor>();
+    }
+
+    // The loading screen's popups go on its canvas.
+    static void Wire(Dictionary<string, GameObject> made)
+    {
+        made["Canvas/Loading"].GetComponent<SceneLoading>().baseCvs = made["Canvas"].GetComponent<Canvas>();
+    }
+
+    // The mission list's row template is a prefab asset that the scene references.
+    static void WireMenu(Dictionary<string, GameObject> made)
+    {
+        // The rank screen's rows, which its panels read by index: 5 promotion and 15 other places of the week's
+        // table, one division per row of Conf/LeagueLevData, and the 51 places the trophy ranking asks for.
+        for (int i = 0; i < 20; i++)
+            Make(made, "Canvas/cvsMutiRank/weekRank/" + (i < 5 ? "palPpromotion" : "palNormalZone") + "/place" + i).AddComponent<Image>().gameObject.AddComponent<LeagueMemberItem>();
+        for (int i = 0; i < 7; i++)
+            Make(made, "Canvas/cvsMutiRank/weekRank/btmLeagueDivisions/palDivision/division" + i);
+        for (int i = 0; i < 51; i++)
+            Make(made, "Canvas/cvsMutiRank/trophiesRank/rankContent/place" + i).AddComponent<Image>();
+        // The classic, rush and battle screens: the select screen's level slider (both ways), and the match screen's
+        // player panels with their search roller, the search icon (it circles its parent) and the coins' curve mover.
+        foreach (string mode in new[] { "Classic", "Rush", "Battle" })
+        {
+            ClassicSleceUI select = made["Canvas/cvs" + mode + "Select"].GetComponent<ClassicSleceUI>();
+            select.sliderControl = Make(made, "Canvas/cvs" + mode + "Select/slider").AddComponent<SliderControl>();
+            select.sliderControl.classicSleceUI = select;
+            string match = "Canvas/cvs" + mode + "Match";
+            Component screen = made[match].GetComponent(mode == "Battle" ? typeof(BattleMatchUi) : typeof(ClassicMatchUi));
+            foreach (string panel in new[] { "imgBtmPlayer1", "imgBtmPlayer2" })
+            {
+                Make(made, match + "/" + panel + "/btmHead/palMatch").AddComponent<CircularRolling>().gameObject.AddComponent<Image>();
+                made[match + "/" + panel + "/btmHead"].AddComponent<Image>();
+                screen.GetType().GetField(panel).SetValue(screen, made[match + "/" + panel].AddComponent<Image>());
+            }
+            screen.GetType().GetField("imgSearch").SetValue(screen, Make(made, match + "/palSearch/imgSearch").AddComponent<Image>());
+            made[match].AddComponent<BezierMove>();
+        }
+        made["Canvas/cvsMissionSelect/MissionUiController"].GetComponent<MissionUIManager>().missionItem =
+            (GameObject)Resources.Load(ResourceManager.pathUiPref + "MissionItem");
+    }
+
+    static Dictionary<string, GameObject> Build((string, Type[])[] lines)
+    {
+        Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+        foreach ((string line, Type[] types) in lines)
+        {
+            string path = line.TrimEnd('!');
+            GameObject go = Make(made, path);
+            if (line.EndsWith("!")) go.SetActive(false);
+            foreach (Type t in types)
+                if (go.GetComponent(t) == null) go.AddComponent(t);
+        }
+        return made;
+    }
+
+    static GameObject Make(Dictionary<string, GameObject> made, string path)
+    {
+        GameObject go;
+        if (made.TryGetValue(path, out go)) return go;
+        int slash = path.LastIndexOf('/');
+        go = new GameObject(path.Substring(slash + 1));
+        if (slash >= 0) go.transform.SetParent(Make(made, path.Substring(0, slash)).transform, false);
+        made[path] = go;
+        return go;
+    }
+
+    static Type[] T(params Type[] types)
+    {
+        return types;
+    }
+}

@@ -1,0 +1,231 @@
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>Jobs 1-10 of the start flow, from the splash as the host starts the game.</summary>
+public class StartTests
+{
+    // Job 1: the logo shows for 2.2 s, then the loading scene activates.
+    [Fact]
+    public void Splash_LoadsTheLoadingSceneAfterTheLogo()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            Boot.Start();
+            Assert.NotNull(Object.FindObjectOfType<GameSplush>());
+            EngineHost.RunFor(2.1f);
+            Assert.Equal("Splash", EngineHost.CurrentScene);
+            Assert.True(Boot.Run(() => EngineHost.CurrentScene == "Loading", 0.3f));
+            Assert.NotNull(Object.FindObjectOfType<SceneLoading>());
+        });
+    }
+
+    // Job 2: a first launch on an empty save reads the configs and saves, counts the launch and goes to the tutorial.
+    [Fact]
+    public void FirstLaunch_EmptySave_InitialisesAndLoadsTheTutorial()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare(tutorialPassed: false);
+            using (Boot.Server())
+            {
+                Boot.Start();
+                Assert.True(Boot.Run(() => EngineHost.CurrentScene == "Sandy beach"));
+            }
+            Assert.True(GameDataManager.isGameInit);
+            Assert.Equal(GameMode.course, GameDataManager.gameMode);
+            Assert.NotNull(Object.FindObjectOfType<GameSenceInitor>());
+            Assert.Equal(1, PlayerPrefs.GetInt("loadGameCount"));
+            Assert.Equal(GameConfig.dataVersion, PlayerPrefs.GetInt("GameDataVersion"));
+            Assert.NotEqual(0, PlayerPrefs.GetInt("ClassicUsrId"));
+        });
+    }
+
+    // Job 3: a device that played before, new to the server: login, account creation, then its local data uploaded.
+    [Fact]
+    public void ServerSync_NewUserWithLocalPlay_CreatesAccountAndUploads()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            PlayerPrefs.SetInt("loadGameCount", 3);
+            PlayerPrefs.SetInt("GameGold", 777);
+            using (Boot.ServerStandIn s = Boot.Server())
+            {
+                List<string> sent = new List<string>();
+                s.Server.Log = line => { lock (sent) sent.Add(line.Split(' ')[0]); };
+                Boot.Online();
+                Assert.Equal(new[] { "cgv", "lgn", "cac", "uac", "utr", "uuh", "uua", "utp", "uae", "uir", "uus" }, sent.GetRange(0, 11));
+                JsonNode account = Ask(s, "qac", NetManager.GetInstance().userAccount);
+                Assert.Equal(777, (int)account["data"]["coin"]);
+            }
+            Assert.True(NetManager.GetInstance().IsCreateAccount());
+        });
+    }
+
+    // Job 3: a known account on this device: login, then the server's data is downloaded over the local save.
+    [Fact]
+    public void ServerSync_KnownAccount_DownloadsTheServerData()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            using (Boot.ServerStandIn s = Boot.Server())
+            {
+                string code = (string)JsonNode.Parse(s.Server.Handle("{\"msgid\":\"lgn\",\"cseq\":1,\"data\":{\"mac\":\"dev-1\",\"gameversion\":102}}"))["data"]["account"];
+                s.Server.Handle("{\"msgid\":\"cac\",\"cseq\":2,\"data\":{\"account\":\"" + code + "\",\"mac\":\"dev-1\"}}");
+                s.Server.Handle("{\"msgid\":\"uac\",\"cseq\":3,\"data\":{\"account\":\"" + code + "\",\"coin\":4321,\"diamond\":55,\"level\":3}}");
+                PlayerPrefs.SetString("identification", "dev-1");
+                PlayerPrefs.SetString("userAccount", code);
+                PlayerPrefs.SetInt("isCreateAccout", 1);
+                PlayerPrefs.SetInt("GameGold", 10);
+                Boot.Online();
+                Assert.Equal(code, NetManager.GetInstance().userAccount);
+            }
+            Assert.Equal(4321, GameDataManager.gold);
+            Assert.Equal(55, GameDataManager.diamond);
+            Assert.Equal(4321, PlayerPrefs.GetInt("GameGold"));
+        });
+    }
+
+    // Job 4: no server answers: the failure popup; Retry makes another attempt, Play offline finishes loading offline.
+    [Fact]
+    public void NetFailure_RetryTriesAgain_PlayOfflineReachesTheMenu()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            Boot.Start();
+            Assert.True(Boot.Run(() => Boot.FailurePopup() != null));
+            Assert.Equal("Loading", EngineHost.CurrentScene);
+            LoginFailBorder first = Boot.FailurePopup();
+            first.ClickBtnReconnect();
+            Assert.True(Boot.Run(() => first == null && Boot.FailurePopup() != null));
+            Assert.Equal(2, NetManager.GetInstance().connetCount);
+            Boot.FailurePopup().ClickBtnOffline();
+            Assert.True(Boot.Run(Boot.AtMenu));
+            Assert.False(NetManager.GetInstance().isSelectOnline);
+            Assert.False(NetManager.GetInstance().CanPlayOnline());
+        });
+    }
+
+    // Job 5: the server knows a newer game version: the update prompt; "continue" logs in anyway.
+    [Fact]
+    public void NewerServerVersion_ShowsUpdatePrompt_ContinueGoesOnline()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            using (Boot.ServerStandIn s = Boot.Server())
+            {
+                // Another device with a newer client logged in before.
+                s.Server.Handle("{\"msgid\":\"lgn\",\"cseq\":1,\"data\":{\"mac\":\"newer\",\"gameversion\":" + (GameConfig.gameVersion + 1) + "}}");
+                Boot.Start();
+                Assert.True(Boot.Run(() => Object.FindObjectOfType<GameUpdateBorder>() != null));
+                Assert.Null(Boot.FailurePopup());
+                Object.FindObjectOfType<GameUpdateBorder>().ClickBtnContinue();
+                Assert.True(GameDataManager.isBanUpdate);
+                Boot.Online();
+            }
+        });
+    }
+
+    // Job 6: from the menu to a level: the loading scene holds at least its 3 s, then the level's game scene.
+    [Fact]
+    public void MenuToLevel_LoadingScreenThenTheLevelsScene()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            GameDataManager.gameMode = GameMode.train;
+            GameDataManager.curTrainLevel = 1;
+            GameLevTargetManager.ResetTargetData();
+            SceneOperator.GotoScene("loading");
+            Assert.Equal("loading", EngineHost.CurrentScene);
+            float start = Time.time;
+            Assert.True(Boot.Run(() => Object.FindObjectOfType<GameSenceInitor>() != null));
+            Assert.True(Time.time - start >= 3f);
+            Assert.Equal(SceneOperator.GetGameSceneName(), EngineHost.CurrentScene);
+        });
+    }
+
+    // Job 7: a new language is saved, the texts reloaded, and the menu shown again.
+    [Fact]
+    public void ChangeLanguage_SavesItReloadsTextsAndReturnsToTheMenu()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            string english = DescManager.GetInstance().GetLoadString(1);
+            LanguageBorder border = UIBaseManager.PushANewBorder("common/LanguageBorder", null, BorderShowMode.flyFromTop, null).GetComponent<LanguageBorder>();
+            EngineHost.Step();
+            border.ChangeSelectLanguage((int)GameLanguageType.SimpleChinese);
+            border.ClickBtnSummit();
+            EngineHost.Step();
+            Assert.True(Boot.Run(() => EngineHost.CurrentScene == "MainMenu" && Boot.AtMenu()));
+            Assert.False(GameDataManager.isSettingLang);
+            Assert.Equal((int)GameLanguageType.SimpleChinese, PlayerPrefs.GetInt("gameLanuage"));
+            Assert.Equal(GameLanguageType.SimpleChinese, DescManager.GetInstance().gameLanguageType);
+            Assert.NotEqual(english, DescManager.GetInstance().GetLoadString(1));
+        });
+    }
+
+    // Job 8: reset all data: every save erased, then the game quits.
+    [Fact]
+    public void ResetAllData_ErasesEverySaveAndQuits()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            Assert.True(PlayerPrefs.HasKey("loadGameCount"));
+            Boot.Screen<MenuUiManager>().ClickBtnReload();
+            Assert.True(Boot.Run(() => EngineHost.QuitRequested, 2f));
+            Assert.False(PlayerPrefs.HasKey("loadGameCount"));
+            Assert.False(PlayerPrefs.HasKey("isPassCourse"));
+        });
+    }
+
+    // Job 9: playing offline, an online-only button reloads the loading scene, which logs in and returns to the menu.
+    [Fact]
+    public void Reconnect_FromOfflineMenu_LogsInAndReturnsToTheMenu()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            using (Boot.Server())
+            {
+                Boot.Screen<MenuUiManager>().bottomManager.ClickBtnEquipShop();
+                Assert.True(NetManager.GetInstance().isReconnecting);
+                Assert.True(Boot.Run(() => EngineHost.CurrentScene == "MainMenu" && Boot.AtMenu()));
+                Assert.True(NetManager.GetInstance().IsOnlineReady());
+                Assert.False(NetManager.GetInstance().isReconnecting);
+                Assert.True(NetManager.GetInstance().CanPlayOnline());
+            }
+        });
+    }
+
+    // Job 10: arrival at the menu: mode buttons locked by the save, at most one popup, nothing thrown.
+    [Fact]
+    public void MainMenuArrival_LocksModesFromTheSaveAndShowsAtMostOnePopup()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            EngineHost.RunFor(1f);
+            MenuUiManager menu = Boot.Screen<MenuUiManager>();
+            Assert.False(menu.btnClassic.interactable);
+            Assert.True(menu.btnClassic.transform.parent.Find("palLock").gameObject.activeSelf);
+            Assert.False(menu.btnOlympics.interactable);
+            Assert.True(UIBaseManager.GetBorderCount() <= 1);
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    static JsonNode Ask(Boot.ServerStandIn s, string msgId, string account)
+    {
+        return JsonNode.Parse(s.Server.Handle("{\"msgid\":\"" + msgId + "\",\"cseq\":99,\"data\":{\"account\":\"" + account + "\"}}"));
+    }
+}
