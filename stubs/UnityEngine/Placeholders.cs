@@ -145,7 +145,7 @@ namespace UnityEngine
 
         // What the scene or prefab would have wired the field to, from the objects that exist: a game script of the
         // field's type on the same object, then below it, then anywhere under its root; for a GameObject or an engine
-        // component, an object of the field's name under the root (with that component). Else null.
+        // component, an object of the field's name below the script's object, then under the root (with that component). Else null.
         private static object Wired(GameObject self, Type ft, string name)
         {
             if (!typeof(Component).IsAssignableFrom(ft) && ft != typeof(GameObject)) return null;
@@ -158,6 +158,7 @@ namespace UnityEngine
                 return null;
             }
             List<GameObject> tree = new List<GameObject>();
+            Engine.Collect(self, tree);
             Engine.Collect(root, tree);
             foreach (GameObject go in tree)
             {

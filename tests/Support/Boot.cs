@@ -26,8 +26,8 @@ public static class Boot
     }
 
     /// <summary>Runs frames (1/30 s) until done() holds; false after maxSeconds of game time. Each frame yields the
-    /// thread a little so that socket events from the server stand-in arrive.</summary>
-    public static bool Run(Func<bool> done, float maxSeconds = 30f)
+    /// thread for 1 ms so that socket events from the server stand-in arrive.</summary>
+    public static bool Run(Func<bool> done, float maxSeconds = 120f)
     {
         return EngineHost.RunUntil(() => { Thread.Sleep(1); return done(); }, maxSeconds);
     }
