@@ -55,6 +55,8 @@ public static class GameScenes
         ("Canvas/cvsMainMenu/chestGuid/imgFinger", T(typeof(Image), typeof(FingerTouch))),
         ("Canvas/cvsMainMenu/chestGuid", T(typeof(ChestGuid))),
         // The menu's top bar (currencies, stamina) and bottom bar (shop, daily, rank, equipment buttons and their badges).
+        ("Canvas/cvsMainMenu/palTop/imgFBbtm/achieveProm/light", T(typeof(Image), typeof(RotationZLoop))),
+        ("Canvas/cvsMainMenu/palTop/imgFBbtm", T(typeof(Image))),
         ("Canvas/cvsMainMenu/palTop", T(typeof(Image), typeof(TopUiManager))),
         ("Canvas/cvsMainMenu/palBottom/btnShop/flagNewEquip", T(typeof(Image), typeof(JumpAndBack))),
         ("Canvas/cvsMainMenu/palBottom/btnDaily/flagNewMission", T(typeof(Image), typeof(JumpAndBack))),
@@ -63,6 +65,16 @@ public static class GameScenes
         ("Canvas/cvsMainMenu/palBottom/btnDaily", T(typeof(Button))),
         ("Canvas/cvsMainMenu/palBottom/btnEquipment", T(typeof(Button))),
         ("Canvas/cvsMainMenu/palBottom", T(typeof(BottomManager))),
+        // The "Free Cash!" video button (MenuUiManager.SetAdvForCoin): its animated effect and countdown.
+        ("Canvas/cvsMainMenu/btnAdv/imgEffect", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/cvsMainMenu/btnAdv", T(typeof(Image), typeof(Button))),
+        // The daily video gift's button (AdvGift), shown while a video is ready.
+        ("Canvas/cvsMainMenu/palAdvGift/btnAdvChest/imgEffect", T(typeof(Image), typeof(SpriteAnimation))),
+        ("Canvas/cvsMainMenu/palAdvGift/btnAdvChest", T(typeof(Image), typeof(Button))),
+        ("Canvas/cvsMainMenu/palAdvGift", T(typeof(AdvGift))),
+        // The weekly sign-in panel (SignUi, shown by name): one place per day under signContent (added in WireMenu).
+        ("Canvas/cvsMainMenu/palSignin/signContent", T()),
+        ("Canvas/cvsMainMenu/palSignin", T(typeof(Image), typeof(SignUi))),
         ("Canvas/cvsMainMenu", T(typeof(MenuUiManager))),
         // The menu's four chest slots (FreeSlotsController: each slot's button and the parts a filled slot animates)
         // and the free chest every 4 h (SignChestController).
@@ -127,7 +139,7 @@ public static class GameScenes
         ("Canvas", T(typeof(UiCvsManager))),
     };
 
-    // The equipment shop canvas of MainMenu: its top bar, the loadout bags (one a type, in type order) and each type's
+    // The equipment shop canvas of MainMenu, then the sale list of the shop canvas: its top bar, the loadout bags (one a type, in type order) and each type's
     // list (child index = type value) with one slot an item of that type; each item view has its level effect.
     static IEnumerable<(string, Type[])> EquipShop()
     {
@@ -153,6 +165,17 @@ public static class GameScenes
                 yield return (slot, T(typeof(EquipItem)));
             }
         yield return ("Canvas/cvsEquipShop", T(typeof(EquipShopUiManager)));
+        // The shop's list of today's sale items (EquipmentShop): its countdown and three items, one a sale slot.
+        yield return ("Canvas/cvsShop/equipmentShop/equipSaleCutDown", T(typeof(Text), typeof(EquipSaleCutDown)));
+        for (int i = 0; i < 3; i++)
+        {
+            string item = "Canvas/cvsShop/equipmentShop/content/item" + i;
+            yield return (item + "/scaleShow/PlayerEquipItem/equipLev/imgEffect", T(typeof(Image), typeof(SpriteAnimation)));
+            yield return (item + "/scaleShow/PlayerEquipItem", T(typeof(Image)));
+            yield return (item + "/scaleShow/btnBuyFree/imgEffect", T(typeof(Image), typeof(SpriteAnimation)));
+            yield return (item, T(typeof(EquipSaleIapItem)));
+        }
+        yield return ("Canvas/cvsShop/equipmentShop", T(typeof(EquipmentShop)));
     }
 
     // A game scene: GameSenceInitor instantiates the mode's controller prefab, which finds the rest by name.
@@ -190,6 +213,12 @@ public static class GameScenes
     // The mission list's row template is a prefab asset that the scene references.
     static void WireMenu(Dictionary<string, GameObject> made)
     {
+        // The equipment shop's pop-ups go on its own canvas.
+        made["Canvas/cvsEquipShop"].GetComponent<EquipShopUiManager>().cvsUi = made["Canvas/cvsEquipShop"].GetComponent<Canvas>();
+        // The sale items sell the sale slots of Conf/IapDataConf (rows 16 to 18) from the shop's list.
+        made["Canvas/cvsShop/equipmentShop"].GetComponent<EquipmentShop>().content = made["Canvas/cvsShop/equipmentShop/content"].transform;
+        for (int i = 0; i < 3; i++)
+            made["Canvas/cvsShop/equipmentShop/content/item" + i].GetComponent<EquipSaleIapItem>().iapId = 16 + i;
         // The rank screen's rows, which its panels read by index: 5 promotion and 15 other places of the week's
         // table, one division per row of Conf/LeagueLevData, and the 51 places the trophy ranking asks for.
         for (int i = 0; i < 20; i++)
@@ -198,6 +227,10 @@ public static class GameScenes
             Make(made, "Canvas/cvsMutiRank/weekRank/btmLeagueDivisions/palDivision/division" + i);
         for (int i = 0; i < 51; i++)
             Make(made, "Canvas/cvsMutiRank/trophiesRank/rankContent/place" + i).AddComponent<Image>();
+        for (int i = 0; i < 7; i++)
+            Make(made, "Canvas/cvsMainMenu/palSignin/signContent/day" + i);
+        // The menu's top bar is not the in-game settings one: its gameUi is left unassigned.
+        made["Canvas/cvsMainMenu/palTop"].GetComponent<TopUiManager>().gameUi = null;
         // The classic, rush and battle screens: the select screen's level slider (both ways), and the match screen's
         // player panels with their search roller, the search icon (it circles its parent) and the coins' curve mover.
         foreach (string mode in new[] { "Classic", "Rush", "Battle" })

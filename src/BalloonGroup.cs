@@ -48,6 +48,11 @@ public class BalloonGroup : BridleManager
                 targetObj.GetComponent<BalloonTargets>().Init(gameControl);
             }
         }
+        // As the gift and bottle groups do, a prize game draws on each balloon.
+        if (GameDataManager.gameMode == GameMode.drawPrize)
+        {
+            gameControl.gameDrawPrize.Init(GetComponentsInChildren<BalloonTargets>().Length, gameControl);
+        }
     }
 
 }

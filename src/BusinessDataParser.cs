@@ -264,7 +264,7 @@ public class BusinessDataParser
                 DecustructRewardVideoChest(msgData);
                 break;
             case "rdc":
-                DecustructRewardVideoChest(msgData);
+                DecustructDailyChest(msgData);
                 break;
             case "rtc":
                 DecustructRewardTrainChest(msgData);
@@ -1585,6 +1585,7 @@ public class BusinessDataParser
 
     public void DecustructTrainPerfChest(JSONClass msgData)
     {
+        GameChestDataManager.GetInstance().ReceiveChestAward();
         GameDataManager.AddTrainPerfRecv();
     }
 

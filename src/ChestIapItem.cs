@@ -92,7 +92,9 @@ public class ChestIapItem : IapItemBase
 	void ShowReceiveChestCallback(object sender,System.EventArgs e)
 	{
 		IapData iapData = GameSDKManager.GetInstance().GetIapIns().GetIapData(iapId);
-		GameChestDataManager.GetInstance().GiveAChest(iapData.iapContents[0].awId, GameDataManager.GetMultiStage());
+		// Online, the dbb reply has already granted the chest rolled for the purchase (DecustructDiamondChest).
+		if(!GameConfig.isOnline)
+			GameChestDataManager.GetInstance().GiveAChest(iapData.iapContents[0].awId, GameDataManager.GetMultiStage());
 		GameObject uiBorder = UIBaseManager.PushANewBorder("ChestAndCard/palChestAward", null, BorderShowMode.appear, null);
 		ChestAwardShow chestAwaredShow = uiBorder.transform.GetComponent<ChestAwardShow>();
 		chestAwaredShow.receiveChestAward += ReceiveAdvGiftCallback;

@@ -206,7 +206,7 @@ public class GameDrawPrize : MonoBehaviour {
 	{		
 		// winCount and the global win count are only raised after the prize is collected and
 		// shown; IsFirstWinPrize depends on that global count.
-		CollectEquip(prizeInfo);
+		CollectAward(prizeInfo);
 		ShowPrize(prizeInfo);
 		
 		winCount++;

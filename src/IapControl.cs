@@ -809,6 +809,11 @@ public class IapControl : MonoBehaviour
 
     public void LostTransSucCallback(NetAckData ack)
     {
+        // Only a delivered resend is shown as recovered; a failed one stays stored and is resent.
+        if (ack.code != ServerRetCode.success && ack.code != ServerRetCode.transHasSuc)
+        {
+            return;
+        }
         TransSeqData trans = NetManager.GetInstance().GetTransSeqData(ack.cseq, ack.msgId);
         if (trans == null)
         {

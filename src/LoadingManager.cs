@@ -419,6 +419,8 @@ public class LoadingManager : MonoBehaviour
 		PrizeDataManager.InitPrizeData ();
 		MissionDataManager.InitMissionData ();
 		LucySpinDataManager.GetInstance ().LoadLocalData ();
+		SignInDataManager.LoadSignData ();
+		SignInDataManager.CheckSignRefresh ();
 		PopDataManager.GetInstance().LoadLocalData ();
 		PopDataManager.GetInstance ().Init ();
 		NetManager.GetInstance().LoadLocalData ();

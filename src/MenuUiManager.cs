@@ -216,9 +216,11 @@ public class MenuUiManager : MonoBehaviour
 				UIBaseManager.ShowBanner ();
             }
 			CheckSetFlag ();
+			SetAdvForCoin ();
 			leagueTimer.CheckLeagueRankRefreshLoop (5);
 			leagueTimer.CheckLeagueSeasonFinishLoop (2f);
 			StartCoroutine (UIBaseManager.HideObjDelay (0.5f, transform.Find ("palProtect").gameObject));
+			StartCoroutine (InitSignDelay ());
 			StartCoroutine (CheckPop());
 		}
 

@@ -1377,12 +1377,16 @@ public class PlatformSdkBase
             if (eventType == SDKEventType.viewAdvForGold)
             {
                 resultType = "AdvForFreeGift";
-                // Several event types serve more than one screen, and the object name decides
-                // which cast is used.
+                // Several event types serve more than one screen, and the object name (for the
+                // main menu, its type) decides which cast is used.
                 if (callbackClass.name == "FreeAdvBorder(Clone)")
                 {
                     WatchVedioBorder vedio = (WatchVedioBorder)callbackClass;
                     vedio.AdvForGiftCallback();
+                }
+                else if (callbackClass is MenuUiManager)
+                {
+                    ((MenuUiManager)callbackClass).AdvForGoldCallback();
                 }
                 else
                 {
@@ -1527,6 +1531,10 @@ public class PlatformSdkBase
                 {
                     WatchVedioBorder vedio = (WatchVedioBorder)callbackClass;
                     vedio.AdvForGiftFailedCallback();
+                }
+                else if (callbackClass is MenuUiManager)
+                {
+                    ((MenuUiManager)callbackClass).AdvForGoldFailedCallback();
                 }
                 else
                 {

@@ -5,16 +5,19 @@ using Xunit;
 public class ChestDailyAchieveTests
 {
     // The main menu of a player past the tutorial, with the given diamonds: online against the server stand-in
-    // (the caller holds it), or, with no server, as the offline build (GameConfig.isOnline false) runs.
-    static void StartMenu(int diamonds = 0, bool online = true)
+    // (returned; dispose it), or, with online false, as the offline build (GameConfig.isOnline false) runs.
+    static IDisposable StartMenu(int diamonds = 0, bool online = true, Action save = null)
     {
         Boot.Prepare();
+        if (save != null) save();                                    // what the device's save holds
         GameConfig.isOnline = online;
-        PlayerPrefs.SetInt("GameDiamond", diamonds);
+        IDisposable server = online ? Boot.Server() : null;
         Boot.Start();
         Assert.True(Boot.Run(Boot.AtMenu), "main menu not reached");
+        GameDataManager.ChangeDiamondOnline(diamonds);               // earned before (saved to the server with sdm)
         EngineHost.RunFor(0.5f);
         EngineHost.Exceptions.Clear();
+        return server;
     }
 
     static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
@@ -32,9 +35,9 @@ public class ChestDailyAchieveTests
         return n;
     }
 
+    // No script failed in the frames the job ran (the engine catches and keeps what they throw).
     static void Done()
     {
-       
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -146,26 +149,29 @@ public class ChestDailyAchieveTests
     }
 
     [Fact]
-    public void ClaimAllDailyTasksBonusChest()
+    public void ClaimAllDailyTasksBonusChestOnline()
     {
         Isolated.Run(() =>
         {
-            StartMenu(0, false);
-            for (int i = 0; i < DailyDataManager.dailyCount - 1; i++)
+            using (StartMenu())
             {
-                CompleteDaily(i);
-                DailyDataManager.ReceiveTask(i);
+                for (int i = 0; i < DailyDataManager.dailyCount - 1; i++)
+                {
+                    CompleteDaily(i);
+                    DailyDataManager.ReceiveTask(i);
+                }
+                Find<MenuUiManager>().bottomManager.ClickBtnDaily();
+                EngineHost.RunFor(0.5f);
+                int gold = GameDataManager.gold;
+                Find<DailyUi>().ClickAllComplete();
+                Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // rdc answered
+                Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
+                Assert.InRange(Won(ChestAwardType.gold), 80, 160);         // the daily chest (id 11)
+                Assert.Equal(DailyDataManager.dailyCount, DailyDataManager.GetReceiveCount());
+                Assert.Equal(1, PlayerPrefs.GetInt("isAllDailyReceived"));
+                Assert.Equal(0, PlayerPrefs.GetInt("advReceiveCount"));   // the video-gift ladder stays where it was
+                Done();
             }
-            Find<MenuUiManager>().bottomManager.ClickBtnDaily();
-            EngineHost.RunFor(0.5f);
-            int gold = GameDataManager.gold;
-            Find<DailyUi>().ClickAllComplete();
-            EngineHost.RunFor(0.5f);
-            Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
-            Assert.InRange(Won(ChestAwardType.gold), 80, 160);         // the daily chest (id 11)
-            Assert.Equal(DailyDataManager.dailyCount, DailyDataManager.GetReceiveCount());
-            Assert.NotNull(Find<ChestAwardShow>());
-            Done();
         });
     }
 
@@ -220,6 +226,217 @@ public class ChestDailyAchieveTests
             Assert.Equal(diamond + 20, GameDataManager.diamond);
             Assert.Equal(AchieveStatus.received, AchievementDataManager.GetAchieveStatus(AchievementType.rushPlayCount));
             Done();
+        });
+    }
+
+    [Fact]
+    public void ClaimFreeChestOnline()
+    {
+        Isolated.Run(() =>
+        {
+            using (StartMenu())
+            {
+                Assert.Equal(1, GameChestDataManager.GetInstance().signChestCount);   // first launch: one ready
+                int gold = GameDataManager.gold;
+                Find<SignChestController>().ClickBtnReceive();
+                Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // rfc answered
+                Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
+                Assert.Equal(0, PlayerPrefs.GetInt("signChestCount"));
+                Assert.InRange(GameChestDataManager.GetInstance().GetSignCdTime(), 14390, 14400);
+                Done();
+            }
+        });
+    }
+
+    [Fact]
+    public void BuyChestWithDiamondsOnline()
+    {
+        Isolated.Run(() =>
+        {
+            using (StartMenu(100))
+            {
+                GameObject row = new GameObject("chestItem");           // the shop's chest row (iapId 13: chest 3, 60 diamonds)
+                row.SetActive(false);
+                row.AddComponent<ChestIapItem>().iapId = 13;
+                row.SetActive(true);
+                int gold = GameDataManager.gold;
+                row.GetComponent<ChestIapItem>().ClickBtnBuy();
+                Find<ChestSaleView>().ClickBtnOpenNow();
+                Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // dbb answered
+                Assert.Equal(40 + Won(ChestAwardType.diamonds), GameDataManager.diamond);
+                Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
+                Done();
+            }
+        });
+    }
+
+    [Fact]
+    public void DoubleChestByVideoOnline()
+    {
+        Isolated.Run(() =>
+        {
+            using (StartMenu())
+            {
+                VideoReady();
+                GameChestDataManager.GetInstance().AddFreeSlot(2, 1);
+                Find<FreeSlotsController>().RefreshAllFreeSlots();
+                int gold = GameDataManager.gold;
+                Slot(0).ClickBtn();
+                ChestAwardShow show = Find<ChestAwardShow>();
+                int once = Won(ChestAwardType.gold);
+                show.ClickBtnAdvForDouble();
+                Assert.True(Boot.Run(() => !NetManager.GetInstance().isWaitingServer, 5));     // qss: the server lets the video play
+                GameSDKManager.GetInstance().OnMessageVideoReward("1");
+                Assert.True(Boot.Run(() => GameDataManager.gold == gold + 2 * once, 5));  // vdc answered
+                Done();
+            }
+        });
+    }
+
+    [Fact]
+    public void ClaimPerfectMilestoneChestOnline()
+    {
+        Isolated.Run(() =>
+        {
+            using (StartMenu(0, true, () => { for (int i = 0; i < 5; i++) PlayerPrefs.SetInt(" TrainStar" + i, 3); }))
+            {
+                Find<MenuUiManager>().ClickBtnTrain(string.Empty);
+                EngineHost.RunFor(0.5f);
+                Find<TrainSelectUi>().ShowTrainStageInfoBorder(1);
+                EngineHost.Exceptions.Clear();
+                int gold = GameDataManager.gold;
+                Find<TrainStageBorder>().trainPerfChest.ClickBtnFreeChest();
+                Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // tpc answered
+                Assert.Equal(5, PlayerPrefs.GetInt("trainPerfCountRecv"));
+                Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
+                Assert.InRange(Won(ChestAwardType.gold), 80, 160);         // the free milestone chest (id 7)
+                Done();
+            }
+        });
+    }
+
+    // Rules: what a chest holds follows its type, quality and the stage.
+    [Fact]
+    public void ChestContentsFollowTypeStageAndQuality()
+    {
+        Isolated.Run(() =>
+        {
+            StartMenu(0, false);
+            GameChestDataManager m = GameChestDataManager.GetInstance();
+            for (int n = 0; n < 40; n++)
+            {
+                m.GeneralChestAwards(3, 3);                          // silver multiplayer chest won at stage 3
+                var a = m.GetChestAwards();
+                Assert.InRange(a[0].count, 216, 432);                // 150..300 gold, +20% a stage
+                Assert.InRange(a[1].count, 1, 2);                    // diamonds 0..2, at least 1
+                Assert.Equal(CardQuality.excellent, a[2].carQa);
+                Assert.Equal(EquipQuality.rare, EquipDataManager.GetEquipData(a[2].awardId).quality);
+                Assert.Equal(12, a[2].count + a[3].count);           // the chest's 12 cards, the rest in the last entry
+                Assert.True(a.Count == 4 || a[4].carQa == CardQuality.epic);
+                m.GeneralChestAwards(7, 45);                         // training chest at stage 45
+                Assert.InRange(m.GetChestAwards()[0].count, 96, 192); // 80..160 gold, +10% each full 20 stages
+                Assert.Equal(3, m.GetChestAwards()[1].count);
+                m.GeneralChestAwards(m.signChest, 2);                 // the free chest at stage 2
+                Assert.InRange(m.GetChestAwards()[0].count, 72, 144);
+                Assert.Equal(5, m.GetChestAwards()[2].count);
+            }
+        });
+    }
+
+    // Rules: a slot counts down from when its unlock started; time left costs a diamond per started 360 s, each
+    // video takes 1800 s off the waiting slot; the free chest gains a charge every 4 h, at most 2.
+    [Fact]
+    public void SlotTimersPriceOfTimeLeftAndFreeChestCharges()
+    {
+        Isolated.Run(() =>
+        {
+            StartMenu(0, false, () =>
+            {
+                PlayerPrefs.SetString("signChestStart", DateTime.Now.AddHours(-9).ToString());
+                PlayerPrefs.SetInt("signChestCount", 0);
+            });
+            Assert.Equal(2, GameChestDataManager.GetInstance().signChestCount);  // 9 h: two charges, not more
+            GameChestDataManager m = GameChestDataManager.GetInstance();
+            m.AddFreeSlot(1, 1);
+            m.AddFreeSlot(6, 1);                                     // 3600 s to unlock
+            m.AddFreeSlot(5, 1);
+            Assert.False(m.WaitUnlockFreeSlot(0));                   // already unlocked
+            Assert.True(m.WaitUnlockFreeSlot(1));
+            m.GetFreeSlotData(1).starTime = DateTime.Now.AddSeconds(-1000).ToString();
+            Assert.InRange(m.GetSlotUnlockLeftTime(1), 2599, 2600);
+            Assert.Equal(8, PublicFunction.TimeConverToDimonds(m.GetSlotUnlockLeftTime(1)));
+            Assert.Equal(1, PublicFunction.TimeConverToDimonds(360));
+            Assert.Equal(2, PublicFunction.TimeConverToDimonds(361));
+            Assert.Equal(1, m.GetWaitUnlockFreeSlot());
+            m.AddAdvReduceTimes();
+            Assert.InRange(m.GetSlotUnlockLeftTime(1), 799, 800);
+            Assert.True(m.CheckFreeFlotUnlock(1));                   // still counting
+            m.AddAdvReduceTimes();
+            Assert.False(m.CheckFreeFlotUnlock(1));                  // time's up: unlocked, and the videos reset
+            Assert.Equal(FreeSlotStatus.unlock, m.GetFreeSlotData(1).status);
+            Assert.Equal(0, PlayerPrefs.GetInt("viewReduceChestTimes"));
+            Assert.True(m.WaitUnlockFreeSlot(2));                    // the next one may start now
+            Assert.True(m.AddFreeSlot(2, 1));
+            Assert.False(m.AddFreeSlot(2, 1));                       // four slots, no fifth
+        });
+    }
+
+    // Rules: a new day draws five task types plus the all-tasks bonus (last) and clears both bitmaps; a task is
+    // ready once its progress meets the goal, and the bonus once the five are claimed.
+    [Fact]
+    public void DailyRefreshAndCompletionBitmaps()
+    {
+        Isolated.Run(() =>
+        {
+            StartMenu(0, false, () =>
+            {
+                PlayerPrefs.SetString("lastDailyTime", DateTime.Now.AddDays(-1).ToString());
+                PlayerPrefsX.SetIntArray("DailyReceiveBitmap", new[] { 63 });
+                PlayerPrefsX.SetIntArray("DailyCompleteBitmap", new[] { 63 });
+            });
+            Assert.Equal(0, DailyDataManager.GetCompleteCount());
+            Assert.Equal(0, DailyDataManager.GetReceiveCount());
+            Assert.Equal(TaskType.completeDaily, DailyDataManager.GetDailyDataInUse(5).task);
+            var types = new System.Collections.Generic.HashSet<TaskType>();
+            for (int i = 0; i < 6; i++) types.Add(DailyDataManager.GetDailyDataInUse(i).task);
+            Assert.Equal(6, types.Count);
+            DailyData first = DailyDataManager.GetDailyDataInUse(0);
+            DailyDataManager.AddCompPercetCount(first.task, first.passdata - 1);
+            Assert.False(DailyDataManager.CheckCompleteTask(first.task));
+            DailyDataManager.AddCompPercetCount(first.task, 1);
+            Assert.True(DailyDataManager.CheckCompleteTask(first.task));
+            Assert.Equal(TaskStatus.completed, DailyDataManager.GetTaskStatus(0));
+            Assert.Equal(1, DailyDataManager.GetCanReceiveCount());
+            for (int i = 1; i < 5; i++) CompleteDaily(i);
+            Assert.False(DailyDataManager.CheckCompleteTask(TaskType.completeDaily));   // done, not yet claimed
+            for (int i = 0; i < 5; i++) DailyDataManager.ReceiveTask(i);
+            Assert.Equal(0, DailyDataManager.GetCanReceiveCount());
+            Assert.True(DailyDataManager.CheckCompleteTask(TaskType.completeDaily));
+            Assert.Equal(5, PlayerPrefs.GetInt("dailyCompleteTotal"));
+            Assert.Equal(31, PlayerPrefsX.GetIntArray("DailyReceiveBitmap")[0]);
+        });
+    }
+
+    // Rules: a tier is ready once its goal is met, claimed once, and the claim persists and bumps the version.
+    [Fact]
+    public void AchievementTiers()
+    {
+        Isolated.Run(() =>
+        {
+            StartMenu(0, false, () => PlayerPrefs.SetInt("rushPlayCount", 9));
+            Assert.Equal(AchieveStatus.notComplete, AchievementDataManager.GetAchieveStatus(AchievementType.rushPlayCount));
+            int ready = AchievementDataManager.GetCanReceiveCount();
+            GameDataManager.rushPlayCount = 10;
+            Assert.Equal(AchieveStatus.completed, AchievementDataManager.GetAchieveStatus(AchievementType.rushPlayCount));
+            Assert.Equal(ready + 1, AchievementDataManager.GetCanReceiveCount());
+            AchievementDataManager.ReceiveProc(AchievementType.rushPlayCount);
+            Assert.Equal(AchieveStatus.received, AchievementDataManager.GetAchieveStatus(AchievementType.rushPlayCount));
+            Assert.Equal(ready, AchievementDataManager.GetCanReceiveCount());
+            Assert.Equal(10, AchievementDataManager.GetCurLevData(AchievementType.rushPlayCount).passdata);  // the last tier stays shown
+            Assert.Equal(1, PlayerPrefsX.GetIntList("AchieveCompLevs")[(int)AchievementType.rushPlayCount - 1]);
+            Assert.Equal(2, AchievementDataManager.achieveVersion);
+            AchievementDataManager.SetCompleteLevs(new System.Collections.Generic.List<int> { 1 });   // a short list is refused
+            Assert.Equal(1, AchievementDataManager.GetAchieveCompleteLev(AchievementType.rushPlayCount));
         });
     }
 }

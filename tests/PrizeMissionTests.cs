@@ -6,8 +6,8 @@ using Object = UnityEngine.Object;
 
 public class PrizeMissionTests
 {
-    // A saved game (written before launch) → offline to the main menu → the mission button → cvsMissionSelect.
-    static MissionUIManager MissionScreen(Action saved = null)
+    // A saved game (written before launch) → offline to the main menu.
+    static MenuUiManager Menu(Action saved)
     {
         Boot.Prepare();
         if (saved != null) saved();
@@ -15,25 +15,100 @@ public class PrizeMissionTests
         Assert.True(Boot.Run(() => Boot.FailurePopup() != null));
         Boot.FailurePopup().ClickBtnOffline();
         Assert.True(Boot.Run(Boot.AtMenu));
-        EngineHost.InFrame(() => Boot.Screen<MenuUiManager>().ClickBtnMission(""));
+        EngineHost.Exceptions.Clear();
+        return Boot.Screen<MenuUiManager>();
+    }
+
+    // ... → the mission button → cvsMissionSelect.
+    static MissionUIManager MissionScreen(Action saved = null)
+    {
+        MenuUiManager menu = Menu(saved);
+        EngineHost.InFrame(() => menu.ClickBtnMission(""));
         Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsMissionSelect"));
         Boot.Run(() => false, 0.5f);
         EngineHost.Exceptions.Clear();
         return Boot.Screen<MissionUIManager>();
     }
 
-    static List<MissionItemManager> Rows(MissionUIManager ui)
+    static MissionItemManager[] Rows(MissionUIManager ui)
     {
-        List<MissionItemManager> rows = new List<MissionItemManager>();
-        for (int i = 0; i < ui.contentMissions.transform.childCount; i++)
-            rows.Add(ui.contentMissions.transform.GetChild(i).GetComponent<MissionItemManager>());
-        return rows;
+        return ui.contentMissions.GetComponentsInChildren<MissionItemManager>();
     }
 
     // The device has a rewarded video ready.
     static void VideoReady()
     {
         EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
+    }
+
+    [Fact]
+    public void PlayThePrizeDrawGame()
+    {
+        Isolated.Run(() =>
+        {
+            // The second game of the player's life: the free draw of the balloon level.
+            MenuUiManager menu = Menu(() => PlayerPrefs.SetInt("DrawPrizeCount", 1));
+            EngineHost.InFrame(() => menu.ClickBtnPrize());
+            Assert.True(Boot.Run(() => Object.FindObjectOfType<PrizeDrawControl>() != null), "prize game not started");
+            Boot.Run(() => false, 1f);
+            PrizeDrawControl game = Object.FindObjectOfType<PrizeDrawControl>();
+            int gold = GameDataManager.gold;
+            Collider arrow = game.shooterManager.arrow.GetComponent<Collider>();
+            BalloonTargets[] balloons = game.bridle.GetComponentsInChildren<BalloonTargets>();
+            foreach (BalloonTargets balloon in balloons)
+                EngineHost.InFrame(() => EngineHost.Trigger(balloon.gameObject, arrow));
+            // The player's first win is special equipment; every hit either wins or pays 500 gold.
+            int wins = PrizeDataManager.GetPrizeCount(), prizeGold = 0;
+            Assert.Equal(AwardType.equip, PrizeDataManager.GetPrize(0).awardType);
+            Assert.True(EquipDataManager.IsOwnedThisEquip(PrizeDataManager.GetPrize(0).id));
+            for (int i = 0; i < wins; i++)
+                if (PrizeDataManager.GetPrize(i).awardType == AwardType.gold) prizeGold += PrizeDataManager.GetPrize(i).count;
+            Assert.Equal(gold + prizeGold + 500 * (balloons.Length - wins), GameDataManager.gold);
+            Assert.Equal(2, PlayerPrefs.GetInt("DrawPrizeCount"));
+            Assert.Equal(wins, PlayerPrefs.GetInt("winPrizeCount"));
+            EngineHost.InFrame(() => game.prizeUiManager.BackUiLayer());
+            Assert.True(Boot.Run(Boot.AtMenu), "not back at the main menu");
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void EachDrawWinsOrPaysAndTheGameEndsWithEquipment()
+    {
+        Isolated.Run(() =>
+        {
+            MenuUiManager menu = Menu(() => { PlayerPrefs.SetInt("DrawPrizeCount", 1); PlayerPrefs.SetInt("winPrizeCount", 1); });
+            EngineHost.InFrame(() => menu.ClickBtnPrize());
+            Assert.True(Boot.Run(() => Object.FindObjectOfType<PrizeDrawControl>() != null), "prize game not started");
+            PrizeDrawControl game = Object.FindObjectOfType<PrizeDrawControl>();
+            for (int seed = 0; seed < 40; seed++)
+            {
+                PrizeDataManager.InitPrizeData();
+                UnityEngine.Random.InitState(seed);
+                game.gameDrawPrize.Init(8, game);
+                int firstEquip = -1;
+                for (int hit = 0; hit < 8; hit++)
+                {
+                    int prizes = PrizeDataManager.GetPrizeCount(), gold = GameDataManager.gold, diamond = GameDataManager.diamond;
+                    game.gameDrawPrize.PrizeDraw(true);
+                    if (PrizeDataManager.GetPrizeCount() == prizes)
+                    {
+                        Assert.Equal(gold + 500, GameDataManager.gold);
+                        continue;
+                    }
+                    PrizeInfo p = PrizeDataManager.GetPrize(prizes);
+                    if (p.awardType == AwardType.equip && firstEquip < 0) firstEquip = prizes;
+                    if (p.awardType == AwardType.gold) Assert.True(p.count % 1000 == 0 && p.count >= 1000 && p.count <= 10000);
+                    Assert.Equal(gold + (p.awardType == AwardType.gold ? p.count : 0), GameDataManager.gold);
+                    Assert.Equal(diamond + (p.awardType == AwardType.diamond ? p.count : 0), GameDataManager.diamond);
+                }
+                // Equipment is forced from the 5th win, and at the last gift, until some is won.
+                Assert.InRange(firstEquip, 0, 4);
+                // The last two gifts are forced to win while the game has fewer than 2, then 3, wins.
+                Assert.True(PrizeDataManager.GetPrizeCount() >= 2, "fewer than 2 wins at seed " + seed);
+            }
+            Assert.Empty(EngineHost.Exceptions);
+        });
     }
 
     [Fact]
@@ -68,7 +143,7 @@ public class PrizeMissionTests
             Assert.Equal(1000 - GameConfig.skipDimondNeed, PlayerPrefs.GetInt("GameGold"));
             Assert.Equal(1 << first, PlayerPrefsX.GetIntArray("mapsetMission")[0]);
             Assert.DoesNotContain(first, PlayerPrefsX.GetIntList("MissionPool"));
-            Assert.Equal(MissionDataManager.GetMissionCount() - 1, Rows(Boot.Screen<MissionUIManager>()).Count);
+            Assert.Equal(MissionDataManager.GetMissionCount() - 1, Rows(Boot.Screen<MissionUIManager>()).Length);
             Assert.Empty(EngineHost.Exceptions);
         });
     }
@@ -92,7 +167,7 @@ public class PrizeMissionTests
             Assert.Equal(diamonds + award, GameDataManager.diamond);
             Assert.True(GameDataManager.exp > exp);
             Assert.Equal(new List<int> { 0, 2 }, PlayerPrefsX.GetIntList("MissionPool"));
-            Assert.Equal(2, Rows(ui).Count);
+            Assert.Equal(2, Rows(ui).Length);
             Assert.Empty(EngineHost.Exceptions);
         });
     }
@@ -116,8 +191,27 @@ public class PrizeMissionTests
             Assert.Equal(pool.GetRange(2, pool.Count - 2), PlayerPrefsX.GetIntList("MissionPool"));
             Assert.True(MissionDataManager.GetBitmapMission(pool[0]) && MissionDataManager.GetBitmapMission(pool[1]));
             Assert.Equal(2, PlayerPrefs.GetInt("skipMissionCount"));
-            Assert.Equal(pool.Count - 2, Rows(ui).Count);
+            Assert.Equal(pool.Count - 2, Rows(ui).Length);
             Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void ANewPoolHoldsOnlyUnfinishedMissionsAndAnExpiredCooldownEnds()
+    {
+        Isolated.Run(() =>
+        {
+            // Missions 0 and 2 done, the pool used up, and a cooldown started long ago.
+            MissionUIManager ui = MissionScreen(() =>
+            {
+                PlayerPrefsX.SetIntArray("mapsetMission", (1 << 0) | (1 << 2));
+                PlayerPrefs.SetInt("isChallengeInCD", 1);
+                PlayerPrefs.SetString("lastChallengeRefreshTime", DateTime.Now.AddSeconds(-GameConfig.challengeCd - 1).ToString());
+            });
+            Assert.Equal(new List<int> { 1, 3, 4 }, PlayerPrefsX.GetIntList("MissionPool"));
+            Assert.Equal(3, Rows(ui).Length);
+            Assert.False(ui.btmMissionCD.gameObject.activeSelf);
+            Assert.Equal(0, PlayerPrefs.GetInt("isChallengeInCD"));
         });
     }
 
@@ -127,13 +221,13 @@ public class PrizeMissionTests
         Isolated.Run(() =>
         {
             MissionUIManager ui = MissionScreen(() => PlayerPrefsX.SetIntList("MissionPool", new List<int> { 3, 4 }));
-            Assert.Equal(2, Rows(ui).Count);
+            Assert.Equal(2, Rows(ui).Length);
             VideoReady();
             EngineHost.InFrame(() => ui.ClickBtnReflush());
             EngineHost.InFrame(() => GameSDKManager.s_instance.OnMessageVideoReward("1"));
             Boot.Run(() => false, 1f);
             Assert.Equal(new List<int> { 0, 1, 2, 3, 4 }, PlayerPrefsX.GetIntList("MissionPool"));
-            Assert.Equal(5, Rows(ui).Count);
+            Assert.Equal(5, Rows(ui).Length);
             Assert.Empty(EngineHost.Exceptions);
         });
     }
@@ -156,7 +250,7 @@ public class PrizeMissionTests
             Assert.Equal(10 - GameConfig.chalengeRefreshPay, GameDataManager.diamond);
             Assert.Equal(0, PlayerPrefs.GetInt("isChallengeInCD"));
             Assert.False(ui.btmMissionCD.gameObject.activeSelf);
-            Assert.Equal(5, Rows(ui).Count);
+            Assert.Equal(5, Rows(ui).Length);
             Assert.Empty(EngineHost.Exceptions);
         });
     }

@@ -1,0 +1,369 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Classic, rush and battle against the AI (jobs 22 to 31, 35, 36): each mode from the menu's button through its
+/// select and match screens to the game scene's controller, played with the player pressing and releasing and
+/// the contacts delivered as the engine would (Arena); then the rules the AI and the results rest on.
+/// </summary>
+public class ClassicRushBattleTests
+{
+    // Job 22: the classic button, the select screen's card, the forced first match against a robot.
+    [Fact]
+    public void ClassicLevelIsChosenAndMatchedAgainstARobot()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                int gold = GameDataManager.gold;
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                Assert.Equal("cvsClassicSelect", Boot.ShownCanvas());
+                Arena.Match<ClassicControl>(1);
+
+                Assert.Equal(gold - ClassicDataManager.GetClassicData(1).fee, GameDataManager.gold);
+                // The first classic game is forced and the player shoots first.
+                Assert.Equal(1, ClassicDataManager.GetCurClassicData().self);
+                Assert.False(string.IsNullOrEmpty(RobotManager.curRobot.name));
+                Assert.True(EquipDataManager.GetOpponentEquipId(EquipType.bow) > 0);
+                Assert.Equal(SceneOperator.GetGameSceneName(), EngineHost.CurrentScene);
+                Assert.Equal(1, GameDataManager.classicPlayCount);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 23: rounds of alternating arrows until a side leads by the rules; the AI's arrows land on the ring it
+    // decided before aiming.
+    [Fact]
+    public void ClassicMatchIsPlayedToAResult()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                ClassicControl game = Arena.Match<ClassicControl>(1);
+                List<float> aiPlanned = new List<float>(), aiLanded = new List<float>();
+                ShootStatus last = ShootStatus.showSence;
+                Assert.True(Arena.Play(game, () =>
+                {
+                    ShootStatus s = game.getShootStatus();
+                    if (s == ShootStatus.otherShowResult && last != s && game.isHitBridle)
+                    {
+                        aiPlanned.Add(game.preRings);
+                        aiLanded.Add(ClassicDataManager.GetExtalDist(false));
+                    }
+                    last = s;
+                    return s == ShootStatus.gameOver;
+                }, 600), "the match did not end");
+
+                int rounds = ClassicDataManager.gameRound, lead = 0;
+                for (int r = 0; r < Math.Min(rounds, 3); r++)
+                {
+                    int self = ClassicDataManager.selfScore[r], other = ClassicDataManager.otherScore[r];
+                    Assert.Equal(self > other ? GameResult.win : self < other ? GameResult.fail : GameResult.draw, ClassicDataManager.isWin[r]);
+                    lead += Math.Sign(self - other);
+                }
+                // Two round wins after round 2, any lead after round 3, else overtime by distance.
+                if (rounds == 2) Assert.Equal(2, Math.Abs(lead));
+                if (rounds == 3) Assert.NotEqual(0, lead);
+                if (rounds < 4) Assert.Equal(lead > 0 ? GameResult.win : GameResult.fail, ClassicDataManager.gameResult);
+                else Assert.Equal(ClassicDataManager.GetExtalDist(true) < ClassicDataManager.GetExtalDist(false) ? GameResult.win : GameResult.fail, ClassicDataManager.gameResult);
+                Assert.NotEmpty(aiPlanned);
+                for (int i = 0; i < aiPlanned.Count; i++)
+                    Assert.Equal((11 - aiPlanned[i]) * GameConfig.radiusPerRing, aiLanded[i], 3);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 24: the finish settles gold, experience, trophies, statistics and the evaluation, then the finish screen.
+    [Fact]
+    public void ClassicResultSettlesRewards()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                ClassicControl game = Arena.Match<ClassicControl>(1);
+                int gold = GameDataManager.gold, exp = GameDataManager.exp;
+                int fee = ClassicDataManager.GetCurGameFee();
+                Assert.True(Arena.Play(game, () => game.getShootStatus() == ShootStatus.gameOver, 600));
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsClassicFinish", 10), "no finish screen");
+
+                GameResult result = ClassicDataManager.gameResult;
+                MultiStageTrophy stage = GameDataManager.GetMultiStageTrophyData(2);
+                int baseExp = (int)Math.Floor((GameConfig.expMuti + 50 * 0) * EquipDataManager.GetPropAdd(PropType.skill));
+                if (result == GameResult.win)
+                {
+                    Assert.Equal(gold + (int)Math.Floor(fee * (1 + EquipDataManager.GetPropAdd(PropType.bounds))), GameDataManager.gold);
+                    Assert.Equal(exp + baseExp, GameDataManager.exp);
+                    Assert.Equal(stage.winTrophy, GameDataManager.GetMultiTrophy(2));
+                    Assert.Equal(1, GameDataManager.classicWinCount);
+                    Assert.Equal(1, GameDataManager.winSteakCount);
+                    Assert.False(CDManager.CanSumbitScore());
+                }
+                else
+                {
+                    Assert.Equal(gold, GameDataManager.gold);
+                    Assert.Equal(exp + Mathf.FloorToInt(baseExp * 0.5f), GameDataManager.exp);
+                    Assert.Equal(0, GameDataManager.GetMultiTrophy(2));
+                    Assert.Equal(0, GameDataManager.winSteakCount);
+                    Assert.True(CDManager.CanSumbitScore());
+                }
+                Assert.Equal(1, PlayerPrefsX.GetIntList("avgClassicEvaluateCount")[0]);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 25: the rush button, the select screen's card, the rush match screen.
+    [Fact]
+    public void RushLevelIsChosenAndMatched()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                int gold = GameDataManager.gold;
+                Arena.Tap(m => m.btnOlympics, m => m.ClickBtnOlympicsEnd());
+                Assert.Equal("cvsRushSelect", Boot.ShownCanvas());
+                Arena.Match<RushControl>(1);
+
+                Assert.Equal(gold - RushDataManager.GetRushData(1).fee, GameDataManager.gold);
+                Assert.Equal(GameMode.rush, GameDataManager.gameMode);
+                Assert.False(string.IsNullOrEmpty(RobotManager.curRobot.name));
+                Assert.True(EquipDataManager.GetOpponentEquipId(EquipType.battleBow) > 0);
+                Assert.Equal(SceneOperator.GetGameSceneName(), EngineHost.CurrentScene);
+                Assert.Equal(1, GameDataManager.rushPlayCount);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 26: both shoot the same target until the time runs out; the AI's arrows follow one another on their own.
+    [Fact]
+    public void RushIsPlayedUntilTheTimeRunsOut()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnOlympics, m => m.ClickBtnOlympicsEnd());
+                RushControl game = Arena.Match<RushControl>(1);
+                ShooterManager rival = game.senceInitor.GetShooterManager(1);
+                GameObject arrow = rival.arrow;
+                float begin = -1, firstAiShot = -1;
+                int aiShots = 0;
+                Assert.True(Arena.Play(game, () =>
+                {
+                    if (begin < 0 && game.isCutDown) begin = Time.time;
+                    if (rival.arrow != arrow)
+                    {
+                        arrow = rival.arrow;
+                        aiShots++;
+                        if (firstAiShot < 0) firstAiShot = Time.time - begin;
+                    }
+                    return game.getShootStatus() == ShootStatus.gameOver;
+                }, 200), "the rush did not end");
+
+                Assert.True(RushDataManager.rushLastTime >= RushDataManager.GetCurRushData().totalTime);
+                Assert.InRange(firstAiShot, 2f, 3.5f + 0.5f);
+                Assert.True(aiShots >= RushDataManager.GetCurRushData().totalTime / 4, "AI shots: " + aiShots);
+                Assert.True(RushDataManager.otherScore > 0);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 27: the rush result: a win pays the fee and its bonus, a draw refunds the fee; the best score is kept.
+    [Fact]
+    public void RushResultSettlesRewardsAndBestScore()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnOlympics, m => m.ClickBtnOlympicsEnd());
+                RushControl game = Arena.Match<RushControl>(1);
+                int gold = GameDataManager.gold;
+                int fee = RushDataManager.GetCurGameFee();
+                Assert.True(Arena.Play(game, () => game.getShootStatus() == ShootStatus.gameOver, 200));
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsRushFinish", 10), "no finish screen");
+
+                int self = RushDataManager.selfScore, other = RushDataManager.otherScore;
+                int paid = self > other ? (int)Math.Floor(fee * (1 + EquipDataManager.GetPropAdd(PropType.bounds))) : self == other ? fee : 0;
+                Assert.Equal(self > other ? GameResult.win : self == other ? GameResult.draw : GameResult.fail, RushDataManager.gameResult);
+                Assert.Equal(gold + paid, GameDataManager.gold);
+                Assert.Equal(self, GameDataManager.bestRushScore);
+                Assert.Equal(self > other ? 1 : 0, GameDataManager.winSteakCount);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 28: the battle button, the select screen's card; before the match the AI's result is decided (a new
+    // player's first games go to the player) and its strategy is picked by the level's target family.
+    [Fact]
+    public void BattleLevelIsChosenAndMatchedWithAStrategy()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                int gold = GameDataManager.gold;
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                Assert.Equal("cvsBattleSelect", Boot.ShownCanvas());
+                Arena.Match<RoundControl>(1);
+
+                Assert.Equal(gold - RoundDataManager.GetRoundData(1).fee, GameDataManager.gold);
+                Assert.IsType<ClassicThreeArrowAiStrategy>(RoundMatchBase.GetInstance().GetAiStrategy());
+                Assert.Equal(RoundExpectResult.smallLose, RoundMatchBase.GetInstance().expectResult);
+                Assert.False(string.IsNullOrEmpty(RobotManager.curRobot.name));
+                Assert.Equal(SceneOperator.GetGameSceneName(), EngineHost.CurrentScene);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 29: a battle on classic rings: arrows in turn, round by round, until the totals decide.
+    [Fact]
+    public void BattleIsPlayedRoundByRound()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(1);
+                Assert.True(Arena.Play(game, () => game.getShootStatus() == ShootStatus.gameOver, 600), "the battle did not end");
+
+                Assert.InRange(RoundDataManager.gameRound, 1, 3);
+                int self = RoundDataManager.selfScore, other = RoundDataManager.otherScore;
+                Assert.NotEqual(self, other);
+                Assert.Equal(self > other ? GameResult.win : GameResult.fail, RoundDataManager.gameResult);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 30: the skill bar of a level with skills shows one skill; used in the player's turn it falls on the rival
+    // for this round and is lifted after it.
+    [Fact]
+    public void BattleSkillFallsOnTheRivalForARound()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(2);
+                RoundSkillUi skills = game.roundUiManager.skillUi;
+                Assert.True(Arena.Play(game, () => game.getShootStatus() == ShootStatus.idle, 60));
+                Assert.True(skills.gameObject.activeInHierarchy);
+                Assert.True(skills.transform.GetChild(4).gameObject.activeSelf);
+                skills.ClickBtnBanEven();
+
+                Assert.Equal(RoundSkillType.banEvenNumbers, RoundDataManager.rivalSkillStatus);
+                int round = RoundDataManager.rivalSkillRound;
+                Assert.True(Arena.Play(game, () => RoundDataManager.gameRound > round + 1 || game.getShootStatus() == ShootStatus.gameOver, 300));
+                Assert.Equal(RoundSkillType.none, RoundDataManager.rivalSkillStatus);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 31: the battle result settles gold, experience, trophies and statistics, then the finish screen.
+    [Fact]
+    public void BattleResultSettlesRewards()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(1);
+                int gold = GameDataManager.gold, exp = GameDataManager.exp;
+                int fee = RoundDataManager.GetCurGameFee();
+                Assert.True(Arena.Play(game, () => game.getShootStatus() == ShootStatus.gameOver, 600));
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsBattleFinish", 10), "no finish screen");
+
+                bool win = RoundDataManager.gameResult == GameResult.win;
+                MultiStageTrophy stage = GameDataManager.GetMultiStageTrophyData(1);
+                int baseExp = Mathf.FloorToInt(GameConfig.expMuti * EquipDataManager.GetPropAdd(PropType.skill));
+                Assert.Equal(gold + (win ? Mathf.FloorToInt(fee * (1 + EquipDataManager.GetPropAdd(PropType.bounds))) : 0), GameDataManager.gold);
+                Assert.Equal(exp + (win ? baseExp : Mathf.FloorToInt(baseExp * 0.4f)), GameDataManager.exp);
+                Assert.Equal(win ? 60 + stage.winTrophy : 60 - stage.loseTrophy, GameDataManager.GetMultiTrophy(1));
+                Assert.Equal(win ? 1 : 0, GameDataManager.roundWinCount);
+                Assert.Equal(1, GameDataManager.roundPlayCount);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 35: an emote sent in the player's turn shows the player's bubble, then hides it; the emote panel opens
+    // again only after the cool-down.
+    [Fact]
+    public void EmoteShowsThePlayersBubble()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                ClassicControl game = Arena.Match<ClassicControl>(1);
+                GameFace faces = game.classicUiManager.gameface;
+                Assert.True(EngineHost.RunUntil(() => game.getShootStatus() == ShootStatus.idle, 30));
+                faces.ClickBtnFace();
+                Assert.True(faces.isShowFace);
+                EngineHost.RunFor(0.4f);
+                faces.ClickBtnSmile();
+                EngineHost.RunFor(0.5f);
+                Assert.True(faces.face1.transform.localScale.x > 1f);
+                faces.ClickBtnFace();
+                Assert.False(faces.isShowFace);
+                EngineHost.RunFor(2.7f);
+                Assert.Equal(0f, faces.face1.transform.localScale.x);
+                faces.ClickBtnFace();
+                Assert.True(faces.isShowFace);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 36: each turn draws its wind in the round's range, in tenths.
+    [Fact]
+    public void WindIsDrawnForEachShot()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                ClassicControl game = Arena.Match<ClassicControl>(1);
+                List<float> winds = new List<float>();
+                ShootStatus last = ShootStatus.showSence;
+                Assert.True(Arena.Play(game, () =>
+                {
+                    ShootStatus s = game.getShootStatus();
+                    if ((s == ShootStatus.idle || s == ShootStatus.otherIdle) && s != last)
+                    {
+                        ClassicRoundData round = ClassicDataManager.GetCurRoundClassicData();
+                        float wind = game.environmentManager.windForce;
+                        Assert.InRange(wind, round.minWind, round.maxWind);
+                        Assert.Equal(Mathf.Floor(wind * 10) / 10, wind);
+                        winds.Add(wind);
+                    }
+                    last = s;
+                    return ClassicDataManager.gameRound > 1;
+                }, 300));
+                Assert.Equal(4, winds.Count);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+}

@@ -1,0 +1,318 @@
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class TrainingTests
+{
+    // Job 11: the tutorial from its start to the menu: three counted hits, +500 gold, isPassCourse saved.
+    [Fact]
+    public void TutorialPlayedToItsEndPaysAndReturnsToTheMenu()
+    {
+        Isolated.Run(() =>
+        {
+            CourseControl cc = Training.StartTutorial();
+            int gold = GameDataManager.gold;
+            Training.Shot(cc);                       // the first shot is practice
+            Training.Next(cc);
+            EngineHost.RunFor(0.2f);
+            Training.Tap();                          // past the wind prompt
+            EngineHost.RunFor(0.2f);
+            Training.Shot(cc, 0.1f);
+            Training.Next(cc);
+            Training.Shot(cc, -0.1f);
+            Training.Next(cc);
+            Assert.Equal(2, cc.arrowCount);
+            EngineHost.RunFor(0.2f);
+            cc.courseUiManager.ClickBtnBulleye();    // the power-up prompt
+            Training.Shot(cc);
+            Assert.True(EngineHost.RunUntil(() => cc.gameCourse.step == CourseSteps.over, 5));
+            Assert.Equal(3, cc.arrowCount);
+            Assert.Equal(gold + 500, GameDataManager.gold);
+            Assert.Equal(1, PlayerPrefs.GetInt("isPassCourse"));
+            Assert.Empty(EngineHost.Exceptions);
+            Training.Tap();
+            Assert.True(Boot.Run(Boot.AtMenu, 10));
+        });
+    }
+
+    // Job 12: skipping the tutorial passes it without gold and lets the menu come up.
+    [Fact]
+    public void TutorialSkippedPassesWithoutGold()
+    {
+        Isolated.Run(() =>
+        {
+            CourseControl cc = Training.StartTutorial();
+            int gold = GameDataManager.gold;
+            cc.courseUiManager.ClickBtnSkip();
+            Assert.Equal(1, PlayerPrefs.GetInt("isPassCourse"));
+            cc.courseUiManager.ClickBtnGotoGame();
+            Assert.True(Boot.Run(Boot.AtMenu, 10));
+            Assert.Equal(gold, GameDataManager.gold);
+        });
+    }
+
+    // Job 14: a training level plays its arrows at its target; score and arrows left follow the shots.
+    [Fact]
+    public void TrainingLevelCountsScoreAndArrows()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(1);
+            Assert.Equal(5, gc.arrowCountManager.arrowCount);
+            Training.Shot(gc);
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
+            Training.Shot(gc, 0.2f);
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
+            Assert.Equal(3, gc.arrowCountManager.arrowCount);
+            Assert.Equal(10 + 7, RingsManager.totalScore);
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    // Job 15: one shot: draw, aim, release, flight, contact at 0.15 from the centre = ring 8, next arrow on the bow.
+    [Fact]
+    public void OneShotScoresTheRingWhereItLands()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(1);
+            Training.Draw(gc);
+            GameObject face = gc.bridleManager.gameObject;
+            Training.Aim(gc, face.transform.position + new Vector3(0f, 0.15f, 0f));
+            GameObject arrow = Training.Release(gc);
+            Assert.NotNull(arrow.GetComponent<Rigidbody>().velocity.z > 0f ? arrow : null);
+            Training.Contact(arrow, face);
+            Assert.Equal(ShootStatus.showResult, gc.getShootStatus());
+            Assert.Equal(8, RingsManager.totalScore);
+            Assert.Same(face.transform, arrow.transform.parent);      // it sticks in the face
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
+            Assert.NotSame(arrow, gc.shooterManager.arrow);
+            Assert.Equal(4, gc.arrowCountManager.arrowCount);
+        });
+    }
+
+    // Job 20: finishing a level settles stars, best score, unlock, gold, exp and trainVersion, then the finish screen.
+    [Fact]
+    public void FinishedLevelSettlesRewardsAndShowsTheFinishScreen()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(1);
+            int gold = GameDataManager.gold, exp = GameDataManager.exp, version = GameDataManager.trainVersion;
+            Training.Finish(gc, 4);                  // 40 points meet every target
+            Assert.Equal(3, GameDataManager.GetTrainStar(1));
+            Assert.Equal(40, GameDataManager.GetTrainHisRcd(1));
+            Assert.Equal(2, GameDataManager.GetUnlockTrainLev());
+            Assert.Equal(gold + GameDataManager.GetTrainStageAward(1, 3), GameDataManager.gold);
+            Assert.True(GameDataManager.exp > exp);
+            Assert.Equal(version + 1, PlayerPrefs.GetInt("trainVersion"));
+        });
+    }
+
+    // Job 13: a stage picked on the training map and played: past the free stages it costs one stamina, then it loads.
+    [Fact]
+    public void PickedStagePastTheFreeOnesCostsStaminaAndStarts()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            GameDataManager.SetUnlockTrainLev(8);
+            int stamina = GameDataManager.strenth;
+            Boot.Screen<MenuUiManager>().ClickBtnTrain("");
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 5));
+            GameDataManager.curTrainLevel = 8;                       // what the stage button does before its panel
+            Boot.Screen<TrainSelectUi>().ShowTrainStageInfoBorder(8);
+            Object.FindObjectOfType<TrainStageBorder>().ClickBtnPlay();
+            Assert.Equal(stamina - 1, GameDataManager.strenth);
+            Assert.True(Boot.Run(() => Object.FindObjectOfType<GameControl>() != null, 20));
+            Assert.Equal("OlympicsCenter", EngineHost.CurrentScene);  // level 8's scene
+        });
+    }
+
+    // Job 16: bull's-eye, no wind and zoom each spend one prop; the bull's-eye turns the bow onto the centre for one shot.
+    [Fact]
+    public void PowerUpsSpendOnePropAndLastOneShot()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(3);
+            GameUiBaseManager ui = gc.GetGameUi();
+            int bull = GameDataManager.GetPropCount(GamePropType.bullseye), wind = GameDataManager.GetPropCount(GamePropType.nowind),
+                zoom = GameDataManager.GetPropCount(GamePropType.roomin);
+            ui.ClickBtnBulleye();
+            ui.ClickBtnNoWind();
+            ui.ClickBtnBoomIn();
+            Assert.Equal(bull - 1, GameDataManager.GetPropCount(GamePropType.bullseye));
+            Assert.Equal(wind - 1, GameDataManager.GetPropCount(GamePropType.nowind));
+            Assert.Equal(zoom - 1, GameDataManager.GetPropCount(GamePropType.roomin));
+            Assert.True(gc.isBullEye && gc.isNoWind && gc.isBoomin);
+            Training.Shot(gc, 0.4f);                                 // aimed off; the bull's-eye pulls it to the centre
+            Assert.Equal(10, RingsManager.totalScore);
+            Assert.False(gc.isBullEye || gc.isNoWind || gc.isBoomin);
+        });
+    }
+
+    // Job 18: out of arrows on an unpassed level: revive with 20 diamonds (2 arrows), then decline; out of time: +15 s.
+    [Fact]
+    public void ReviveWithDiamondsOrTimeOrDecline()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(1);
+            GameDataManager.ChangeDiamond(40);
+            int diamonds = GameDataManager.diamond;
+            for (int i = 0; i < 5; i++)
+            {
+                Training.Miss(gc);
+                Training.Next(gc);
+            }
+            Assert.Equal(ShootStatus.waitContinue, gc.getShootStatus());
+            GameUiManger ui = (GameUiManger)gc.GetGameUi();
+            ui.ClickBtnPayExtraArrow();
+            Assert.Equal(diamonds - 20, GameDataManager.diamond);
+            Assert.Equal(2, gc.arrowCountManager.arrowCount);
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
+            Training.Miss(gc);
+            Training.Next(gc);
+            Training.Miss(gc);
+            Assert.Equal(ShootStatus.waitContinue, Training.Next(gc));
+            ui.ClickBtnNotPayExtraArrow();
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
+            Assert.Equal(0, GameDataManager.GetTrainStar(1));        // failed: nothing passed
+        });
+    }
+
+    // Job 19: pause holds the level, resume goes on where it was, leaving counts as a failure and opens the stage map.
+    [Fact]
+    public void PauseResumeAndLeave()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(1);
+            GameUiManger ui = (GameUiManger)gc.GetGameUi();
+            int failed = GameDataManager.gameFailedTime;
+            ui.ClickBtnPauseEnd();
+            Assert.Equal(ShootStatus.pause, gc.getShootStatus());
+            EngineHost.SetMouse(Vector3.zero, true);
+            EngineHost.RunFor(1f);                                   // a touch does nothing while paused
+            EngineHost.SetMouse(Vector3.zero, false);
+            Assert.Equal(ShootStatus.pause, gc.getShootStatus());
+            ui.ClickBtnResumeEnd();
+            Assert.Equal(ShootStatus.idle, gc.getShootStatus());
+            ui.ClickBtnGoLogo();
+            Assert.Equal(failed + 1, GameDataManager.gameFailedTime);
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 10));
+        });
+    }
+
+    // Job 21: the finish screen's retry replays the level; next moves to the following stage on the map.
+    [Fact]
+    public void FinishScreenRetryAndNext()
+    {
+        Isolated.Run(() =>
+        {
+            Training.Finish(Training.StartLevel(1), 4);
+            Boot.Screen<TrainFinishUi>().RetryGame();
+            GameControl again = Training.Begun();
+            Assert.Equal(0, RingsManager.totalScore);
+            Assert.Equal(5, again.arrowCountManager.arrowCount);
+            Training.Finish(again, 4);
+            Boot.Screen<TrainFinishUi>().GoNextLev();
+            Assert.Equal(2, GameDataManager.curTrainLevel);
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 10));
+        });
+    }
+
+    // Job 17: special targets: an arrow through two balloons scores 2; a bottle scores by its size and the first
+    // special prize is always drawn (500 gold or 1 diamond).
+    [Fact]
+    public void SpecialTargetsScoreByTriggerAndDrawTheFirstPrize()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(4);
+            BalloonTargets[] balloons = gc.bridleManager.GetComponentsInChildren<BalloonTargets>();
+            Training.ShotThrough(gc, balloons[0].gameObject, balloons[1].gameObject);
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
+            Assert.Equal(2, RingsManager.totalScore);
+            Assert.False(balloons[0].gameObject.activeSelf);
+
+            Assert.Empty(EngineHost.Exceptions);
+            Boot.Play(GameMode.train, 6);
+            gc = Training.Begun();
+            int gold = GameDataManager.gold, diamonds = GameDataManager.diamond;
+            BottleTarget bottle = gc.bridleManager.GetComponentsInChildren<BottleTarget>()[0];
+            Training.ShotThrough(gc, bottle.gameObject);
+            Training.Next(gc);
+            Assert.Contains(RingsManager.totalScore, new[] { 3, 6, 9 });
+            Assert.True(GameDataManager.gold == gold + 500 ^ GameDataManager.diamond == diamonds + 1);
+            Assert.Equal(1, GameDataManager.isSinglePrize);
+
+            Boot.Play(GameMode.train, 7);                            // the grid
+            gc = Training.Begun();
+            Training.ShotThrough(gc, gc.bridleManager.GetComponentsInChildren<BottleTarget>()[2].gameObject);
+            Training.Next(gc);
+            Assert.Contains(RingsManager.totalScore, new[] { 3, 6, 9 });
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    // Rule: the ring of a contact is 11 - distance / 0.06 in whole rings, 10 at most (the bull's-eye still scores 10).
+    [Fact]
+    public void RingOfAContact()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(1);
+            int[] rings = { 10, 10, 7, 2 };
+            float[] offsets = { 0.015f, 0.045f, 0.2f, 0.5f };     // precision 10.75, 10.25, 7.67, 2.67
+            int total = 0;
+            for (int i = 0; i < offsets.Length; i++)
+            {
+                Training.Shot(gc, 0f, offsets[i]);
+                total += rings[i];
+                Assert.Equal(total, RingsManager.totalScore);
+                Training.Next(gc);
+            }
+        });
+    }
+
+    // Rule: level goals: a miss limit is met only at the finish and below its count; colour goals count their colour;
+    // "left on the table" goals need fewer than their count; a level passes on its necessary goals alone.
+    [Fact]
+    public void LevelGoalsPassAndStars()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            GameDataManager.gameMode = GameMode.train;
+            GameDataManager.curTrainLevel = 3;       // timed 30 points (necessary), fewer than 3 misses, 1 bull's-eye
+            GameLevTargetManager.ResetTargetData();
+            GameLevTargetManager.CheckChangeTargetRecOutObj();
+            GameLevTargetManager.CheckChangeTargetRecOutObj();
+            Assert.False(GameLevTargetManager.IsPassTarget(1, false));
+            Assert.True(GameLevTargetManager.IsPassTarget(1, true));
+            Assert.False(GameLevTargetManager.IsPassThisLev());
+            GameLevTargetManager.CheckChangeTargetRecWithRing(10);
+            GameLevTargetManager.CheckChangeTargetRecWithRing(10);
+            GameLevTargetManager.CheckChangeTargetRecWithRing(10);
+            Assert.True(GameLevTargetManager.IsPassThisLev());
+            Assert.Equal(2, GameLevTargetManager.GetFinishStar());
+            GameLevTargetManager.CheckChangeTargetRecOutObj();
+            Assert.False(GameLevTargetManager.IsPassTarget(1, true));
+
+            GameDataManager.curTrainLevel = 6;       // 2 red bottles (necessary), fewer than 2 left, fewer than 3 misses
+            GameLevTargetManager.ResetTargetData();
+            GameLevTargetManager.CheckHitColorBottle(1);
+            GameLevTargetManager.CheckHitColorBottle(2);
+            Assert.False(GameLevTargetManager.IsPassThisLev());
+            GameLevTargetManager.CheckHitColorBottle(1);
+            Assert.True(GameLevTargetManager.IsPassThisLev());
+            GameLevTargetManager.CheckBottleLeft(2);
+            Assert.False(GameLevTargetManager.IsPassTarget(1));
+            GameLevTargetManager.CheckBottleLeft(1);
+            Assert.True(GameLevTargetManager.IsPassTarget(1));
+            Assert.Equal(3, GameLevTargetManager.GetFinishStar());
+        });
+    }
+}
