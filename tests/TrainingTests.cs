@@ -80,7 +80,7 @@ public class TrainingTests
             GameObject face = gc.bridleManager.gameObject;
             Training.Aim(gc, face.transform.position + new Vector3(0f, 0.15f, 0f));
             GameObject arrow = Training.Release(gc);
-            Assert.NotNull(arrow.GetComponent<Rigidbody>().velocity.z > 0f ? arrow : null);
+            Assert.True(arrow.GetComponent<Rigidbody>().velocity.z > 0f);           // flying at the target
             Training.Contact(arrow, face);
             Assert.Equal(ShootStatus.showResult, gc.getShootStatus());
             Assert.Equal(8, RingsManager.totalScore);
@@ -105,7 +105,7 @@ public class TrainingTests
             Assert.Equal(2, GameDataManager.GetUnlockTrainLev());
             Assert.Equal(gold + GameDataManager.GetTrainStageAward(1, 3), GameDataManager.gold);
             Assert.True(GameDataManager.exp > exp);
-            Assert.Equal(version + 1, PlayerPrefs.GetInt("trainVersion"));
+            Assert.Equal(version + 1, PlayerPrefs.GetInt("trainVersion"));         // saved
         });
     }
 
@@ -179,6 +179,15 @@ public class TrainingTests
             ui.ClickBtnNotPayExtraArrow();
             Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
             Assert.Equal(0, GameDataManager.GetTrainStar(1));        // failed: nothing passed
+
+            Boot.Play(GameMode.train, 3);                            // 20 s to play
+            gc = Training.Begun();
+            Assert.True(EngineHost.RunUntil(() => gc.getShootStatus() == ShootStatus.waitContinue, 30));
+            ((GameUiManger)gc.GetGameUi()).ClickBtnPayExtraTime();
+            Assert.Equal(diamonds - 40, GameDataManager.diamond);
+            Assert.True(gc.isCutDown);
+            Assert.Equal(20f - 15f, gc.lastCutDownTime, 1);          // 15 s more than the 20 s were up
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
         });
     }
 
