@@ -980,9 +980,14 @@ public class PeopleRoundAiStrategy : RoundAiStrategyBase
             }
             else
             {
-                // When need is 10 or less, this draws need to 11. Draws of 11 are turned into
-                // paramIndex 1 / 12 below.
+                // When need is 10 or less, this draws need to 11, raised to at least 8 as in the
+                // earlier rounds (a lead past 13 would otherwise plan a negative shot). Draws of 11
+                // are turned into paramIndex 1 / 12 below.
                 r.score = UnityEngine.Random.Range(need, 12);
+                if (r.score < 8)
+                {
+                    r.score = 8;
+                }
             }
 
 

@@ -242,12 +242,11 @@ public class WinRateStrategyBase  {
     }
 
     /// <summary>
-    /// faultAndPursue counts as a player win even though GeneralExpectResult draws it from the
-    /// losing branch.
+    /// True for the shapes GeneralExpectResult draws when the AI should win.
     /// </summary>
     public virtual bool IsExpectWin(RoundExpectResult expectResult)
     {
-        if (expectResult == RoundExpectResult.faultAndPursue
+        if (expectResult == RoundExpectResult.smallWin
             || expectResult == RoundExpectResult.Suppress || expectResult == RoundExpectResult.turnedWin)
         {
             return true;

@@ -366,4 +366,125 @@ public class ClassicRushBattleTests
             }
         });
     }
+
+    // Rules: the win-rate strategy gives a new player's games to the player, and the result shapes it draws agree
+    // with the decision (a shape drawn for an AI win is one the strategies play as a win).
+    [Fact]
+    public void WinRateStrategyDecidesWhoShouldWin()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            WinRateStrategyBase rule = new WinRateStrategyBase();
+            RoundDataManager.curLevel = 1;
+            RoundMatchBase.GetInstance().ResetAiPrepareData();
+            Assert.True(RoundMatchBase.GetInstance().isFirstGame);
+            Assert.False(rule.ShouldAiWinOrLose());
+            Assert.Equal(RoundExpectResult.smallLose, rule.GeneralExpectResult(true));
+
+            GameDataManager.roundPlayCount = 3;
+            for (int i = 0; i < 300; i++)
+            {
+                Assert.True(rule.IsExpectWin(rule.GeneralExpectResult(true)));
+                Assert.False(rule.IsExpectWin(rule.GeneralExpectResult(false)));
+            }
+        });
+    }
+
+    // Rules: each strategy of the ring and people families gives, in any state of a battle, a score of its
+    // target (11 is the bull's-eye) and an aim that lands in that score's ring (a low-score fault under ring 4, a
+    // miss off the target).
+    [Fact]
+    public void RoundStrategiesScoreWithinTheirTargets()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            foreach (int level in new[] { 1, 2, 3 })
+            {
+                RoundDataManager.curLevel = level;
+                RoundMatchBase.GetInstance().ResetAiData();
+                RoundAiStrategyBase ai = RoundMatchBase.GetInstance().GetAiStrategy();
+                int max = ai is PeopleRoundAiStrategy ? 12 : 11;
+                for (int i = 0; i < 2000; i++)
+                {
+                    RoundMatchBase.GetInstance().expectResult = (RoundExpectResult)(i % 8);
+                    RoundDataManager.GetCurRoundData().self = 1 + i / 8 % 2;
+                    RoundDataManager.gameRound = 1 + i / 16 % 5;
+                    RoundDataManager.selfScore = UnityEngine.Random.Range(0, 10 * RoundDataManager.gameRound);
+                    RoundDataManager.otherScore = UnityEngine.Random.Range(0, 10 * RoundDataManager.gameRound);
+                    TargetAndScore shot = ai.CalAiOneShootResult();
+                    AiFaultType fault = ai.GetFaultType();
+                    Assert.InRange(shot.score, 0, max);
+                    if (fault == AiFaultType.none) Assert.Equal(shot.score, (int)Math.Floor(shot.exactScore));
+                    else if (fault == AiFaultType.lowScore) Assert.InRange(shot.exactScore, 0.1f, 4f);
+                    else Assert.True(shot.exactScore < 0);
+                }
+            }
+        });
+    }
+
+    // Rules: the classic evaluation of a match (each arrow's precision weighed by wind and distance) feeds the best
+    // and the moving average of the level, and the win streak and rate; rush sums its arrows the same way.
+    [Fact]
+    public void MatchEvaluationKeepsBestAverageAndWinRate()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            ClassicDataManager.curLevel = 1;
+            ClassicDentargMatch classic = ClassicDentargMatch.GetInstance();
+            foreach (float precision in new[] { 9f, 7f })
+            {
+                classic.ResetAiData();
+                classic.RecordEvaluate(precision, 1f, 20f, 0f);
+                classic.RecordEvaluate(precision, 1f, 20f, 0f);
+                classic.AddArrowCount();
+                classic.AddArrowCount();
+                classic.BalanceEvaluate(precision > 8);
+            }
+            // 9 x 1.1 x 1.3 = 12.87 gives 12, 7 gives 10: per arrow x 100.
+            Assert.Equal(1200, PlayerPrefsX.GetIntList("bestClassicEvaluates")[0]);
+            Assert.Equal((1200 + 1000) / 2, PlayerPrefsX.GetIntList("avgClassicEvaluates")[0]);
+            Assert.Equal(-1, PlayerPrefsX.GetIntList("ClassicLevwinStreaks")[0]);
+            Assert.Equal(0.5f, PlayerPrefsX.GetFloatList("classicwinRates")[0]);
+
+            RushDataManager.curLevel = 1;
+            RushDentargMatch rush = RushDentargMatch.GetInstance();
+            rush.ResetAiData();
+            for (int i = 0; i < 5; i++) rush.RecordEvaluate(9f, 1f, 20f, 0f);
+            rush.BalanceEvaluate(true);
+            Assert.Equal(5 * 12 * 20, PlayerPrefsX.GetIntList("bestRushEvaluates")[0]);
+            Assert.Equal(1f, PlayerPrefsX.GetFloatList("rushwinRates")[0]);
+        });
+    }
+
+    // Rules: a classic round goes to the higher score; overtime goes to the arrow nearer the centre, whichever side
+    // shoots first.
+    [Fact]
+    public void RoundResultsFollowScoresAndOvertimeDistance()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            ClassicDataManager.curLevel = 1;
+            ClassicDataManager.InitRoundData();
+            ClassicDataManager.RecordScore(true, 17);
+            ClassicDataManager.RecordScore(false, 18);
+            Assert.Equal(GameResult.fail, ClassicDataManager.CalRoundResult());
+            ClassicDataManager.RecordScore(true, 1);
+            Assert.Equal(GameResult.draw, ClassicDataManager.CalRoundResult());
+
+            foreach (int self in new[] { 1, 2 })
+            {
+                ClassicDataManager.SetPlayOrder(self);
+                ClassicDataManager.gameRound = 4;
+                ClassicDataManager.SetExtalDist(true, 0.12f);
+                ClassicDataManager.SetExtalDist(false, 0.3f);
+                Assert.Equal(GameResult.win, ClassicDataManager.CalRoundResult());
+                ClassicDataManager.SetExtalDist(false, 0.05f);
+                Assert.Equal(GameResult.fail, ClassicDataManager.CalRoundResult());
+            }
+        });
+    }
 }

@@ -80,7 +80,7 @@ public class LeagueSpinSignTests
                 Boot.Online();
 
                 // Three local rivals and the other player ahead: fifth, so gold and promotion.
-                LeagueSeasonResultBorder result = UnityEngine.Object.FindObjectOfType<LeagueSeasonResultBorder>();
+                LeagueSeasonResultBorder result = Shown<LeagueSeasonResultBorder>();
                 Assert.NotNull(result);
                 Assert.Equal(5, result.playerRank);
                 int gold = GameDataManager.gold;
@@ -88,8 +88,8 @@ public class LeagueSpinSignTests
                 Assert.Equal(gold + 3000 + 5 * 500, GameDataManager.gold);
                 Assert.Equal(2, PlayerPrefs.GetInt("PlayerLeagueLevel"));
                 Assert.Equal(0, PlayerPrefs.GetInt("playerWeekWinning"));
-                UnityEngine.Object.FindObjectOfType<GoldRewardView>().ClickBtnClose();
-                Assert.NotNull(UnityEngine.Object.FindObjectOfType<NewSeasonDivision>());
+                Shown<GoldRewardView>().ClickBtnClose();
+                Assert.NotNull(Shown<NewSeasonDivision>());
                 Assert.Empty(EngineHost.Exceptions);
             }
         });
@@ -296,6 +296,27 @@ public class LeagueSpinSignTests
             Assert.True(Boot.Run(() => GameDataManager.strenth == 4, 2));
             Assert.Equal(4, PlayerPrefs.GetInt("GameStrenth"));
             Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    [Fact]
+    public void RankingsButtonAsksTheAndroidBridgeForTheBoard()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            using (Boot.ServerStandIn s = Boot.Server())
+            {
+                SavedLeagueWeek(Send(s.Server, "ast", "{}")["week"].AsInt, "dev-board");
+                Boot.Online();
+                Boot.Screen<MenuUiManager>().bottomManager.ClickBtnRank();
+                System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+                EngineHost.Log = (level, message) => log.Add(message);
+                Boot.Screen<LeagueWeekRankUi>().ClickRankings();
+                // The classic board (onPlayEvent 12) goes to the bridge, which answers nothing here.
+                Assert.Contains("CallAndroid:onPlayEventSystem.Object[]", log);
+                Assert.Empty(EngineHost.Exceptions);
+            }
         });
     }
 }

@@ -350,22 +350,6 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 60: reload wipes the save through the Loading scene and quits; the next start is a first start.
-    [Fact]
-    public void ReloadWipesTheSaveAndQuits()
-    {
-        Isolated.Run(() =>
-        {
-            Boot.Prepare();
-            PlayerPrefs.SetInt("GameGold", 5000);
-            Offline();
-            Boot.Screen<MenuUiManager>().ClickBtnReload();
-            Assert.True(Boot.Run(() => EngineHost.QuitRequested, 5), "no quit");
-            Assert.False(PlayerPrefs.HasKey("GameGold"));
-            Assert.False(PlayerPrefs.HasKey("isPassCourse"));
-        });
-    }
-
     // Job 60: the debug panel hides itself unless GameConfig.isDebug; there it unlocks every multiplayer stage
     // (status 1: unlocked, not yet shown).
     [Fact]

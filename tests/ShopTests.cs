@@ -277,4 +277,63 @@ public class ShopTests
             }
         });
     }
+
+    [Fact]
+    public void PaidPurchaseWithoutServerReplyIsDeliveredAfterRelaunch()
+    {
+        // One server across both launches; the second launch comes two minutes later.
+        GameServer.Server server = new GameServer.Server();
+        using (Shop.Serve(server))
+        {
+            Isolated.Run(() =>
+            {
+                Shop.Relaunch(false);
+                Boot.Online();
+                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
+                Shop.Item<DimaondIapItem>(1).ClickBtnBuy();
+                Shop.Frames(2);
+                Shop.StoreReplies(true);
+            });
+            server.Now = () => DateTime.Now.AddMinutes(2);
+            Isolated.Run(() =>
+            {
+                Shop.Relaunch(true);
+                Boot.Online();
+                int diamonds = GameDataManager.diamond;
+                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
+                UIBaseManager.BackAndHideCvs(false);
+                Assert.True(Boot.Run(() => Shop.Border("GameRewardBorder") != null, 2));
+                Assert.Equal("[]", PlayerPrefs.GetString("iapLosts"));
+                Assert.Equal("[]", PlayerPrefs.GetString("transKeys"));
+            });
+        }
+    }
+
+    [Fact]
+    public void RefusedPaymentAndShortDiamondsGiveNothing()
+    {
+        Isolated.Run(() =>
+        {
+            using (Shop.Online())
+            {
+                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
+                int diamonds = GameDataManager.diamond, gold = GameDataManager.gold;
+                Shop.Item<DimaondIapItem>(1).ClickBtnBuy();
+                Shop.Frames(2);
+                Shop.StoreReplies(false);
+                Shop.Frames(2);
+                Assert.NotNull(Shop.Border("IapFailedBorder"));
+                Assert.Null(Shop.Border("PurchasingBorder"));
+                Assert.Equal("[]", PlayerPrefs.GetString("iapOrders"));
+                UIBaseManager.ClearAllBorders();
+                Shop.Item<CoinsIapItem>(10).ClickBtnBuy();
+                Shop.Frames(2);
+                Assert.Equal(diamonds, GameDataManager.diamond);
+                Assert.Equal(gold, GameDataManager.gold);
+                Shop.Border("DimondNotEnoughBorder").GetComponent<DimondNotEnoughBorder>().ClickBtnGotoShop();
+                Shop.Frames();
+                Assert.Equal("cvsShop", Boot.ShownCanvas());
+            }
+        });
+    }
 }

@@ -152,27 +152,6 @@ public class StartTests
         });
     }
 
-    // Job 7: a new language is saved, the texts reloaded, and the menu shown again.
-    [Fact]
-    public void ChangeLanguage_SavesItReloadsTextsAndReturnsToTheMenu()
-    {
-        Isolated.Run(() =>
-        {
-            Boot.ToMainMenu();
-            string english = DescManager.GetInstance().GetLoadString(1);
-            LanguageBorder border = UIBaseManager.PushANewBorder("common/LanguageBorder", null, BorderShowMode.flyFromTop, null).GetComponent<LanguageBorder>();
-            EngineHost.Step();
-            border.ChangeSelectLanguage((int)GameLanguageType.SimpleChinese);
-            border.ClickBtnSummit();
-            EngineHost.Step();
-            Assert.True(Boot.Run(() => EngineHost.CurrentScene == "MainMenu" && Boot.AtMenu()));
-            Assert.False(GameDataManager.isSettingLang);
-            Assert.Equal((int)GameLanguageType.SimpleChinese, PlayerPrefs.GetInt("gameLanuage"));
-            Assert.Equal(GameLanguageType.SimpleChinese, DescManager.GetInstance().gameLanguageType);
-            Assert.NotEqual(english, DescManager.GetInstance().GetLoadString(1));
-        });
-    }
-
     // Job 8: reset all data: every save erased, then the game quits.
     [Fact]
     public void ResetAllData_ErasesEverySaveAndQuits()

@@ -481,12 +481,13 @@ namespace GameServer
         #region rewards and purchases
         /// <summary>
         /// Adds what a chest, a purchase or a pack gives to the account: coin, diamond, props,
-        /// stamina, equips [{equipId,count}] and heads (JSON text of head ids).
+        /// stamina, equips [{equipId,count}] and heads (JSON text of head ids). Purchases leave the
+        /// currencies out: the game books them as offline changes and reports them at its next login.
         /// </summary>
-        void AddRewards(Account account, JsonObject data)
+        void AddRewards(Account account, JsonObject data, bool currencies = true)
         {
             JsonObject acc = Record(account, "qac");
-            foreach (string key in new string[] { "coin", "diamond", "nowind", "roomin", "stamina" })
+            foreach (string key in currencies ? new string[] { "coin", "diamond", "nowind", "roomin", "stamina" } : new string[0])
             {
                 if (data[key] != null)
                 {
@@ -553,8 +554,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Pays "cost" diamonds from the account for what the request lists; too few diamonds reject
-        /// the purchase with transFailed and change nothing.
+        /// Checks that the account holds "cost" diamonds for what the request lists; too few diamonds
+        /// reject the purchase with transFailed and change nothing.
         /// </summary>
         ServerRetCode DiamondPurchase(JsonObject data, JsonObject reply)
         {
@@ -575,8 +576,7 @@ namespace GameServer
                 ReplyPurse(account, reply);
                 return ServerRetCode.transFailed;
             }
-            acc["diamond"] = diamond - cost;
-            AddRewards(account, data);
+            AddRewards(account, data, false);
             ReplyPurse(account, reply);
             return ServerRetCode.success;
         }
@@ -600,7 +600,7 @@ namespace GameServer
             }
             doneTransactions.Add(key);
 
-            AddRewards(account, data);
+            AddRewards(account, data, false);
             JsonObject acc = Record(account, "qac");
             acc["iapTotal"] = Num(acc["iapTotal"]) + Num(data["price"]);
             JsonObject flags = data["iapRec"] as JsonObject;
