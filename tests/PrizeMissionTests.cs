@@ -60,6 +60,7 @@ public class PrizeMissionTests
             // The player's first win is special equipment; every hit either wins or pays 500 gold.
             int wins = PrizeDataManager.GetPrizeCount(), prizeGold = 0;
             Assert.Equal(AwardType.equip, PrizeDataManager.GetPrize(0).awardType);
+            Assert.Equal(1, EquipDataManager.GetEquipData(PrizeDataManager.GetPrize(0).id).isSpec);
             Assert.True(EquipDataManager.IsOwnedThisEquip(PrizeDataManager.GetPrize(0).id));
             for (int i = 0; i < wins; i++)
                 if (PrizeDataManager.GetPrize(i).awardType == AwardType.gold) prizeGold += PrizeDataManager.GetPrize(i).count;
