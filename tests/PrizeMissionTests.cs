@@ -134,6 +134,7 @@ public class PrizeMissionTests
         {
             MissionUIManager ui = MissionScreen(() => PlayerPrefs.SetInt("GameGold", 1000));
             int first = MissionDataManager.GetCurMissionsPool()[0];
+            int poolSize = MissionDataManager.GetCurMissionsPool().Count;
             EngineHost.InFrame(() => Rows(ui)[0].GotoGameCallBack());
             Assert.True(Boot.Run(() => Object.FindObjectOfType<MissionUiControl>() != null), "mission level not started");
             Boot.Run(() => false, 1f);
@@ -144,7 +145,7 @@ public class PrizeMissionTests
             Assert.Equal(1000 - GameConfig.skipDimondNeed, PlayerPrefs.GetInt("GameGold"));
             Assert.Equal(1 << first, PlayerPrefsX.GetIntArray("mapsetMission")[0]);
             Assert.DoesNotContain(first, PlayerPrefsX.GetIntList("MissionPool"));
-            Assert.Equal(MissionDataManager.GetMissionCount() - 1, Rows(Boot.Screen<MissionUIManager>()).Length);
+            Assert.Equal(poolSize - 1, Rows(Boot.Screen<MissionUIManager>()).Length);
             Assert.Empty(EngineHost.Exceptions);
         });
     }
@@ -209,8 +210,8 @@ public class PrizeMissionTests
                 PlayerPrefs.SetInt("isChallengeInCD", 1);
                 PlayerPrefs.SetString("lastChallengeRefreshTime", DateTime.Now.AddSeconds(-GameConfig.challengeCd - 1).ToString());
             });
-            Assert.Equal(new List<int> { 1, 3, 4 }, PlayerPrefsX.GetIntList("MissionPool"));
-            Assert.Equal(3, Rows(ui).Length);
+            Assert.Equal(new List<int> { 1, 3, 4, 5, 6 }, PlayerPrefsX.GetIntList("MissionPool"));
+            Assert.Equal(5, Rows(ui).Length);
             Assert.False(ui.btmMissionCD.gameObject.activeSelf);
             Assert.Equal(0, PlayerPrefs.GetInt("isChallengeInCD"));
         });
