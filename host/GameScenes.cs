@@ -98,12 +98,28 @@ public static class GameScenes
         ("Canvas/cvsMainMenu/palSignChest/btnFreeChest/btmLight", T(typeof(RotationZLoop))),
         ("Canvas/cvsMainMenu/palSignChest/btnFreeChest", T(typeof(Button))),
         ("Canvas/cvsMainMenu/palSignChest", T(typeof(SignChestController))),
-        ("Canvas/cvsTrainSelect!", T(typeof(Canvas), typeof(TrainSelectUi))),
         ("Canvas/cvsTrainFinish/btmStrength/txtStrength", T(typeof(Text))),
-        ("Canvas/cvsTrainFinish!", T(typeof(Canvas), typeof(TrainFinishUi))),
+        // The finish screen's script sits on its own child (the video callback knows it by that name; it pushes its
+        // borders on its parent, the canvas).
+        ("Canvas/cvsTrainFinish!", T(typeof(Canvas))),
+        // A chest stage's button on the success panel shows the chest with its glow.
+        ("Canvas/cvsTrainFinish/SuccessElem/btnChallenge/chest/light", T(typeof(RotationZLoop))),
+        ("Canvas/cvsTrainFinish/SuccessElem/btnChallenge", T(typeof(Button))),
+        ("Canvas/cvsTrainFinish/TRFNUiManager", T(typeof(TrainFinishUi))),
         ("Canvas/cvsClassicSelect!", T(typeof(Canvas), typeof(ClassicSleceUI))),
         ("Canvas/cvsClassicMatch!", T(typeof(Canvas), typeof(ClassicMatchUi))),
-        ("Canvas/cvsClassicFinish!", T(typeof(Canvas), typeof(ClassicFinishUi))),
+        // The classic finish screen: each player's panel and head with the winner's light, the coins' curve mover, the
+        // rank-up notice it checks for, and the extra-gold video button (ViewVideoForGold, with its amount).
+        ("Canvas/cvsClassicFinish!", T(typeof(Canvas))),
+        ("Canvas/cvsClassicFinish/imgBtmPlayer1/btmHead/light", T(typeof(RotationZLoop))),
+        ("Canvas/cvsClassicFinish/imgBtmPlayer1/btmHead", T(typeof(Image))),
+        ("Canvas/cvsClassicFinish/imgBtmPlayer1", T(typeof(Image))),
+        ("Canvas/cvsClassicFinish/imgBtmPlayer2/btmHead/light", T(typeof(RotationZLoop))),
+        ("Canvas/cvsClassicFinish/imgBtmPlayer2/btmHead", T(typeof(Image))),
+        ("Canvas/cvsClassicFinish/imgBtmPlayer2", T(typeof(Image))),
+        ("Canvas/cvsClassicFinish/btnVideoForGold/txtGold", T(typeof(Text))),
+        ("Canvas/cvsClassicFinish/btnVideoForGold", T(typeof(Image), typeof(Button), typeof(ViewVideoForGold))),
+        ("Canvas/cvsClassicFinish", T(typeof(ClassicFinishUi), typeof(BezierMove), typeof(RankUpEvent))),
         ("Canvas/cvsRushSelect!", T(typeof(Canvas), typeof(RushSelectUi))),
         ("Canvas/cvsRushMatch!", T(typeof(Canvas), typeof(RushMatchUi))),
         ("Canvas/cvsRushFinish!", T(typeof(Canvas), typeof(RushFinishUi))),
@@ -138,6 +154,26 @@ public static class GameScenes
         ("Canvas/cvsStastics!", T(typeof(Canvas), typeof(GameStasticsUi))),
         ("Canvas", T(typeof(UiCvsManager))),
     };
+
+    // The training map of MainMenu (TrainSelectUi, ScrollSlider): three pages, each with its 20 stage buttons and the two
+    // sets of 20 places (odd and even pages) the buttons move to.
+    static IEnumerable<(string, Type[])> TrainMap()
+    {
+        string content = "Canvas/cvsTrainSelect/slider/trainPageContent";
+        for (int p = 0; p < 3; p++)
+        {
+            yield return (content + "/page" + p, T(typeof(Image)));
+            for (int i = 0; i < 20; i++)
+            {
+                yield return (content + "/page" + p + "/palTrainingPage/stage" + i + "/btnTrainLevel", T(typeof(Image), typeof(Button), typeof(TrainStageBtn)));
+                yield return (content + "/page" + p + "/btnOffset1/place" + i, T());
+                yield return (content + "/page" + p + "/btnOffset2/place" + i, T());
+            }
+        }
+        yield return (content, T(typeof(Image)));
+        yield return ("Canvas/cvsTrainSelect/slider", T(typeof(ScrollSlider)));
+        yield return ("Canvas/cvsTrainSelect!", T(typeof(Canvas), typeof(TrainSelectUi)));
+    }
 
     // The equipment shop canvas of MainMenu, then the sale list of the shop canvas: its top bar, the loadout bags (one a type, in type order) and each type's
     // list (child index = type value) with one slot an item of that type; each item view has its level effect.
@@ -193,7 +229,7 @@ public static class GameScenes
         // Both spellings are loaded by the code.
         EngineHost.RegisterScene("Loading", () => Wire(Build(Loading)));
         EngineHost.RegisterScene("loading", () => Wire(Build(Loading)));
-        EngineHost.RegisterScene("MainMenu", () => WireMenu(Build(MainMenu.Concat(EquipShop()).ToArray())));
+        EngineHost.RegisterScene("MainMenu", () => WireMenu(Build(MainMenu.Concat(TrainMap()).Concat(EquipShop()).ToArray())));
         foreach (string name in GameSceneNames)
             EngineHost.RegisterScene(name, () => WireGame(Build(GameScene)));
     }
@@ -249,6 +285,8 @@ public static class GameScenes
             screen.GetType().GetField("imgSearch").SetValue(screen, Make(made, match + "/palSearch/imgSearch").AddComponent<Image>());
             made[match].AddComponent<BezierMove>();
         }
+        // The training map's slider pages through the map's pages.
+        made["Canvas/cvsTrainSelect/slider"].GetComponent<ScrollSlider>().content = made["Canvas/cvsTrainSelect/slider/trainPageContent"].transform;
         made["Canvas/cvsMissionSelect/MissionUiController"].GetComponent<MissionUIManager>().missionItem =
             (GameObject)Resources.Load(ResourceManager.pathUiPref + "MissionItem");
     }

@@ -94,9 +94,9 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		int cardCount = 0;
 		for (int i = 0; i < this.bingoTarget.bingoInfos.Length; i++)
 		{
-			// Both hide and none count toward the average, so the shown card's own score is part
-			// of the value it is compared against.
-			if (this.bingoTarget.bingoInfos[i].bingoStatus == BingoStatus.hide || this.bingoTarget.bingoInfos[i].bingoStatus == BingoStatus.none)
+			// Both hidden and shown cards count toward the average, so the shown card's own score is
+			// part of the value it is compared against.
+			if (this.bingoTarget.bingoInfos[i].bingoStatus == BingoStatus.hide || this.bingoTarget.bingoInfos[i].bingoStatus == BingoStatus.show)
 			{
 				totalScore += this.bingoTarget.bingoInfos[i].score;
 				cardCount++;
@@ -2328,11 +2328,11 @@ public class BingoAiStrategy : RoundAiStrategyBase
 	{
 		int maxScore = 0;
 		int result = -1;
-		// Hidden, banned and any other status are skipped here. Only status none competes for the
-		// maximum.
+		// Hidden, banned and any other status are skipped here. Only shown cards (BingoTarget sets
+		// show) compete for the maximum.
 		for (int i = 0; i < this.bingoTarget.bingoInfos.Length; i++)
 		{
-			if (this.bingoTarget.bingoInfos[i].bingoStatus == BingoStatus.none && maxScore < this.bingoTarget.bingoInfos[i].score)
+			if (this.bingoTarget.bingoInfos[i].bingoStatus == BingoStatus.show && maxScore < this.bingoTarget.bingoInfos[i].score)
 			{
 				maxScore = this.bingoTarget.bingoInfos[i].score;
 				result = i;

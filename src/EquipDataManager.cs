@@ -1115,6 +1115,15 @@ public class EquipDataManager
 
     public static void CheckHasUnlockedEquip(EquipUnlockCond cond)
     {
+        // Items of this condition that are neither owned nor waiting to be claimed are judged again.
+        List<int> equips = equipGrpByUnlock[(int)cond];
+        for (int i = 0; i < equips.Count; i++)
+        {
+            if (!IsOwnedEquip(equips[i]) && !IsInNewUnlockEquips(equips[i]))
+            {
+                JudgeEquipUnlock(equips[i]);
+            }
+        }
     }
 
     static void JudgeEquipUnlock(int equipId)

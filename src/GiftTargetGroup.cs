@@ -48,6 +48,7 @@ public class GiftTargetGroup : BridleManager
         {
             gift.transform.SetParent(transform.GetChild(pos), false);
             gift.transform.localPosition = new Vector3(0f, 0f, 0f);
+            gift.GetComponent<GiftTarget>().Init(gameControl, this, type, pos);
             giftsFlag[pos] = (int)type;
         }
     }
@@ -61,7 +62,7 @@ public class GiftTargetGroup : BridleManager
     }
 
     /// <summary>
-    /// Frees a slot whose gift was shot, as BottleTarget does on its group.
+    /// Frees a slot whose gift was shot (GiftTarget, as BottleTarget does on its group).
     /// </summary>
     public void RemoveGiftAtPos(int pos)
     {

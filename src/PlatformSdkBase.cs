@@ -1378,7 +1378,7 @@ public class PlatformSdkBase
             {
                 resultType = "AdvForFreeGift";
                 // Several event types serve more than one screen, and the object name (for the
-                // main menu, its type) decides which cast is used.
+                // main menu and the coin shop, its type) decides which cast is used.
                 if (callbackClass.name == "FreeAdvBorder(Clone)")
                 {
                     WatchVedioBorder vedio = (WatchVedioBorder)callbackClass;
@@ -1387,6 +1387,10 @@ public class PlatformSdkBase
                 else if (callbackClass is MenuUiManager)
                 {
                     ((MenuUiManager)callbackClass).AdvForGoldCallback();
+                }
+                else if (callbackClass is CoinsShopUi)
+                {
+                    ((CoinsShopUi)callbackClass).AdvForGoldCallback();
                 }
                 else
                 {

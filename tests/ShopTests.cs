@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class ShopTests
 {
@@ -334,6 +335,108 @@ public class ShopTests
                 Shop.Frames();
                 Assert.Equal("cvsShop", Boot.ShownCanvas());
             }
+        });
+    }
+
+    [Fact]
+    public void MenuPopsFirstPurchaseOfferOnceWhenNothingElseIsDue()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            PlayerPrefs.SetInt("loadGameCount", 1);      // a returning player
+            PlayerPrefs.SetInt("isGuidTraining", 1);
+            PlayerPrefs.SetInt("isPopSpinDaily", 1);            // today's spin already popped
+            PlayerPrefs.SetString("popStartTime", DateTime.Now.ToString());
+            using (Boot.Server())
+            {
+                Boot.Online();
+                Shop.Frames();
+                Assert.NotNull(Shop.Border("IapFirstPurchase"));
+                Assert.Equal(1, PlayerPrefs.GetInt("isPopFirstPurchase"));
+                Shop.Border("IapFirstPurchase").GetComponentInChildren<FirstPurchaseIap>().ClickBtnClose();
+                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
+                UIBaseManager.BackAndHideCvs(false);         // back at the menu: no second offer this session
+                Shop.Frames();
+                Assert.True(Boot.AtMenu());
+                Assert.Null(Shop.Border("IapFirstPurchase"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    [Fact]
+    public void LostMatchOffersItemToTryForAVideo()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
+            using (Boot.Server())
+            {
+                Boot.Online();
+                Boot.Play(GameMode.train, 1);
+                GameControl gc = Training.Begun();
+                GameDataManager.gameFailedTime = 2;          // two matches lost before this one
+                for (int i = 0; i < 5; i++)
+                {
+                    Training.Miss(gc);
+                    Training.Next(gc);
+                }
+                ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
+                Assert.True(Boot.Run(() => Object.FindObjectOfType<FailedEquipPushBorder>() != null, 10));
+                int equip = EquipDataManager.tryOnceId;
+                Assert.Equal(EquipQuality.epic, EquipDataManager.GetEquipData(equip).quality);
+                Object.FindObjectOfType<FailedEquipPushBorder>().ClickBtnTryEquip();
+                Assert.True(Boot.Run(() => !NetManager.GetInstance().isWaitingServer, 5));
+                GameSDKManager.GetInstance().OnMessageVideoReward("1");
+                Assert.Equal(GameConfig.tryVideoEquipTime, PlayerPrefs.GetInt("tryEquipLeft"));
+                Assert.Equal(equip, PlayerPrefs.GetInt("tryOnceId"));
+                Assert.Equal(equip, EquipDataManager.GetCurEquipData(EquipDataManager.GetEquipData(equip).type).id);
+                Shop.Frames();
+                Assert.Null(Object.FindObjectOfType<FailedEquipPushBorder>());
+            }
+        });
+    }
+
+    [Fact]
+    public void CoinShopFreeVideoGivesDiamonds()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
+            using (Boot.Server())
+            {
+                Boot.Online();
+                int diamonds = GameDataManager.diamond;
+                Boot.Screen<MenuUiManager>().coinsShopUi.ClickAdvForGold();
+                Assert.True(Boot.Run(() => !NetManager.GetInstance().isWaitingServer, 5));
+                GameSDKManager.GetInstance().OnMessageVideoReward("1");
+                Assert.Equal(diamonds + GameConfig.goldPerAdv, GameDataManager.diamond);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    [Fact]
+    public void ItemEarnedBySigningInIsClaimedFromTheMenu()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            SignUi sign = Object.FindObjectOfType<SignUi>();
+            Assert.True(Boot.Run(() => sign.gameObject.activeInHierarchy, 2));
+            sign.ClickBtnReceive();                           // Rare Sight (11) is earned by the first sign-in
+            Assert.Equal(new[] { 11 }, PlayerPrefsX.GetIntList("newUnlockEquips"));
+            Assert.False(EquipDataManager.IsOwnedEquip(11));
+            Boot.Screen<MenuUiManager>().freeEquipGuid.ClickBtnStartGame();
+            Assert.True(EquipDataManager.IsOwnedEquip(11));
+            Assert.Equal(11, EquipDataManager.GetCurEquipId(EquipType.sight));
+            Assert.Equal(1, PlayerPrefsX.GetIntList("equipCardCount")[10]);
+            Assert.Empty(PlayerPrefsX.GetIntList("newUnlockEquips"));
+            EngineHost.RunFor(2);
+            Assert.Empty(EngineHost.Exceptions);
         });
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -120,8 +121,12 @@ public class TrainingTests
             int stamina = GameDataManager.strenth;
             Boot.Screen<MenuUiManager>().ClickBtnTrain("");
             Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 5));
-            GameDataManager.curTrainLevel = 8;                       // what the stage button does before its panel
-            Boot.Screen<TrainSelectUi>().ShowTrainStageInfoBorder(8);
+            EngineHost.Step();                                       // the map's first page is filled
+            Transform page1 = Boot.Screen<TrainSelectUi>().trainPageContent.GetChild(0);
+            TrainStageBtn stage8 = page1.Find("palTrainingPage").GetChild(7).GetComponentInChildren<TrainStageBtn>();
+            Assert.True(stage8.GetComponent<Button>().interactable);
+            stage8.ClickBtnStage();
+            Assert.Equal(8, GameDataManager.curTrainLevel);
             Object.FindObjectOfType<TrainStageBorder>().ClickBtnPlay();
             Assert.Equal(stamina - 1, GameDataManager.strenth);
             Assert.True(Boot.Run(() => Object.FindObjectOfType<GameControl>() != null, 20));
@@ -152,9 +157,10 @@ public class TrainingTests
         });
     }
 
-    // Job 18: out of arrows on an unpassed level: revive with 20 diamonds (2 arrows), then decline; out of time: +15 s.
+    // Job 18: out of arrows on an unpassed level: revive with 20 diamonds (2 arrows), then with a video (2 arrows), then
+    // decline; out of time: +15 s.
     [Fact]
-    public void ReviveWithDiamondsOrTimeOrDecline()
+    public void ReviveWithDiamondsVideoOrTimeOrDecline()
     {
         Isolated.Run(() =>
         {
@@ -169,6 +175,16 @@ public class TrainingTests
             Assert.Equal(ShootStatus.waitContinue, gc.getShootStatus());
             GameUiManger ui = (GameUiManger)gc.GetGameUi();
             ui.ClickBtnPayExtraArrow();
+            Assert.Equal(diamonds - 20, GameDataManager.diamond);
+            Assert.Equal(2, gc.arrowCountManager.arrowCount);
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
+            Training.Miss(gc);
+            Training.Next(gc);
+            Training.Miss(gc);
+            Assert.Equal(ShootStatus.waitContinue, Training.Next(gc));
+            Training.VideoReady();
+            ui.ClickBtnAdvExtraArrow();
+            GameSDKManager.s_instance.OnMessageVideoReward("1");    // watched to its end
             Assert.Equal(diamonds - 20, GameDataManager.diamond);
             Assert.Equal(2, gc.arrowCountManager.arrowCount);
             Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
@@ -214,7 +230,8 @@ public class TrainingTests
         });
     }
 
-    // Job 21: the finish screen's retry replays the level; next moves to the following stage on the map.
+    // Job 21: the finish screen's retry replays the level, as does the video retry after a failure with no stamina;
+    // next moves to the following stage on the map.
     [Fact]
     public void FinishScreenRetryAndNext()
     {
@@ -225,6 +242,19 @@ public class TrainingTests
             GameControl again = Training.Begun();
             Assert.Equal(0, RingsManager.totalScore);
             Assert.Equal(5, again.arrowCountManager.arrowCount);
+            for (int i = 0; i < 5; i++)
+            {
+                Training.Miss(again);
+                Training.Next(again);
+            }
+            ((GameUiManger)again.GetGameUi()).ClickBtnNotPayExtraArrow();
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
+            GameDataManager.ChangeStrenth(-GameDataManager.strenth);   // failed with no stamina: retry for a video
+            Training.VideoReady();
+            Boot.Screen<TrainFinishUi>().RetryGameAdv();
+            GameSDKManager.s_instance.OnMessageVideoReward("1");
+            again = Training.Begun();
+            Assert.Equal(0, GameDataManager.strenth);
             Training.Finish(again, 4);
             Boot.Screen<TrainFinishUi>().GoNextLev();
             Assert.Equal(2, GameDataManager.curTrainLevel);
@@ -232,8 +262,8 @@ public class TrainingTests
         });
     }
 
-    // Job 17: special targets: an arrow through two balloons scores 2; a bottle scores by its size and the first
-    // special prize is always drawn (500 gold or 1 diamond).
+    // Job 17: special targets: an arrow through two balloons scores 2; a gift box scores 1, leaves the table and draws
+    // the first special prize, always given (500 gold or 1 diamond); a bottle scores by its size, in a row or a grid.
     [Fact]
     public void SpecialTargetsScoreByTriggerAndDrawTheFirstPrize()
     {
@@ -247,15 +277,24 @@ public class TrainingTests
             Assert.False(balloons[0].gameObject.activeSelf);
 
             Assert.Empty(EngineHost.Exceptions);
-            Boot.Play(GameMode.train, 6);
+            Boot.Play(GameMode.train, 5);                            // gift boxes
             gc = Training.Begun();
             int gold = GameDataManager.gold, diamonds = GameDataManager.diamond;
+            GiftTargetGroup table = (GiftTargetGroup)gc.bridleManager;
+            Assert.Equal(6, table.GetGiftCountOnTheTable());
+            Training.ShotThrough(gc, table.GetComponentsInChildren<GiftTarget>()[0].gameObject);
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
+            Assert.Equal(1, RingsManager.totalScore);
+            Assert.Equal(5, table.GetGiftCountOnTheTable());
+            Assert.True(GameDataManager.gold == gold + 500 ^ GameDataManager.diamond == diamonds + 1);
+            Assert.Equal(1, GameDataManager.isSinglePrize);
+
+            Boot.Play(GameMode.train, 6);
+            gc = Training.Begun();
             BottleTarget bottle = gc.bridleManager.GetComponentsInChildren<BottleTarget>()[0];
             Training.ShotThrough(gc, bottle.gameObject);
             Training.Next(gc);
             Assert.Contains(RingsManager.totalScore, new[] { 3, 6, 9 });
-            Assert.True(GameDataManager.gold == gold + 500 ^ GameDataManager.diamond == diamonds + 1);
-            Assert.Equal(1, GameDataManager.isSinglePrize);
 
             Boot.Play(GameMode.train, 7);                            // the grid
             gc = Training.Begun();
@@ -286,8 +325,8 @@ public class TrainingTests
         });
     }
 
-    // Rule: level goals: a miss limit is met only at the finish and below its count; colour goals count their colour;
-    // "left on the table" goals need fewer than their count; a level passes on its necessary goals alone.
+    // Rule: every training level's three goals are rising scores (the star marks of its score bar): the first passes
+    // the level, each one met is a star, the third meets them all and ends the level early; a miss changes none.
     [Fact]
     public void LevelGoalsPassAndStars()
     {
@@ -295,33 +334,26 @@ public class TrainingTests
         {
             Boot.ToMainMenu();
             GameDataManager.gameMode = GameMode.train;
-            GameDataManager.curTrainLevel = 3;       // timed 30 points (necessary), fewer than 3 misses, 1 bull's-eye
-            GameLevTargetManager.ResetTargetData();
-            GameLevTargetManager.CheckChangeTargetRecOutObj();
-            GameLevTargetManager.CheckChangeTargetRecOutObj();
-            Assert.False(GameLevTargetManager.IsPassTarget(1, false));
-            Assert.True(GameLevTargetManager.IsPassTarget(1, true));
-            Assert.False(GameLevTargetManager.IsPassThisLev());
-            GameLevTargetManager.CheckChangeTargetRecWithRing(10);
-            GameLevTargetManager.CheckChangeTargetRecWithRing(10);
-            GameLevTargetManager.CheckChangeTargetRecWithRing(10);
-            Assert.True(GameLevTargetManager.IsPassThisLev());
-            Assert.Equal(2, GameLevTargetManager.GetFinishStar());
-            GameLevTargetManager.CheckChangeTargetRecOutObj();
-            Assert.False(GameLevTargetManager.IsPassTarget(1, true));
-
-            GameDataManager.curTrainLevel = 6;       // 2 red bottles (necessary), fewer than 2 left, fewer than 3 misses
-            GameLevTargetManager.ResetTargetData();
-            GameLevTargetManager.CheckHitColorBottle(1);
-            GameLevTargetManager.CheckHitColorBottle(2);
-            Assert.False(GameLevTargetManager.IsPassThisLev());
-            GameLevTargetManager.CheckHitColorBottle(1);
-            Assert.True(GameLevTargetManager.IsPassThisLev());
-            GameLevTargetManager.CheckBottleLeft(2);
-            Assert.False(GameLevTargetManager.IsPassTarget(1));
-            GameLevTargetManager.CheckBottleLeft(1);
-            Assert.True(GameLevTargetManager.IsPassTarget(1));
-            Assert.Equal(3, GameLevTargetManager.GetFinishStar());
+            for (int level = 1; level <= GameDataManager.GetTrainTotalCount(); level++)
+            {
+                GameDataManager.curTrainLevel = level;
+                GameLevTargetManager.ResetTargetData();
+                int first = GameLevTargetManager.GetTargetConf(0).passData, second = GameLevTargetManager.GetTargetConf(1).passData,
+                    third = GameLevTargetManager.GetTargetConf(2).passData;
+                GameLevTargetManager.CheckChangeTargetRecOutObj();
+                GameLevTargetManager.CheckChangeTargetRecWithRing(first - 1);
+                Assert.False(GameLevTargetManager.IsPassThisLev());
+                Assert.Equal(0, GameLevTargetManager.GetFinishStar());
+                GameLevTargetManager.CheckChangeTargetRecWithRing(1);
+                Assert.True(GameLevTargetManager.IsPassThisLev());
+                Assert.Equal(1, GameLevTargetManager.GetFinishStar());
+                GameLevTargetManager.CheckChangeTargetRecWithRing(second - first);
+                Assert.Equal(2, GameLevTargetManager.GetFinishStar());
+                Assert.False(GameLevTargetManager.CheckFinishTrainAllTarget(third - 1));
+                GameLevTargetManager.CheckChangeTargetRecWithRing(third - second);
+                Assert.Equal(3, GameLevTargetManager.GetFinishStar());
+                Assert.True(GameLevTargetManager.CheckFinishTrainAllTarget(third));
+            }
         });
     }
 }

@@ -11,6 +11,8 @@
 //   "TypeName(name=value; name=value)" also sets the component's fields or properties as the inspector does
 //   (numbers, bools, strings, enum member names, vectors "x y z"; "null" keeps a reference field empty, with no placeholder;
 //   "@a/b" is the prefab's own object at that path, or its component of the field's type).
+//   A list or array field takes "[v, v, ...]" (each v any of the above, e.g. "[@head, @body]"), and a field of a
+//   [Serializable] class takes "{name=value; name=value}" (e.g. "childTargetParams=[{maxScore=10}, {maxScore=12}]").
 //   As the inspector wires a prefab's own parts: once the file is read, a game-script field that still
 //   holds a blank placeholder is pointed at the prefab's own component of that type, if it has one
 //   (on the same object first, else the first in the prefab). A component the game's code adds at run time
@@ -148,16 +150,16 @@ namespace UnityEngine
             return root;
         }
 
-        // The entries of a type list: split at commas outside parentheses.
-        private static List<string> SplitEntries(string types)
+        // The entries of a type list (or of a list value, or the settings at ';'): split outside brackets.
+        private static List<string> SplitEntries(string types, char separator = ',')
         {
             List<string> entries = new List<string>();
             int depth = 0, start = 0;
             for (int i = 0; i < types.Length; i++)
             {
-                if (types[i] == '(') depth++;
-                else if (types[i] == ')') depth--;
-                else if (types[i] == ',' && depth == 0)
+                if (types[i] == '(' || types[i] == '[' || types[i] == '{') depth++;
+                else if (types[i] == ')' || types[i] == ']' || types[i] == '}') depth--;
+                else if (types[i] == separator && depth == 0)
                 {
                     entries.Add(types.Substring(start, i - start));
                     start = i + 1;
@@ -168,11 +170,11 @@ namespace UnityEngine
         }
 
         // "name=value; name=value" set on a component's fields or properties, as the inspector would.
-        private static void Apply(Component c, string settings, string where, List<Action<Transform>> references)
+        private static void Apply(object c, string settings, string where, List<Action<Transform>> references)
         {
             const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance
                 | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
-            foreach (string pair in settings.Split(';'))
+            foreach (string pair in SplitEntries(settings, ';'))
             {
                 int eq = pair.IndexOf('=');
                 if (eq < 0) continue;
@@ -191,29 +193,63 @@ namespace UnityEngine
                     Debug.LogError(where + ": no field '" + name + "' on " + c.GetType().Name);
                     continue;
                 }
+                System.Reflection.FieldInfo rf = f;
+                System.Reflection.PropertyInfo rp = p;
+                Action<object> set = v => { if (rf != null) rf.SetValue(c, v); else rp.SetValue(c, v); };
                 if (text.StartsWith("@", StringComparison.Ordinal))
                 {
-                    string refPath = text.Substring(1);
-                    System.Reflection.FieldInfo rf = f;
-                    System.Reflection.PropertyInfo rp = p;
-                    references.Add(root =>
-                    {
-                        Transform t = refPath == "." ? root : root.Find(refPath);
-                        object target = t == null ? null : vt == typeof(GameObject) ? (object)t.gameObject : t.GetComponent(vt);
-                        if (target == null) Debug.LogError(where + ": nothing at '" + refPath + "' for " + name);
-                        else if (rf != null) rf.SetValue(c, target);
-                        else rp.SetValue(c, target);
-                    });
+                    Reference(vt, text, where + " (" + name + ")", references, set);
                     continue;
                 }
-                object value = text == "null" && !vt.IsValueType ? null
-                    : vt.IsEnum ? Enum.Parse(vt, text)
-                    : vt == typeof(Vector3) ? ParseVector3(text)
-                    : Convert.ChangeType(text, vt, System.Globalization.CultureInfo.InvariantCulture);
-                if (value == null) Placeholders.KeepNull(c, name);
-                if (f != null) f.SetValue(c, value);
-                else p.SetValue(c, value);
+                object value = Parse(vt, text, where, references);
+                if (value == null && c is Component) Placeholders.KeepNull(c, name);
+                set(value);
             }
+        }
+
+        // A value of type vt written in a prefab file (see the header).
+        private static object Parse(Type vt, string text, string where, List<Action<Transform>> references)
+        {
+            if (text.StartsWith("[", StringComparison.Ordinal) && text.EndsWith("]", StringComparison.Ordinal))
+            {
+                Type et = vt.IsArray ? vt.GetElementType() : vt.GetGenericArguments()[0];
+                List<string> items = SplitEntries(text.Substring(1, text.Length - 2));
+                if (items.Count == 1 && items[0].Trim().Length == 0) items.Clear();
+                System.Collections.IList list = vt.IsArray ? Array.CreateInstance(et, items.Count) : (System.Collections.IList)Activator.CreateInstance(vt);
+                for (int i = 0; i < items.Count; i++)
+                {
+                    string item = items[i].Trim();
+                    int n = i;
+                    object v = item.StartsWith("@", StringComparison.Ordinal) ? null : Parse(et, item, where, references);
+                    if (vt.IsArray) list[i] = v;
+                    else list.Add(v);
+                    if (v == null && item.StartsWith("@", StringComparison.Ordinal)) Reference(et, item, where, references, o => list[n] = o);
+                }
+                return list;
+            }
+            if (text.StartsWith("{", StringComparison.Ordinal) && text.EndsWith("}", StringComparison.Ordinal))
+            {
+                object o = Activator.CreateInstance(vt, true);
+                Apply(o, text.Substring(1, text.Length - 2), where, references);
+                return o;
+            }
+            return text == "null" && !vt.IsValueType ? null
+                : vt.IsEnum ? Enum.Parse(vt, text)
+                : vt == typeof(Vector3) ? ParseVector3(text)
+                : Convert.ChangeType(text, vt, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        // "@a/b": the prefab's own object at that path (or its component of type vt), set once the file is read.
+        private static void Reference(Type vt, string text, string where, List<Action<Transform>> references, Action<object> set)
+        {
+            string refPath = text.Substring(1);
+            references.Add(root =>
+            {
+                Transform t = refPath == "." ? root : root.Find(refPath);
+                object target = t == null ? null : vt == typeof(GameObject) ? (object)t.gameObject : t.GetComponent(vt);
+                if (target == null) Debug.LogError(where + ": nothing at '" + refPath + "'");
+                else set(target);
+            });
         }
 
         // "x y z" (a position on the Transform, e.g. "Transform(localPosition=3.5 0 0)").

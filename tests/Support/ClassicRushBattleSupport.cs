@@ -7,22 +7,24 @@ using Object = UnityEngine.Object;
 /// <summary>
 /// Plays the parts around a classic, rush or battle match: the player (a press held through the draw, released once
 /// aiming) and the physics engine (an arrow that crosses a target face inside its rings sticks there: the face gets
-/// the contact at the crossing point, after the physics step, as the engine reports it).
+/// the contact at the crossing point, after the physics step, as the engine reports it; a fruit is a trigger the
+/// arrow passes through, and the person who holds the fruit is no face).
 /// </summary>
 public static class Arena
 {
     /// <summary>A returning player online at the main menu (the three modes need the server): 60 battle trophies
-    /// saved, which unlock classic, rush and the second stage, with their unlock notices seen. Dispose the server
-    /// at the end.</summary>
-    public static Boot.ServerStandIn Online()
+    /// saved, which unlock classic, rush and the second stage (or the first given number of stages), with their
+    /// unlock notices seen, and the gold given if more than the server's. Dispose the server at the end.</summary>
+    public static Boot.ServerStandIn Online(int stages = 2, int gold = 0)
     {
         Boot.Prepare();
         PlayerPrefsX.SetIntList("MultiTrophys", new List<int> { 60 });
-        PlayerPrefsX.SetIntList("UnlockStageStatus", new List<int> { 2, 2 });
+        PlayerPrefsX.SetIntList("UnlockStageStatus", new List<int>(new int[stages]).ConvertAll(s => 2));
         PlayerPrefs.SetInt("isUnlockClassic", 3);
         PlayerPrefs.SetInt("isUnlockRush", 3);
         Boot.ServerStandIn server = Boot.Server();
         Boot.Online();
+        GameDataManager.gold = Math.Max(GameDataManager.gold, gold);
         return server;
     }
 
@@ -58,6 +60,22 @@ public static class Arena
         return EngineHost.RunUntil(() => { Press(game); return done(); }, maxSeconds);
     }
 
+    /// <summary>Plays a battle to its end, noting the points of each scoring arrow (both sides) as they come.</summary>
+    public static List<int> PlayBattle(RoundControl game)
+    {
+        List<int> points = new List<int>();
+        int self = 0, other = 0;
+        Assert.True(Play(game, () =>
+        {
+            if (RoundDataManager.selfScore > self) points.Add(RoundDataManager.selfScore - self);
+            if (RoundDataManager.otherScore > other) points.Add(RoundDataManager.otherScore - other);
+            self = RoundDataManager.selfScore;
+            other = RoundDataManager.otherScore;
+            return game.getShootStatus() == ShootStatus.gameOver;
+        }, 600), "the battle did not end");
+        return points;
+    }
+
     static void Press(GameControl game)
     {
         ShootStatus s = game.getShootStatus();
@@ -86,14 +104,21 @@ public static class Arena
                 if (arrow.transform.parent != null) continue;
                 BridleManager hit = null;
                 Vector3 at = Vector3.zero;
+                bool fruit = game.targetsControl.family == TargetFamily.fruit;
                 foreach (BridleManager face in game.targetsControl.GetComponentsInChildren<BridleManager>())
                 {
+                    if (fruit && face.GetComponent<FruitTargtet>() == null) continue;
                     float z = face.transform.position.z;
                     if (!(from.z < z && to.z >= z) || (hit != null && z >= hit.transform.position.z)) continue;
                     Vector3 p = from + (to - from) * ((z - from.z) / (to.z - from.z));
                     if (InsideRings(face, p)) { hit = face; at = p; }
                 }
                 if (hit == null) continue;
+                if (fruit)
+                {
+                    EngineHost.Trigger(hit.gameObject, arrow.GetComponent<Collider>());
+                    continue;
+                }
                 arrow.transform.position = at;
                 last.Remove(arrow);
                 EngineHost.Collide(hit.gameObject, arrow, at);

@@ -132,6 +132,12 @@ public static class Training
         return gc.getShootStatus();
     }
 
+    /// <summary>The device has a rewarded video ready (the test then plays its end with OnMessageVideoReward).</summary>
+    public static void VideoReady()
+    {
+        EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
+    }
+
     /// <summary>A tap anywhere on the screen.</summary>
     public static void Tap()
     {

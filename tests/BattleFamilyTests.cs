@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A battle against the AI on each target family besides the classic rings (job 29): people, animals, fruit and
+/// bingo, each from the battle select screen's card to the end of the match, with the contacts delivered as the
+/// engine would (Arena); then the rules of the fruit and bingo AI, which aim at what is on the table.
+/// </summary>
+public class BattleFamilyTests
+{
+    // People: the head and body score their parts; the match ends early once the trailing side can't catch up
+    // at 12 points an arrow, else after five rounds (and overtime on a draw).
+    [Fact]
+    public void BattleOnPeopleIsPlayedToAResult()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 3))
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(3);
+                Assert.Equal(TargetFamily.people, game.targetsControl.family);
+                Assert.IsType<PeopleRoundAiStrategy>(RoundMatchBase.GetInstance().GetAiStrategy());
+                List<int> points = Arena.PlayBattle(game);
+
+                int self = RoundDataManager.selfScore, other = RoundDataManager.otherScore;
+                foreach (int p in points) Assert.True(p >= 1 && p <= 12 && p != 11, "points " + p);
+                if (RoundDataManager.gameRound < 5) Assert.True(Math.Abs(self - other) > 12 * (5 - RoundDataManager.gameRound));
+                if (RoundDataManager.gameRound <= 5) Assert.Equal(self > other ? GameResult.win : GameResult.fail, RoundDataManager.gameResult);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Animals: a part's centre ring earns that part's score, any other hit on the animal its low score; five rounds.
+    [Fact]
+    public void BattleOnAnimalsIsPlayedToAResult()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 6, gold: 5000))
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(6);
+                Assert.Equal(TargetFamily.animal, game.targetsControl.family);
+                Assert.IsType<NormalRoundAiStrategy>(RoundMatchBase.GetInstance().GetAiStrategy());
+                AnimalTarget animal = game.targetsControl.GetComponentInChildren<AnimalTarget>();
+                List<int> scores = new List<int> { animal.scoreWhenOutChildTarget };
+                foreach (ChildTargetParam part in animal.childTargetParams) scores.Add(part.maxScore);
+                List<int> points = Arena.PlayBattle(game);
+
+                foreach (int p in points) Assert.Contains(p, scores);
+                Assert.True(RoundDataManager.gameRound >= 5);
+                int self = RoundDataManager.selfScore, other = RoundDataManager.otherScore;
+                if (RoundDataManager.gameRound == 5) Assert.Equal(self > other ? GameResult.win : GameResult.fail, RoundDataManager.gameResult);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Fruit: an arrow through a fruit takes it off the table for its points; the match ends after five rounds,
+    // even on a draw.
+    [Fact]
+    public void BattleOnFruitIsPlayedToAResult()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 4, gold: 1000))
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(4);
+                Assert.Equal(TargetFamily.fruit, game.targetsControl.family);
+                Assert.Same(game.targetsControl, ((FruitAiStrategy)RoundMatchBase.GetInstance().GetAiStrategy()).fruitTargetControl);
+                int taken = 0;
+                List<FruitTargtet> onTable = new List<FruitTargtet>();
+                Assert.True(Arena.Play(game, () =>
+                {
+                    foreach (FruitTargtet f in game.targetsControl.GetComponentsInChildren<FruitTargtet>())
+                        if (!onTable.Contains(f)) onTable.Add(f);
+                    foreach (FruitTargtet f in onTable.ToArray())
+                        if (f == null || !f.gameObject.activeSelf) { taken += f == null ? 0 : f.hitScore; onTable.Remove(f); }
+                    return game.getShootStatus() == ShootStatus.gameOver;
+                }, 600), "the battle did not end");
+
+                Assert.Equal(5, RoundDataManager.gameRound);
+                int self = RoundDataManager.selfScore, other = RoundDataManager.otherScore;
+                Assert.Equal(taken, self + other);
+                Assert.Equal(self > other ? GameResult.win : self == other ? GameResult.draw : GameResult.fail, RoundDataManager.gameResult);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Bingo: a hit scores the number of its cell, which is banned after it, so no number scores twice.
+    [Fact]
+    public void BattleOnBingoIsPlayedToAResult()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 5, gold: 2000))
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(5);
+                Assert.Equal(TargetFamily.bingo, game.targetsControl.family);
+                BingoTarget board = game.targetsControl.GetComponentInChildren<BingoTarget>();
+                Assert.Same(board, ((BingoAiStrategy)RoundMatchBase.GetInstance().GetAiStrategy()).bingoTarget);
+                List<int> points = Arena.PlayBattle(game);
+
+                Assert.NotEmpty(points);
+                Assert.Equal(points.Count, new HashSet<int>(points).Count);
+                foreach (int p in points) Assert.InRange(p, 1, 16);
+                foreach (int p in points) Assert.Equal(BingoStatus.ban, Array.Find(board.bingoInfos, b => b.score == p).bingoStatus);
+                Assert.True(RoundDataManager.gameRound >= 5);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Rules: whatever the planned result, side, round, score and character, the fruit AI aims only at a fruit on
+    // the table, for that fruit's points or none (a miss), and with no fruit left it times out; the bingo AI aims
+    // at a cell for its number, and unless it makes a fault, never at a banned cell and at a shown cell only if it
+    // is the best one shown (also when no cell is hidden).
+    [Fact]
+    public void FruitAndBingoStrategiesAimAtWhatIsOnTheTable()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 5, gold: 3000))
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(4);
+                RoundMatchBase match = RoundMatchBase.GetInstance();
+                FruitAiStrategy fruitAi = (FruitAiStrategy)match.GetAiStrategy();
+                TargetsControl table = game.targetsControl;
+                for (int i = 0; i < 2000; i++)
+                {
+                    BattleState(i);
+                    int live = 0;
+                    for (int t = 0; t < table.GetTargetParamsCount(); t++)
+                    {
+                        TargetParam fruit = table.GetTargetParam(t);
+                        fruit.isLive = UnityEngine.Random.Range(0, 4) > 0;
+                        if (fruit.isValid && fruit.isLive) live++;
+                    }
+                    TargetAndScore shot = fruitAi.CalAiOneShootResult();
+                    if (live == 0)
+                    {
+                        Assert.Equal(AiFaultType.timeout, fruitAi.GetFaultType());
+                        Assert.Equal(-1, shot.paramIndex);
+                        continue;
+                    }
+                    TargetParam aimed = table.GetTargetParam(shot.paramIndex);
+                    Assert.True(aimed.isValid && aimed.isLive, "aims at a fruit that is not on the table");
+                    if (shot.score != 0) Assert.Equal(table.GetTargetObj(shot.paramIndex).GetComponent<FruitTargtet>().hitScore, shot.score);
+                }
+
+                // The bingo level's board, made by the battle's own target set-up.
+                RoundDataManager.curLevel = 5;
+                match.ResetAiData();
+                game.CreateTargets();
+                BingoAiStrategy bingoAi = (BingoAiStrategy)match.GetAiStrategy();
+                BingoTarget board = bingoAi.bingoTarget;
+                for (int i = 0; i < 2000; i++)
+                {
+                    BattleState(i);
+                    int best = -1;
+                    for (int c = 0; c < 16; c++)
+                    {
+                        BingoInfo cell = board.bingoInfos[c];
+                        cell.bingoStatus = i % 3 == 0 ? (UnityEngine.Random.Range(0, 2) == 0 ? BingoStatus.show : BingoStatus.ban)
+                            : (BingoStatus)UnityEngine.Random.Range(1, 4);
+                        if (cell.bingoStatus == BingoStatus.show && (best < 0 || cell.score > board.bingoInfos[best].score)) best = c;
+                    }
+                    TargetAndScore shot = bingoAi.CalAiOneShootResult();
+                    Assert.InRange(shot.paramIndex, 0, 15);
+                    BingoInfo aimed = board.bingoInfos[shot.paramIndex];
+                    Assert.Equal(aimed.score, shot.score);
+                    if (bingoAi.GetFaultType() != AiFaultType.none) continue;
+                    Assert.NotEqual(BingoStatus.ban, aimed.bingoStatus);
+                    if (aimed.bingoStatus == BingoStatus.show) Assert.Equal(best, shot.paramIndex);
+                }
+            }
+        });
+    }
+
+    // A state of a battle in its fifth round or overtime at most, varied with i: planned result, character, side
+    // that opens, round and scores.
+    static void BattleState(int i)
+    {
+        RoundMatchBase.GetInstance().expectResult = (RoundExpectResult)(i % 8);
+        RoundMatchBase.GetInstance().character = (AiCharacter)(i / 8 % 3);
+        RoundDataManager.GetCurRoundData().self = 1 + i / 24 % 2;
+        RoundDataManager.gameRound = 1 + i / 48 % 6;
+        RoundDataManager.selfScore = UnityEngine.Random.Range(0, 15 * RoundDataManager.gameRound);
+        RoundDataManager.otherScore = UnityEngine.Random.Range(0, 15 * RoundDataManager.gameRound);
+    }
+}
