@@ -122,6 +122,8 @@ public class TrainingTests
             Boot.Screen<MenuUiManager>().ClickBtnTrain("");
             Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 5));
             EngineHost.Step();                                       // the map's first page is filled
+            Boot.Run(() => false, 0.5f);
+            Assert.Empty(EngineHost.Exceptions);
             Transform page1 = Boot.Screen<TrainSelectUi>().trainPageContent.GetChild(0);
             TrainStageBtn stage8 = page1.Find("palTrainingPage").GetChild(7).GetComponentInChildren<TrainStageBtn>();
             Assert.True(stage8.GetComponent<Button>().interactable);
