@@ -315,6 +315,79 @@ public class ChestDailyAchieveTests
         });
     }
 
+    // Job 25: a classic match won with the four slots full: the finish screen's chest can only be opened now, for the
+    // diamonds its label asks; it is granted at once and the slots keep their chests.
+    [Fact]
+    public void OpenWonChestAtOnceWhenSlotsAreFull()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                for (int i = 0; i < 4; i++) GameChestDataManager.GetInstance().AddFreeSlot(2, 1);
+                PopDataManager.GetInstance().PopChestGuid();             // the chest guide, seen at the first win
+                GameDataManager.ChangeDiamondOnline(50);
+                ClassicFinishUi finish = ResultScreen.PlayClassic();
+                Assert.Equal(GameResult.win, ClassicDataManager.gameResult);
+                EngineHost.RunFor(5.5f);                                // the chest drops in
+                int diamond = GameDataManager.diamond, gold = GameDataManager.gold;
+                finish.ClickBtnOpenChest();
+                ChestOpenView view = Find<ChestOpenView>();
+                int price = int.Parse(view.btnUnlockWithDimonds.transform.Find("txtCost").GetComponent<UnityEngine.UI.Text>().text);
+                view.ClickBtnOpenNow();
+                Assert.NotNull(Find<ChestAwardShow>());
+                Assert.InRange(price, 1, 99);
+                Assert.Equal(diamond - price + Won(ChestAwardType.diamonds), GameDataManager.diamond);
+                Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
+                Assert.Equal(1, PlayerPrefs.GetInt("multiChestTotal"));
+                for (int i = 0; i < 4; i++) Assert.Equal(2, GameChestDataManager.GetInstance().GetFreeSlotData(i).chestId);
+                EngineHost.RunFor(0.5f);
+                Done();
+            }
+        });
+    }
+
+    // Job 28: stage 5's chest, previewed on the training map, then won online by clearing the stage with 3 stars
+    // (all six gift boxes): rtc answered, the chest is granted and marked taken.
+    [Fact]
+    public void TrainingStageChestPreviewedThenWonWithThreeStarsOnline()
+    {
+        Isolated.Run(() =>
+        {
+            using (StartMenu())
+            {
+                GameDataManager.SetUnlockTrainLev(5);
+                Find<MenuUiManager>().ClickBtnTrain(string.Empty);
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 5));
+                EngineHost.Step();                                      // the map's first page is filled
+                Transform stage5 = Find<TrainSelectUi>().trainPageContent.GetChild(0).Find("palTrainingPage").GetChild(4).GetChild(0);
+                stage5.Find("chestPos").GetComponentInChildren<TrainChestPreview>().ClickBtnPreview();
+                ChestAwardView preview = Find<ChestAwardView>();
+                Assert.Equal("80~160", preview.palGold.Find("txtCount").GetComponent<UnityEngine.UI.Text>().text);
+                preview.GetComponent<ChestPreview>().ClickBtnOk();
+                Assert.True(Boot.Run(() => Find<ChestAwardView>() == null, 2));
+                stage5.GetComponent<TrainStageBtn>().ClickBtnStage();
+                Find<TrainStageBorder>().ClickBtnPlay();
+                GameControl gc = Training.Begun();
+                for (int i = 0; i < 6; i++)
+                {
+                    Training.ShotThrough(gc, gc.bridleManager.GetComponentsInChildren<GiftTarget>()[0].gameObject);
+                    Training.Next(gc);
+                }
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
+                Assert.Equal(3, GameLevTargetManager.starCount);
+                int gold = GameDataManager.gold;
+                Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // rtc answered
+                Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
+                Assert.InRange(Won(ChestAwardType.gold), 80, 160);
+                Assert.Equal(1, PlayerPrefs.GetInt(" TrainChestStatus4"));
+                Assert.Equal(1, PlayerPrefs.GetInt("trainChestTotal"));
+                Assert.False(GameDataManager.IsTrainStageHasChest(5));     // won once
+                Done();
+            }
+        });
+    }
+
     // Rules: what a chest holds follows its type, quality and the stage.
     [Fact]
     public void ChestContentsFollowTypeStageAndQuality()

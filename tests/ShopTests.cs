@@ -344,9 +344,10 @@ public class ShopTests
         Isolated.Run(() =>
         {
             Boot.Prepare();
-            PlayerPrefs.SetInt("loadGameCount", 1);      // a returning player
+            // A returning player with the training guide done and today's spin already popped.
+            PlayerPrefs.SetInt("loadGameCount", 1);
             PlayerPrefs.SetInt("isGuidTraining", 1);
-            PlayerPrefs.SetInt("isPopSpinDaily", 1);            // today's spin already popped
+            PlayerPrefs.SetInt("isPopSpinDaily", 1);
             PlayerPrefs.SetString("popStartTime", DateTime.Now.ToString());
             using (Boot.Server())
             {
