@@ -41,6 +41,12 @@ public class StartTests
             Assert.Equal(1, PlayerPrefs.GetInt("loadGameCount"));
             Assert.Equal(GameConfig.dataVersion, PlayerPrefs.GetInt("GameDataVersion"));
             Assert.NotEqual(0, PlayerPrefs.GetInt("ClassicUsrId"));
+            // Every table was read and the managers filled, with no error on the way.
+            Assert.Empty(EngineHost.Exceptions);
+            Assert.Equal(41, GameDataManager.totalTrainLevel);
+            Assert.Equal(20, MissionDataManager.GetMissionCount());
+            Assert.NotNull(AchievementDataManager.GetAchieveData(AchievementType.trainChestCount, 1));
+            Assert.False(string.IsNullOrEmpty(DescManager.GetInstance().GetLoadString(1)));
         });
     }
 
