@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A battle against the AI on each target family besides the classic rings (job 29): people, animals, fruit and
-/// bingo, each from the battle select screen's card to the end of the match, with the contacts delivered as the
-/// engine would (Arena); then the rules of the fruit and bingo AI, which aim at what is on the table.
+/// A battle against the AI on each target family besides the classic rings (job 29): people, animals, war people,
+/// fruit and bingo, each from the battle select screen's card to the end of the match, with the contacts delivered
+/// as the engine would (Arena); then the rules of the fruit and bingo AI, which aim at what is on the table.
 /// </summary>
 public class BattleFamilyTests
 {
@@ -34,30 +34,34 @@ public class BattleFamilyTests
         });
     }
 
-    // Animals: a part's centre ring earns that part's score, any other hit on the animal its low score; five rounds.
+    // Animals and war people: a part's centre ring earns that part's score, any other hit on the figure its low
+    // score; five rounds.
     [Fact]
-    public void BattleOnAnimalsIsPlayedToAResult()
+    public void BattleOnAnimalsOrWarPeopleIsPlayedToAResult()
     {
-        Isolated.Run(() =>
-        {
-            using (Arena.Online(stages: 6, gold: 5000))
-            {
-                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
-                RoundControl game = Arena.Match<RoundControl>(6);
-                Assert.Equal(TargetFamily.animal, game.targetsControl.family);
-                Assert.IsType<NormalRoundAiStrategy>(RoundMatchBase.GetInstance().GetAiStrategy());
-                AnimalTarget animal = game.targetsControl.GetComponentInChildren<AnimalTarget>();
-                List<int> scores = new List<int> { animal.scoreWhenOutChildTarget };
-                foreach (ChildTargetParam part in animal.childTargetParams) scores.Add(part.maxScore);
-                List<int> points = Arena.PlayBattle(game);
+        Isolated.Run(() => PlayOnParts(6, 5000, TargetFamily.animal));
+        Isolated.Run(() => PlayOnParts(7, 10000, TargetFamily.warPeople));
+    }
 
-                foreach (int p in points) Assert.Contains(p, scores);
-                Assert.True(RoundDataManager.gameRound >= 5);
-                int self = RoundDataManager.selfScore, other = RoundDataManager.otherScore;
-                if (RoundDataManager.gameRound == 5) Assert.Equal(self > other ? GameResult.win : GameResult.fail, RoundDataManager.gameResult);
-                Assert.Empty(EngineHost.Exceptions);
-            }
-        });
+    static void PlayOnParts(int level, int gold, TargetFamily family)
+    {
+        using (Arena.Online(stages: level, gold: gold))
+        {
+            Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+            RoundControl game = Arena.Match<RoundControl>(level);
+            Assert.Equal(family, game.targetsControl.family);
+            Assert.IsType<NormalRoundAiStrategy>(RoundMatchBase.GetInstance().GetAiStrategy());
+            MultiChildsTargets figure = game.targetsControl.GetComponentInChildren<MultiChildsTargets>();
+            List<int> scores = new List<int> { figure.scoreWhenOutChildTarget };
+            foreach (ChildTargetParam part in figure.childTargetParams) scores.Add(part.maxScore);
+            List<int> points = Arena.PlayBattle(game);
+
+            foreach (int p in points) Assert.Contains(p, scores);
+            Assert.True(RoundDataManager.gameRound >= 5);
+            int self = RoundDataManager.selfScore, other = RoundDataManager.otherScore;
+            if (RoundDataManager.gameRound == 5) Assert.Equal(self > other ? GameResult.win : GameResult.fail, RoundDataManager.gameResult);
+            Assert.Empty(EngineHost.Exceptions);
+        }
     }
 
     // Fruit: an arrow through a fruit takes it off the table for its points; the match ends after five rounds,

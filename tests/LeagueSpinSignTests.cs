@@ -319,4 +319,64 @@ public class LeagueSpinSignTests
             }
         });
     }
+
+    // Job 41: a classic win that takes the player past a rival of the week's group (upwn answered): the finish
+    // screen shows the rank-up notice, the player's row in 4th place over the rival it passed, once.
+    [Fact]
+    public void ClassicWinPastARivalShowsTheRankUpNotice()
+    {
+        Isolated.Run(() =>
+        {
+            using (ResultScreen.Online(server =>
+            {
+                SavedLeagueWeek(Send(server, "ast", "{}")["week"].AsInt, "dev-rankup");
+                PlayerPrefs.SetInt("weekWinningRank", 5);
+                foreach (string mac in new[] { "dev-rankup", "other" })
+                {
+                    string account = Send(server, "lgn", "{\"mac\":\"" + mac + "\"}")["account"];
+                    Send(server, "upwn", "{\"account\":\"" + account + "\",\"name\":\"" + mac + "\",\"winning\":" + (mac == "other" ? 9001 : 9000) + "}");
+                }
+            }))
+            {
+                PopDataManager.GetInstance().PopChestGuid();            // the chest guide, seen at the first win
+                Assert.False(GameEventManager.IsEventExist(GameEventType.rankUp));   // fifth, as last seen
+                ResultScreen.PlayClassic();
+                Assert.True(Boot.Run(() => Shown<LeagueRankUpBorder>() != null, 8), "no rank-up notice");
+                LeagueRankUpBorder notice = Shown<LeagueRankUpBorder>();
+                Transform own = notice.btmPlayerCenterRank.transform, below = notice.palPlayerCenterRanks.transform.GetChild(3);
+                Assert.Equal("4", own.Find("txtRank").GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Equal(GameDataManager.GetPlayerName(), own.Find("btmHead/txtName").GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Equal("5", below.Find("txtRank").GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Equal("other", below.Find("btmHead/txtName").GetComponent<UnityEngine.UI.Text>().text);
+                Assert.False(GameEventManager.IsEventExist(GameEventType.rankUp));
+                EngineHost.RunFor(1.5f);
+                notice.ClickBtnOk();
+                Assert.True(Boot.Run(() => Shown<LeagueRankUpBorder>() == null, 2));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Job 51: the classic finish screen's video button: the video watched to its end gives 500 gold and its popup.
+    [Fact]
+    public void ExtraGoldForAVideoOnTheClassicFinishScreen()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                PopDataManager.GetInstance().PopChestGuid();
+                EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
+                ResultScreen.PlayClassic();
+                ViewVideoForGold button = Boot.Screen<ViewVideoForGold>();
+                Assert.Equal("500", button.transform.Find("txtGold").GetComponent<UnityEngine.UI.Text>().text);
+                int gold = GameDataManager.gold;
+                button.ClickViewVideoForGold();
+                VideoWatched();
+                Assert.Equal(gold + 500, GameDataManager.gold);
+                Assert.NotNull(Shown<GameRewardShow>());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
 }
