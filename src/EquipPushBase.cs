@@ -30,7 +30,7 @@ public class EquipPushBase: BorderBase
     {
         Transform innerSkill = btmSkill.transform.Find("hasSkill");
         Transform noSkill = btmSkill.transform.Find("txtNoskill");
-        // EquipSkillEnd marks an item with no skill; only then is the "no skill" label shown
+        // none marks an item with no skill; only then is the "no skill" label shown
         // instead of the skill panel.
         if (equipData.chrct != EquipCharacteristic.none)
         {

@@ -9,23 +9,10 @@ public class GiftTargetGroup : BridleManager
 {
     System.Collections.Generic.List<int> giftsFlag;
 
-    void Awake()
-    {
-        Init();
-    }
-
     protected override void Init()
     {
+        base.Init();
         giftsFlag = new System.Collections.Generic.List<int>();
-        shooters = new System.Collections.ArrayList();
-        // As for the bottles, the group's parent object is the bridle frame.
-        bridleFrame = this.transform.parent.gameObject;
-
-        GameSenceInitor gameMgr = GameObject.Find("SenceInit").GetComponent<GameSenceInitor>();
-        gameController = gameMgr.gameController;
-        gameControl = gameController.GetComponent<GameControl>();
-        isVibrating = false;
-        hitCount = 0;
     }
 
     void Start()

@@ -67,7 +67,7 @@ public class JsonUtil {
 
             tempLevData.specId = gameDataJSON[i]["specId"].AsInt;
 
-            // Only moving target types read a range and a cycle. normal and olympics targets
+            // Only moving target types read a range and a cycle. stationary and olympics targets
             // always get range 0 and cycle 1, and whatever the JSON holds for them is ignored.
             if ( (tempLevData.bridleMoveType != TargetType.stationary) && (tempLevData.bridleMoveType != TargetType.olympics) ) {
                 tempLevData.bridleMoveRange = gameDataJSON[i]["bridleMoveRange"].AsFloat;

@@ -259,7 +259,7 @@ public class RoundMatchBase : GameAiMatchBase {
             RoundDataManager.GetCurRoundLevelData().bridleMoveType);
         if(targetFamily == TargetFamily.classic)
         {
-            // Level 1 of the normal family has its own three-arrow strategy.
+            // Level 1 of the classic family has its own three-arrow strategy.
             if(RoundDataManager.curLevel == 1)
             {
                 aiStrategy = new ClassicThreeArrowAiStrategy();

@@ -46,7 +46,7 @@ public class TargetMovement : MonoBehaviour
     // 移动参数
     public float movexDistance2 = 5;
     /// <summary>
-    /// Only played when moveCount is above 1; none leaves the second motion idle.
+    /// Only played when moveCount is above 1; stand leaves the second motion idle.
     /// </summary>
     protected TargetMoveType moveType2 = TargetMoveType.stand;
     public AnimationCurve curveMove2;

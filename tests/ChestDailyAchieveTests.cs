@@ -55,7 +55,7 @@ public class ChestDailyAchieveTests
             EngineHost.RunFor(0.5f);
             Assert.Equal(FreeSlotStatus.waitUnlock, GameChestDataManager.GetInstance().GetFreeSlotData(1).status);
             Assert.Contains("\"status\":2", PlayerPrefs.GetString("FreeSlots"));
-            Assert.InRange(GameChestDataManager.GetInstance().GetSlotUnlockLeftTime(1), 1798, 1800);
+            Assert.InRange(GameChestDataManager.GetInstance().GetSlotUnlockLeftTime(1), 1790, 1800);
             Done();
         });
     }
@@ -79,7 +79,7 @@ public class ChestDailyAchieveTests
             Slot(1).ClickBtn();
             Find<FreeChestView>().ClickBtnReduceTime();
             GameSDKManager.GetInstance().OnMessageVideoReward("1");
-            Assert.InRange(GameChestDataManager.GetInstance().GetSlotUnlockLeftTime(1), 1798, 1800);
+            Assert.InRange(GameChestDataManager.GetInstance().GetSlotUnlockLeftTime(1), 1790, 1800);
             int gold = GameDataManager.gold;
             Find<FreeChestView>().ClickBtnOpenNow();               // 1800 s left = 5 diamonds
             EngineHost.RunFor(0.5f);

@@ -290,7 +290,7 @@ public class LeagueSpinSignTests
             Boot.FailurePopup().ClickBtnOffline();
             Assert.True(Boot.Run(Boot.AtMenu));
             Assert.Equal(3, GameDataManager.strenth);
-            Assert.InRange(PlayerPrefs.GetFloat("StrenthRstLastTm", 0f), 99f, 102f);
+            Assert.InRange(PlayerPrefs.GetFloat("StrenthRstLastTm", 0f), 99f, 110f);
             // The top bar's half-second check gives the next point once the running period is full.
             CDManager.strengthRestoreStartTime = DateTime.Now.AddSeconds(-1800).ToString();
             Assert.True(Boot.Run(() => GameDataManager.strenth == 4, 2));

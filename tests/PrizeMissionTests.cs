@@ -112,21 +112,7 @@ public class PrizeMissionTests
         });
     }
 
-    [Fact]
-    public void StartAMissionFromThePool()
-    {
-        Isolated.Run(() =>
-        {
-            MissionUIManager ui = MissionScreen();
-            int second = MissionDataManager.GetCurMissionsPool()[1];
-            EngineHost.InFrame(() => Rows(ui)[1].GotoGameCallBack());
-            Assert.True(Boot.Run(() => Object.FindObjectOfType<MissionController>() != null), "mission level not started");
-            Assert.Equal(GameMode.mission, GameDataManager.gameMode);
-            Assert.Equal(second, MissionDataManager.GetCurMissionLevData().id);
-            Assert.Empty(EngineHost.Exceptions);
-        });
-    }
-
+    // Gameplay job 33 and meta job 34: a mission started from the pool is played, then skipped for gold.
     [Fact]
     public void PlayAMissionLevelAndSkipItWithGold()
     {

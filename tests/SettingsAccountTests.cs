@@ -274,34 +274,6 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 60: a newer game version on the server brings the update prompt; update opens the store page, continue
-    // goes on to the menu.
-    [Fact]
-    public void UpdatePromptOpensTheStoreOrContinues()
-    {
-        Isolated.Run(() =>
-        {
-            Boot.Prepare();
-            using (Boot.ServerStandIn s = Boot.Server())
-            {
-                // Another phone with a newer version has logged in.
-                s.Server.Handle("{\"msgid\":\"lgn\",\"cseq\":1,\"data\":{\"mac\":\"other\",\"gameversion\":103}}");
-                System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
-                EngineHost.Log = (level, message) => log.Add(message);
-                Boot.Start();
-                Assert.True(Boot.Run(() => Object.FindObjectOfType<GameUpdateBorder>() != null), "no update prompt");
-                GameUpdateBorder prompt = Object.FindObjectOfType<GameUpdateBorder>();
-                log.Clear();
-                prompt.ClickBtnUpdate();
-                Assert.Contains(log, m => m.StartsWith("CallAndroid:onAdEvent"));
-                Boot.Run(() => false, 1.6f);
-                prompt.ClickBtnContinue();
-                Assert.True(Boot.Run(Boot.AtMenu), "no menu after continue");
-                Assert.True(NetManager.GetInstance().IsOnlineReady());
-            }
-        });
-    }
-
     // Job 60: the prize game is free every 5 minutes; within them it costs 5 diamonds after the player confirms.
     [Fact]
     public void PrizeEntryWithinTheFreeWaitCostsDiamonds()

@@ -118,7 +118,8 @@ public class StartTests
         });
     }
 
-    // Job 5: the server knows a newer game version: the update prompt; "continue" logs in anyway.
+    // Job 5: the server knows a newer game version: the update prompt; "update" opens the store page, "continue"
+    // logs in anyway.
     [Fact]
     public void NewerServerVersion_ShowsUpdatePrompt_ContinueGoesOnline()
     {
@@ -129,10 +130,17 @@ public class StartTests
             {
                 // Another device with a newer client logged in before.
                 s.Server.Handle("{\"msgid\":\"lgn\",\"cseq\":1,\"data\":{\"mac\":\"newer\",\"gameversion\":" + (GameConfig.gameVersion + 1) + "}}");
+                List<string> log = new List<string>();
+                EngineHost.Log = (level, message) => log.Add(message);
                 Boot.Start();
                 Assert.True(Boot.Run(() => Object.FindObjectOfType<GameUpdateBorder>() != null));
                 Assert.Null(Boot.FailurePopup());
-                Object.FindObjectOfType<GameUpdateBorder>().ClickBtnContinue();
+                GameUpdateBorder prompt = Object.FindObjectOfType<GameUpdateBorder>();
+                log.Clear();
+                prompt.ClickBtnUpdate();                             // the store page, through the device
+                Assert.Contains(log, m => m.StartsWith("CallAndroid:onAdEvent"));
+                Boot.Run(() => false, 1.6f);
+                prompt.ClickBtnContinue();
                 Assert.True(GameDataManager.isBanUpdate);
                 Boot.Online();
             }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Android bridge: no Java runs here, so every call answers nothing (default).
+// Stand-in for the engine's Android bridge: no Java runs here, so every call answers nothing (default), unless a test plays the device's part through EngineHost.AndroidAnswer.
 using System;
 
 namespace UnityEngine

@@ -25,7 +25,7 @@ namespace UnityEngine
             EngineHost.Write("Log", string.Format(format, args));
         }
 
-        public static void LogException(Exception exception)
+        internal static void LogException(Exception exception)
         {
             lock (EngineHost.Exceptions) EngineHost.Exceptions.Add(exception);
             EngineHost.Write("Exception", exception);

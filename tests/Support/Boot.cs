@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -29,7 +30,16 @@ public static class Boot
     /// thread for 1 ms so that socket events from the server stand-in arrive.</summary>
     public static bool Run(Func<bool> done, float maxSeconds = 120f)
     {
-        return EngineHost.RunUntil(() => { Thread.Sleep(1); return done(); }, maxSeconds);
+        return EngineHost.RunUntil(() => { AwaitServer(); return done(); }, maxSeconds);
+    }
+
+    // Frames run much faster than real time here, while the game counts its server timeouts in frames: a frame
+    // waits (a second at most) for what the loopback server has still to answer.
+    static void AwaitServer()
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        do Thread.Sleep(1);
+        while (BestHTTP.WebSocket.WebSocket.Pending > 0 && clock.ElapsedMilliseconds < 1000);
     }
 
     /// <summary>Loads the first scene (the splash), as the engine does at launch.</summary>

@@ -40,6 +40,27 @@ namespace BestHTTP.WebSocket
         // the host and tests may set it in code. The addresses written in WebScoketControl are never connected to.
         public static string ServerUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "ws://127.0.0.1:18080";
 
+        // Not a library API: connects and messages still waiting for the server, over all sockets (the server
+        // answers every message). The tests read it so that a loopback answer arrives before the game's
+        // frame-counted timeouts run on.
+        public static int Pending { get { lock (pendingLock) return pendingAll; } }
+        private static readonly object pendingLock = new object();
+        private static int pendingAll;
+        private int pending;
+
+        private void Track(int change)
+        {
+            lock (pendingLock)
+            {
+                if (change < 0 && pending == 0)
+                    return;
+                if (change == int.MinValue)
+                    change = -pending;
+                pending += change;
+                pendingAll += change;
+            }
+        }
+
         public WebSocket(Uri uri)
         {
             Uri server = new Uri(ServerUrl);
@@ -66,6 +87,7 @@ namespace BestHTTP.WebSocket
             state = States.Connecting;
             client = new ClientWebSocket();
             client.Options.CollectHttpResponseDetails = true;
+            Track(1);
             Task.Run(() => Run());
         }
 
@@ -75,6 +97,7 @@ namespace BestHTTP.WebSocket
                 return;
             HTTPUpdateDelegator.CheckInstance();
             byte[] bytes = Encoding.UTF8.GetBytes(message);
+            Track(1);
             lock (sendLock)
                 sendChain = SendAfter(sendChain, bytes);
         }
@@ -132,6 +155,7 @@ namespace BestHTTP.WebSocket
             {
                 if (state == States.Closed)
                 {
+                    Track(int.MinValue);
                     client.Dispose();
                     return;
                 }
@@ -141,6 +165,7 @@ namespace BestHTTP.WebSocket
                 return;
             }
 
+            Track(-1);
             HTTPUpdateDelegator.Post(() =>
             {
                 if (state != States.Connecting)
@@ -182,6 +207,7 @@ namespace BestHTTP.WebSocket
                     text.SetLength(0);
                     if (result.MessageType != WebSocketMessageType.Text)
                         continue;
+                    Track(-1);
                     HTTPUpdateDelegator.Post(() =>
                     {
                         if (state != States.Open && state != States.Closing)
@@ -198,6 +224,7 @@ namespace BestHTTP.WebSocket
             }
             finally
             {
+                Track(int.MinValue);
                 client.Dispose();
             }
         }
@@ -205,6 +232,7 @@ namespace BestHTTP.WebSocket
         // Reports a broken connection once, as OnError, on the main thread.
         private void Fail(Exception ex)
         {
+            Track(int.MinValue);
             if (cancel.IsCancellationRequested && state == States.Closed)
                 return;
             cancel.Cancel();
