@@ -180,7 +180,7 @@ public class SettingsAccountTests
     [Fact]
     public void OfflineGoldAndDiamondsAreMergedAtTheNextLogin()
     {
-        File.Delete(Path.Combine(Path.GetTempPath(), "settings-offline.prefs"));
+        File.Delete(Path.Combine(Path.GetTempPath(), "settings-offline-" + Environment.ProcessId + ".prefs"));
         Devices(() =>
         {
             Device("offline");
@@ -210,7 +210,7 @@ public class SettingsAccountTests
             Assert.Equal(1250, GameDataManager.gold);
             Assert.Equal(15, GameDataManager.diamond);
         });
-        File.Delete(Path.Combine(Path.GetTempPath(), "settings-offline.prefs"));
+        File.Delete(Path.Combine(Path.GetTempPath(), "settings-offline-" + Environment.ProcessId + ".prefs"));
     }
 
     // Job 57: the social network's sign-in chain (the device answers login, own info and score) and the game page.
@@ -363,7 +363,7 @@ public class SettingsAccountTests
         Boot.Prepare();
         if (save != null)
         {
-            EngineHost.PlayerPrefsFile = Path.Combine(Path.GetTempPath(), "settings-" + save + ".prefs");
+            EngineHost.PlayerPrefsFile = Path.Combine(Path.GetTempPath(), "settings-" + save + "-" + Environment.ProcessId + ".prefs");
             PlayerPrefs.SetInt("isPassCourse", 1);
         }
         if (online) BestHTTP.WebSocket.WebSocket.ServerUrl = Environment.GetEnvironmentVariable("SETTINGS_SERVER");

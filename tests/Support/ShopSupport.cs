@@ -17,7 +17,8 @@ public static class Shop
         return server;
     }
 
-    const string PrefsFile = "shop-relaunch-prefs", ServerVariable = "SHOP_TEST_SERVER";
+    const string ServerVariable = "SHOP_TEST_SERVER";
+    static readonly string PrefsFile = "shop-relaunch-prefs-" + Environment.ProcessId;
 
     /// <summary>Serves the given server stand-in (made outside Isolated.Run, so that it outlives one launch) for
     /// Relaunch; dispose to stop it.</summary>
