@@ -176,7 +176,7 @@ public class RushSelectUi : ClassicSleceUI
         // Stage numbers are 1 based and curLevel is 0 based.
         RushDataManager.curLevel = stage-1;
         RushDataManager.GeneneralPlayOrder();
-        UIBaseManager.PushAndGotoCvs("cvsClassicMatch", true, false);
+        UIBaseManager.PushAndGotoCvs("cvsRushMatch", true, false);
     }
 
     public override void ClickRankings()
