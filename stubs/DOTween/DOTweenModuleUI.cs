@@ -1,4 +1,4 @@
-// Replaces DOTween's UI module (DOTweenModuleUI): fade and colour tweens of UnityEngine.UI Image and Text.
+// Replaces DOTween's UI module (DOTweenModuleUI): fade and colour tweens of UnityEngine.UI graphics (Image and Text).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,20 +13,8 @@ namespace DG.Tweening
             return new Color(a.r + (b.r - a.r) * p, a.g + (b.g - a.g) * p, a.b + (b.b - a.b) * p, a.a + (b.a - a.a) * p);
         }
 
-        public static Tweener DOFade(this Image target, float endValue, float duration)
-        {
-            float start = 0f;
-            return new Tweener(target, duration,
-                () => start = target.color.a,
-                p =>
-                {
-                    Color c = target.color;
-                    c.a = ShortcutExtensions.Lerp(start, endValue, p);
-                    target.color = c;
-                });
-        }
-
-        public static Tweener DOFade(this Text target, float endValue, float duration)
+        // One fade serves the game's Image and Text targets, which are both Graphics.
+        public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
             float start = 0f;
             return new Tweener(target, duration,
