@@ -93,22 +93,31 @@ public class BridleManager : MonoBehaviour
                     score = 11;
                 }
             }
-            hitCount++;
-
-            if (isSelf)
-            {
-                DealDailyEvent(score, realScore);
-                gameControl.SelfHitBridlePorc(score, realScore, dist, precisionScore);
-            }
-            else
-            {
-                gameControl.OtherHitBridlePorc(score, realScore, dist, precisionScore);
-            }
-
-            gameControl.HideArrowEffect(isSelf, arrow);
-            // Tells the scenery colliders that this shot is already settled.
-            gameControl.isEnterBridle = true;
+            ReportHit(arrow, isSelf, score, realScore, dist, precisionScore);
         }
+    }
+
+    /// <summary>
+    /// Counts the hit and hands its scores to the game controller, for this face and for faces
+    /// made of child targets.
+    /// </summary>
+    protected void ReportHit(GameObject arrow, bool isSelf, int score, int showScore, float dist, float precisionScore)
+    {
+        hitCount++;
+
+        if (isSelf)
+        {
+            DealDailyEvent(score, showScore);
+            gameControl.SelfHitBridlePorc(score, showScore, dist, precisionScore);
+        }
+        else
+        {
+            gameControl.OtherHitBridlePorc(score, showScore, dist, precisionScore);
+        }
+
+        gameControl.HideArrowEffect(isSelf, arrow);
+        // Tells the scenery colliders that this shot is already settled.
+        gameControl.isEnterBridle = true;
     }
 
     /// <summary>

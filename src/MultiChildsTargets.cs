@@ -39,20 +39,7 @@ public class MultiChildsTargets : BridleManager
                 HighlightBridle(showScore, childIndex);
                 ShowHitTargetPaticle(arrow, showScore);
             }
-            hitCount++;
-
-            if (isSelf)
-            {
-                DealDailyEvent(score, showScore);
-                gameControl.SelfHitBridlePorc(score, showScore, dist, precisionScore);
-            }
-            else
-            {
-                gameControl.OtherHitBridlePorc(score, showScore, dist, precisionScore);
-            }
-
-            gameControl.HideArrowEffect(isSelf, arrow);
-            gameControl.isEnterBridle = true;
+            ReportHit(arrow, isSelf, score, showScore, dist, precisionScore);
         }
     }
 
