@@ -24,6 +24,9 @@ public static class Arena
         PlayerPrefs.SetInt("isUnlockRush", 3);
         Boot.ServerStandIn server = Boot.Server();
         Boot.Online();
+        // The game seeds its draws from the clock at launch; a fixed seed makes the match (robot, AI plans, wind)
+        // the same from run to run.
+        UnityEngine.Random.InitState(1);
         GameDataManager.gold = Math.Max(GameDataManager.gold, gold);
         return server;
     }
