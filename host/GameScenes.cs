@@ -75,6 +75,9 @@ public static class GameScenes
         // The weekly sign-in panel (SignUi, shown by name): one place per day under signContent (added in WireMenu).
         ("Canvas/cvsMainMenu/palSignin/signContent", T()),
         ("Canvas/cvsMainMenu/palSignin", T(typeof(Image), typeof(SignUi))),
+        // The offer pop-ups (GiftPopControl) and the remove-ads button it shows while ads are on.
+        ("Canvas/cvsMainMenu/palGiftPop/btnRemoveAdv", T(typeof(Image), typeof(Button))),
+        ("Canvas/cvsMainMenu/palGiftPop", T(typeof(GiftPopControl))),
         ("Canvas/cvsMainMenu", T(typeof(MenuUiManager))),
         // The menu's four chest slots (FreeSlotsController: each slot's button and the parts a filled slot animates)
         // and the free chest every 4 h (SignChestController).
@@ -214,6 +217,34 @@ public static class GameScenes
         yield return ("Canvas/cvsShop/equipmentShop", T(typeof(EquipmentShop)));
     }
 
+    // The shop's rows (their iapIds are set in WireMenu): six diamond packs and four gold packs, each with its amount,
+    // its buy button's price and its reward flying down from the reward model; the tools pack; three chests, each
+    // with its quality, stage and price.
+    static IEnumerable<(string, Type[])> ShopRows()
+    {
+        yield return ("Canvas/cvsShop/imgAwardModel", T(typeof(Image)));
+        for (int i = 0; i < 10; i++)
+        {
+            string row = i < 6 ? "Canvas/cvsShop/dimondShop/item" + i : "Canvas/cvsShop/coinShop/item" + (i - 6);
+            yield return (row + "/txtTicket", T(typeof(Text)));
+            yield return (row + "/btnBuy/txtBuy", T(typeof(Text)));
+            yield return (row + "/btnBuy", T(typeof(Button)));
+            yield return (row, T(i < 6 ? typeof(DimaondIapItem) : typeof(CoinsIapItem), typeof(DimondsFlyDown)));
+        }
+        yield return ("Canvas/cvsShop/toolsPack/btnBuy/txtBuy", T(typeof(Text)));
+        yield return ("Canvas/cvsShop/toolsPack/btnBuy", T(typeof(Button)));
+        yield return ("Canvas/cvsShop/toolsPack", T(typeof(ToolsPackIap)));
+        for (int i = 0; i < 3; i++)
+        {
+            string row = "Canvas/cvsShop/chestShop/item" + i;
+            yield return (row + "/txtQa", T(typeof(Text)));
+            yield return (row + "/txtStage", T(typeof(Text)));
+            yield return (row + "/btnBuy/txtBuy", T(typeof(Text)));
+            yield return (row + "/btnBuy", T(typeof(Button)));
+            yield return (row, T(typeof(ChestIapItem)));
+        }
+    }
+
     // A game scene: GameSenceInitor instantiates the mode's controller prefab, which finds the rest by name.
     static readonly (string, Type[])[] GameScene =
     {
@@ -229,7 +260,7 @@ public static class GameScenes
         // Both spellings are loaded by the code.
         EngineHost.RegisterScene("Loading", () => Wire(Build(Loading)));
         EngineHost.RegisterScene("loading", () => Wire(Build(Loading)));
-        EngineHost.RegisterScene("MainMenu", () => WireMenu(Build(MainMenu.Concat(TrainMap()).Concat(EquipShop()).ToArray())));
+        EngineHost.RegisterScene("MainMenu", () => WireMenu(Build(MainMenu.Concat(TrainMap()).Concat(EquipShop()).Concat(ShopRows()).ToArray())));
         foreach (string name in GameSceneNames)
             EngineHost.RegisterScene(name, () => WireGame(Build(GameScene)));
     }
@@ -255,6 +286,20 @@ public static class GameScenes
         made["Canvas/cvsShop/equipmentShop"].GetComponent<EquipmentShop>().content = made["Canvas/cvsShop/equipmentShop/content"].transform;
         for (int i = 0; i < 3; i++)
             made["Canvas/cvsShop/equipmentShop/content/item" + i].GetComponent<EquipSaleIapItem>().iapId = 16 + i;
+        // The diamond packs (rows 1 to 6), gold packs (7 to 10), tools pack (33) and chests (13 to 15) of the same
+        // table; every row of the shop refreshes the shop's own top bar and shows its rewards on the shop's canvas.
+        for (int i = 0; i < 6; i++)
+            made["Canvas/cvsShop/dimondShop/item" + i].GetComponent<DimaondIapItem>().iapId = 1 + i;
+        for (int i = 0; i < 4; i++)
+            made["Canvas/cvsShop/coinShop/item" + i].GetComponent<CoinsIapItem>().iapId = 7 + i;
+        made["Canvas/cvsShop/toolsPack"].GetComponent<ToolsPackIap>().iapId = 33;
+        for (int i = 0; i < 3; i++)
+            made["Canvas/cvsShop/chestShop/item" + i].GetComponent<ChestIapItem>().iapId = 13 + i;
+        foreach (IapItemBase item in made.Where(m => m.Key.StartsWith("Canvas/cvsShop/")).Select(m => m.Value.GetComponent<IapItemBase>()).Where(c => c != null))
+        {
+            item.topUi = made["Canvas/cvsShop/palTop"].GetComponent<TopUiManager>();
+            item.curCvs = made["Canvas/cvsShop"].transform;
+        }
         // The rank screen's rows, which its panels read by index: 5 promotion and 15 other places of the week's
         // table, one division per row of Conf/LeagueLevData, and the 51 places the trophy ranking asks for.
         for (int i = 0; i < 20; i++)
@@ -274,6 +319,14 @@ public static class GameScenes
             ClassicSleceUI select = made["Canvas/cvs" + mode + "Select"].GetComponent<ClassicSleceUI>();
             select.sliderControl = Make(made, "Canvas/cvs" + mode + "Select/slider").AddComponent<SliderControl>();
             select.sliderControl.classicSleceUI = select;
+            // Its left offers (MultiLeftOfferControl): the entry-fee pack's button, else the epic pack's; a bought pack's
+            // gold flies down over the screen.
+            string offers = "Canvas/cvs" + mode + "Select/multiLeftOffer";
+            Make(made, offers + "/feeOffer").AddComponent<MultiFeeOfferController>();
+            Make(made, offers + "/epicOffer").AddComponent<MultiEpicOfferControl>();
+            select.multiLeftOfferControl = Make(made, offers).AddComponent<MultiLeftOfferControl>();
+            select.multiLeftOfferControl.classicSelectUI = select;
+            select.gameObject.AddComponent<DimondsFlyDown>();
             string match = "Canvas/cvs" + mode + "Match";
             Component screen = made[match].GetComponent(mode == "Battle" ? typeof(BattleMatchUi) : typeof(ClassicMatchUi));
             foreach (string panel in new[] { "imgBtmPlayer1", "imgBtmPlayer2" })

@@ -68,8 +68,8 @@ public class CoinsIapItem : IapItemBase
 		if(isCostEnough)
 		{
 			TransactonData transData = GenenralTransData(iapData);
-			NetManager.GetInstance().SendMsgToWs("dbc", transData, NetBuyCallback,BuyTimeout);
 			UIBaseManager.ShowNetWaiting();
+			NetManager.GetInstance().SendMsgToWs("dbc", transData, NetBuyCallback,BuyTimeout);
 		}
 		else
 		{

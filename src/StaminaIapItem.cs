@@ -93,8 +93,8 @@ public class StaminaIapItem : IapItemBase
         if (GameDataManager.CheckDimondEnough(-iapData.dimond))
         {
             TransactonData transData = GenenralTransData(iapData);
-            NetManager.GetInstance().SendMsgToWs("dbs", transData, NetBuyCallback, BuyTimeout);
             UIBaseManager.ShowNetWaiting();
+            NetManager.GetInstance().SendMsgToWs("dbs", transData, NetBuyCallback, BuyTimeout);
         }
         else
         {

@@ -255,12 +255,9 @@ public class ChestDailyAchieveTests
         {
             using (StartMenu(100))
             {
-                GameObject row = new GameObject("chestItem");           // the shop's chest row (iapId 13: chest 3, 60 diamonds)
-                row.SetActive(false);
-                row.AddComponent<ChestIapItem>().iapId = 13;
-                row.SetActive(true);
+                Find<BottomManager>().ClickBtnArcheryShop();
                 int gold = GameDataManager.gold;
-                row.GetComponent<ChestIapItem>().ClickBtnBuy();
+                Shop.Row<ChestIapItem>(13).ClickBtnBuy();               // the shop's chest row (iapId 13: chest 3, 60 diamonds)
                 Find<ChestSaleView>().ClickBtnOpenNow();
                 Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // dbb answered
                 Assert.Equal(40 + Won(ChestAwardType.diamonds), GameDataManager.diamond);

@@ -94,7 +94,7 @@ public class ShopTests
             {
                 Boot.Screen<BottomManager>().ClickBtnArcheryShop();
                 int diamonds = GameDataManager.diamond;
-                Shop.Item<DimaondIapItem>(2).ClickBtnBuy();
+                Shop.Row<DimaondIapItem>(2).ClickBtnBuy();
                 Shop.Frames(3);
                 Assert.NotNull(Shop.Border("PurchasingBorder"));
                 Assert.Equal(diamonds, GameDataManager.diamond);
@@ -103,6 +103,7 @@ public class ShopTests
                 Shop.Frames();
                 Assert.Null(Shop.Border("PurchasingBorder"));
                 Assert.Equal("[]", PlayerPrefs.GetString("iapOrders"));
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
@@ -117,9 +118,11 @@ public class ShopTests
                 GameDataManager.ChangeDiamondOnline(100);
                 Boot.Screen<BottomManager>().ClickBtnArcheryShop();
                 int gold = GameDataManager.gold, diamonds = GameDataManager.diamond;
-                Shop.Item<CoinsIapItem>(8).ClickBtnBuy();
+                Shop.Row<CoinsIapItem>(8).ClickBtnBuy();
                 Assert.True(Boot.Run(() => GameDataManager.gold == gold + 5500, 5));
                 Assert.Equal(diamonds - 50, GameDataManager.diamond);
+                Shop.Frames(3);
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
@@ -160,7 +163,30 @@ public class ShopTests
                 Assert.True(Boot.Run(() => GameDataManager.strenth == stamina + 5, 5));
                 Assert.Equal(diamonds - 8, GameDataManager.diamond);
                 Assert.Equal(stamina + 5, PlayerPrefs.GetInt("GameStrenth"));
+                Shop.Frames(3);
+                Assert.Empty(EngineHost.Exceptions);
             }
+        });
+    }
+
+    // Played offline, the purchase is refused at once: the failure shows and no wait for the server is left up.
+    [Fact]
+    public void StaminaForDiamondsOfflineFailsWithoutWaiting()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.ToMainMenu();
+            GameDataManager.ChangeDiamond(100, false);
+            int stamina = GameDataManager.strenth, diamonds = GameDataManager.diamond;
+            Boot.Screen<TopUiManager>().ClickBtnStrength();
+            Shop.Border("StaminaShopBorder").GetComponentInChildren<StaminaIapItem>().ClickBtnBuy();
+            Shop.Frames();
+            Assert.NotNull(Shop.Border("IapFailedBorder"));
+            Assert.Null(Shop.Border("WaitingServerRespBorder"));
+            Assert.False(NetManager.GetInstance().isWaitingServer);
+            Assert.Equal(stamina, GameDataManager.strenth);
+            Assert.Equal(diamonds, GameDataManager.diamond);
+            Assert.Empty(EngineHost.Exceptions);
         });
     }
 
@@ -174,11 +200,29 @@ public class ShopTests
                 GameDataManager.ChangeDiamondOnline(100);
                 Boot.Screen<BottomManager>().ClickBtnArcheryShop();
                 int nowind = GameDataManager.GetPropCount(GamePropType.nowind), zoom = GameDataManager.GetPropCount(GamePropType.roomin);
-                Shop.Item<ToolsPackIap>(33).ClickBtnBuy();
+                Shop.Row<ToolsPackIap>(33).ClickBtnBuy();
                 Assert.True(Boot.Run(() => GameDataManager.GetPropCount(GamePropType.nowind) == nowind + 20, 5));
                 Assert.Equal(zoom + 20, GameDataManager.GetPropCount(GamePropType.roomin));
+                Assert.NotNull(Shop.Border("BuyTrainingGiftBorder"));
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
+    }
+
+    // A returning player (the training guide done, today's spin already popped) online at the main menu, with what
+    // the device's save also holds; the menu has popped its offer, if any. Dispose to stop the server.
+    static IDisposable ReturningPlayer(Action save = null)
+    {
+        Boot.Prepare();
+        PlayerPrefs.SetInt("loadGameCount", 1);
+        PlayerPrefs.SetInt("isGuidTraining", 1);
+        PlayerPrefs.SetInt("isPopSpinDaily", 1);
+        PlayerPrefs.SetString("popStartTime", DateTime.Now.ToString());
+        if (save != null) save();
+        IDisposable server = Boot.Server();
+        Boot.Online();
+        Shop.Frames();
+        return server;
     }
 
     [Fact]
@@ -186,15 +230,50 @@ public class ShopTests
     {
         Isolated.Run(() =>
         {
-            using (Shop.Online())
+            using (ReturningPlayer())
             {
-                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
-                Shop.Item<FirstPurchaseIap>(19).ClickBtnBuy();
+                Shop.Border("IapFirstPurchase").GetComponentInChildren<FirstPurchaseIap>().ClickBtnBuy();
                 Shop.Frames(2);
                 Assert.NotNull(Shop.Border("PurchasingBorder"));
                 Shop.StoreReplies(true);
                 Assert.True(Boot.Run(() => Shop.Border("palChestAward") != null, 5));
+                Shop.Frames();
+                Assert.Null(Shop.Border("IapFirstPurchase"));
                 Assert.False(GameSDKManager.GetInstance().GetIapIns().IsFirstPurchaseSaling());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // On a launch after the first-purchase offer, the menu pops one of the one-time packs still on sale: here only
+    // the magician's head is left, which gives its gold, diamonds and head once paid.
+    [Fact]
+    public void MenuPopsAOneTimePackAfterTheFirstPurchase()
+    {
+        Isolated.Run(() =>
+        {
+            using (ReturningPlayer(() =>
+            {
+                PlayerPrefs.SetInt("isPopFirstPurchase", 1);
+                PlayerPrefs.SetString("firstPurchaseStart", DateTime.Now.AddDays(-1).ToString());
+                foreach (string pack in new[] { "firstPurchaseStatus", "multiEpicStatus", "trainEpicStatus" })
+                    PlayerPrefs.SetInt(pack, (int)IapSaleStatus.saled);
+                PlayerPrefs.SetInt("isAdvOn", 0);
+            }))
+            {
+                int gold = GameDataManager.gold, diamonds = GameDataManager.diamond;
+                Shop.Border("IapMagicHeadBorder").GetComponentInChildren<MagicianHeadIap>().ClickBtnBuy();
+                Shop.Frames(2);
+                Assert.Equal(gold, GameDataManager.gold);
+                Shop.StoreReplies(true);
+                Assert.True(Boot.Run(() => Shop.Border("BuyMaigcheadBorder") != null, 5));
+                Shop.Frames();
+                Assert.Null(Shop.Border("IapMagicHeadBorder"));
+                Assert.Equal(gold + 5000, GameDataManager.gold);
+                Assert.Equal(diamonds + 100, GameDataManager.diamond);
+                Assert.Equal(11, HeadManager.selfHead);
+                Assert.True(GameSDKManager.GetInstance().GetIapIns().IsMagicHeadSaled());
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
@@ -215,6 +294,7 @@ public class ShopTests
                 Shop.StoreReplies(true);
                 Assert.True(Boot.Run(() => Shop.Border("palChestAwardNine") != null, 5));
                 Assert.True(GameSDKManager.GetInstance().GetIapIns().IsMutiStageSaled(2));
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
@@ -224,15 +304,48 @@ public class ShopTests
     {
         Isolated.Run(() =>
         {
-            using (Shop.Online())
+            using (ReturningPlayer())
             {
-                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
-                Shop.Item<RemoveAdvIap>(30).ClickBtnBuy();
+                Shop.Border("IapFirstPurchase").GetComponentInChildren<FirstPurchaseIap>().ClickBtnClose();
+                GiftPopControl offers = Boot.Screen<GiftPopControl>();
+                Assert.True(offers.btnRemoveAdv.gameObject.activeSelf);
+                offers.ClickRemoveAdv();
+                Shop.Border("IapRemoveAdv").GetComponentInChildren<RemoveAdvIap>().ClickBtnBuy();
                 Shop.Frames(2);
                 Assert.Equal(1, GameDataManager.isAdvOn);
                 Shop.StoreReplies(true);
-                Assert.True(Boot.Run(() => GameDataManager.isAdvOn == 0, 5));
+                Assert.True(Boot.Run(() => Shop.Border("BuyNoAdvBorder") != null, 5));
+                Assert.Equal(0, GameDataManager.isAdvOn);
                 Assert.Equal(0, PlayerPrefs.GetInt("isAdvOn", 1));
+                Assert.False(offers.btnRemoveAdv.gameObject.activeSelf);
+                Shop.Frames();
+                Assert.Null(Shop.Border("IapRemoveAdv"));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // The select screen's epic pack button opens the pack; paid, it gives a nine-card chest and the button goes.
+    [Fact]
+    public void EpicPackFromSelectScreenGivesNineCardChest()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                Shop.Frames();
+                Boot.Screen<MultiEpicPushBtn>().ClickBtnPushBorder();
+                Shop.Border("IapMultiEpicBorder").GetComponentInChildren<MultiEpicIap>().ClickBtnBuy();
+                Shop.Frames(2);
+                Assert.False(GameSDKManager.GetInstance().GetIapIns().IsMutiEpicGiftSaled());
+                Shop.StoreReplies(true);
+                Assert.True(Boot.Run(() => Shop.Border("palChestAwardNine") != null, 5));
+                Assert.True(GameSDKManager.GetInstance().GetIapIns().IsMutiEpicGiftSaled());
+                Shop.Frames();
+                Assert.Null(Shop.Border("IapMultiEpicBorder"));
+                Assert.Null(Boot.Screen<MultiEpicPushBtn>());
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
@@ -262,19 +375,29 @@ public class ShopTests
     {
         Isolated.Run(() =>
         {
-            using (Shop.Online())
+            // At stage 3, after a lost match, with less gold than the stage's fee.
+            using (Arena.Online(3))
             {
-                GameDataManager.SetMutiStageUnlock(2);
-                GameDataManager.SetMutiStageUnlock(3);
                 GameDataManager.ChangeDiamondOnline(100);
-                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
-                int gold = GameDataManager.gold, diamonds = GameDataManager.diamond;
-                EnterFeeIapItem item = Shop.Item<EnterFeeIapItem>(-1);
-                item.InitItem();
-                item.ClickBtnBuy();
-                Assert.True(Boot.Run(() => GameDataManager.gold == gold + 1500, 5));
+                GameDataManager.ChangeGoldOnline(-GameDataManager.gold);
+                GameDataManager.gameFailedTime = 1;
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                Shop.Frames();
+                // The select screen offers the pack once; closed, the offer stays as the screen's button.
+                Shop.Border("CoinOfferBorder").GetComponentInChildren<EnterFeeIapItem>().ClickBtnClose();
+                Shop.Frames();
+                Assert.Null(Shop.Border("CoinOfferBorder"));
+                MultiFeePushBtn button = Boot.Screen<MultiFeePushBtn>();
+                button.ClickBtnPushBorder();
+                int diamonds = GameDataManager.diamond;
+                Shop.Border("CoinOfferBorder").GetComponentInChildren<EnterFeeIapItem>().ClickBtnBuy();
+                Assert.True(Boot.Run(() => GameDataManager.gold == 1500, 5));
                 Assert.Equal(diamonds - 30, GameDataManager.diamond);
                 Assert.Equal(2, PlayerPrefs.GetInt("stageOfferFeePopCount"));
+                Shop.Frames();
+                Assert.Null(Shop.Border("CoinOfferBorder"));
+                Assert.False(button.gameObject.activeInHierarchy);
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
@@ -291,7 +414,7 @@ public class ShopTests
                 Shop.Relaunch(false);
                 Boot.Online();
                 Boot.Screen<BottomManager>().ClickBtnArcheryShop();
-                Shop.Item<DimaondIapItem>(1).ClickBtnBuy();
+                Shop.Row<DimaondIapItem>(1).ClickBtnBuy();
                 Shop.Frames(2);
                 Shop.StoreReplies(true);
             });
@@ -319,7 +442,7 @@ public class ShopTests
             {
                 Boot.Screen<BottomManager>().ClickBtnArcheryShop();
                 int diamonds = GameDataManager.diamond, gold = GameDataManager.gold;
-                Shop.Item<DimaondIapItem>(1).ClickBtnBuy();
+                Shop.Row<DimaondIapItem>(1).ClickBtnBuy();
                 Shop.Frames(2);
                 Shop.StoreReplies(false);
                 Shop.Frames(2);
@@ -327,7 +450,7 @@ public class ShopTests
                 Assert.Null(Shop.Border("PurchasingBorder"));
                 Assert.Equal("[]", PlayerPrefs.GetString("iapOrders"));
                 UIBaseManager.ClearAllBorders();
-                Shop.Item<CoinsIapItem>(10).ClickBtnBuy();
+                Shop.Row<CoinsIapItem>(10).ClickBtnBuy();
                 Shop.Frames(2);
                 Assert.Equal(diamonds, GameDataManager.diamond);
                 Assert.Equal(gold, GameDataManager.gold);

@@ -41,7 +41,7 @@ namespace BestHTTP
                 }
                 catch (Exception ex)
                 {
-                    Debug.LogError("BestHTTP event handler: " + ex);
+                    Debug.LogException(ex);
                 }
             }
         }

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Helpers for the shop tests (tests/ShopTests.cs): the game started online, shop items placed as the shop
-/// screens hold them, and the store's billing reply played as the device would send it.</summary>
+/// <summary>Helpers for the shop tests (tests/ShopTests.cs): the game started online, the shop rows that the scene
+/// table holds, and the store's billing reply played as the device would send it.</summary>
 public static class Shop
 {
     /// <summary>Starts the game against the server stand-in up to the main menu; dispose to stop the server.</summary>
@@ -44,16 +44,10 @@ public static class Shop
         BestHTTP.WebSocket.WebSocket.ServerUrl = Environment.GetEnvironmentVariable(ServerVariable);
     }
 
-    /// <summary>A shop item of the shown screen with the iapId its scene sets, enabled as the screen shows it.</summary>
-    public static T Item<T>(int iapId) where T : IapItemBase
+    /// <summary>The shown screen's row of that type that sells the pack of that iapId (as the scene table sets it).</summary>
+    public static T Row<T>(int iapId) where T : IapItemBase
     {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        go.transform.SetParent(UIBaseManager.GetCurCvs().GetUiCvs().transform, false);
-        T item = go.AddComponent<T>();
-        item.iapId = iapId;
-        go.SetActive(true);
-        return item;
+        return Array.Find(UIBaseManager.GetCurCvs().GetUiCvs().GetComponentsInChildren<T>(), row => row.iapId == iapId);
     }
 
     /// <summary>The store's reply to the last billing order (rst 1 = paid), as the device sends it to GameStaticController.</summary>
