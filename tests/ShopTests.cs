@@ -108,6 +108,39 @@ public class ShopTests
         });
     }
 
+    // Out of arrows with too few diamonds, the paid revive offers the diamond packs; one bought, the revive goes on.
+    [Fact]
+    public void DiamondPackBoughtFromReviveLetsTheMatchGoOn()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            using (Boot.Server())
+            {
+                Boot.Online();
+                Boot.Play(GameMode.train, 1);
+                GameControl gc = Training.Begun();
+                for (int i = 0; i < 5; i++)
+                {
+                    Training.Miss(gc);
+                    Training.Next(gc);
+                }
+                GameUiManger ui = (GameUiManger)gc.GetGameUi();
+                int diamonds = GameDataManager.diamond;
+                ui.ClickBtnPayExtraArrow();
+                Shop.Border("IapDimondBorder").GetComponentInChildren<DimaondIapItem>().ClickBtnBuy();    // 60 diamonds
+                Shop.Frames(2);
+                Shop.StoreReplies(true);
+                Assert.True(Boot.Run(() => GameDataManager.diamond == diamonds + 60, 5));
+                Shop.Frames(2);
+                ui.ClickBtnPayExtraArrow();
+                Assert.Equal(diamonds + 60 - GameConfig.castForExtralArrow, GameDataManager.diamond);
+                Assert.True(Boot.Run(() => Training.Ready(gc), 5));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
     [Fact]
     public void GoldPackForDiamondsGoesThroughServer()
     {
@@ -278,22 +311,32 @@ public class ShopTests
         });
     }
 
+    // On the stage offer's last day the select screen pops it; paid, it gives its nine-card chest and leaves the shop.
     [Fact]
     public void StageOfferPaidGivesNineCardChest()
     {
         Isolated.Run(() =>
         {
-            using (Shop.Online())
+            using (Arena.Online(save: () =>
             {
-                GameSDKManager.GetInstance().GetIapIns().UnlockNewStageGift(2);
-                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
-                MultiStageIap offer = Boot.Screen<MultiStageIap>();
-                Assert.True(offer.gameObject.activeInHierarchy);
-                offer.ClickBtnBuy();
+                PlayerPrefsX.SetIntList("multiStageSaleStatus", new System.Collections.Generic.List<int> { (int)IapSaleStatus.saling });
+                PlayerPrefsX.SetStringArray("multiStageSaleStart", DateTime.Now.AddHours(-150).ToString());
+            }))
+            {
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                Shop.Frames();
+                Shop.Border("IapMultiStageBorder").GetComponentInChildren<MultiStageIap>().ClickBtnBuy();
                 Shop.Frames(2);
                 Shop.StoreReplies(true);
                 Assert.True(Boot.Run(() => Shop.Border("palChestAwardNine") != null, 5));
                 Assert.True(GameSDKManager.GetInstance().GetIapIns().IsMutiStageSaled(2));
+                Shop.Frames();
+                Assert.Null(Shop.Border("IapMultiStageBorder"));
+                UIBaseManager.ClearAllBorders();
+                UIBaseManager.BackAndHideCvs(false);
+                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
+                Shop.Frames();
+                Assert.False(Boot.Screen<ArcheryShopUi>().multiStageIap.gameObject.activeSelf);
                 Assert.Empty(EngineHost.Exceptions);
             }
         });
@@ -345,6 +388,40 @@ public class ShopTests
                 Shop.Frames();
                 Assert.Null(Shop.Border("IapMultiEpicBorder"));
                 Assert.Null(Boot.Screen<MultiEpicPushBtn>());
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // A training match lost with no stamina left: the finish screen offers unlimited stamina, paid once for good.
+    [Fact]
+    public void UnlimitedStaminaOfferedAtTheTrainingFinishWithNoStamina()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            using (Boot.Server())
+            {
+                Boot.Online();
+                Boot.Play(GameMode.train, 1);
+                GameControl gc = Training.Begun();
+                GameDataManager.ChangeStrenth(-GameDataManager.strenth);
+                for (int i = 0; i < 5; i++)
+                {
+                    Training.Miss(gc);
+                    Training.Next(gc);
+                }
+                ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
+                Shop.Frames(2);
+                Shop.Border("TrainNoLimitPromStamina").GetComponentInChildren<NoLimitedEnergyIap>().ClickBtnBuy();
+                Shop.Frames(2);
+                Shop.StoreReplies(true);
+                Assert.True(Boot.Run(() => Shop.Border("BuyTrainingGiftBorder") != null, 5));
+                Assert.True(GameSDKManager.GetInstance().GetIapIns().IsUnlimitSaled());
+                Assert.Equal((int)IapSaleStatus.saled, PlayerPrefs.GetInt("unlimitedEngergy"));
+                Shop.Frames();
+                Assert.Null(Shop.Border("TrainNoLimitPromStamina"));
                 Assert.Empty(EngineHost.Exceptions);
             }
         });

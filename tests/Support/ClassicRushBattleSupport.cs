@@ -14,14 +14,16 @@ public static class Arena
 {
     /// <summary>A returning player online at the main menu (the three modes need the server): 60 battle trophies
     /// saved, which unlock classic, rush and the second stage (or the first given number of stages), with their
-    /// unlock notices seen, and the gold given if more than the server's. Dispose the server at the end.</summary>
-    public static Boot.ServerStandIn Online(int stages = 2, int gold = 0)
+    /// unlock notices seen, and the gold given if more than the server's; then what else the save holds. Dispose the
+    /// server at the end.</summary>
+    public static Boot.ServerStandIn Online(int stages = 2, int gold = 0, Action save = null)
     {
         Boot.Prepare();
         PlayerPrefsX.SetIntList("MultiTrophys", new List<int> { 60 });
         PlayerPrefsX.SetIntList("UnlockStageStatus", new List<int>(new int[stages]).ConvertAll(s => 2));
         PlayerPrefs.SetInt("isUnlockClassic", 3);
         PlayerPrefs.SetInt("isUnlockRush", 3);
+        if (save != null) save();
         Boot.ServerStandIn server = Boot.Server();
         Boot.Online();
         // The game seeds its draws from the clock at launch; a fixed seed makes the match (robot, AI plans, wind)

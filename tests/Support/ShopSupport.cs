@@ -57,10 +57,11 @@ public static class Shop
         GameSDKManager.GetInstance().OnMessageBilling("{\"oid\":\"" + oid + "\",\"rst\":" + (paid ? 1 : 0) + "}");
     }
 
-    /// <summary>The open pop-up made from the prefab of that name, if any (pop-ups go on the menu scene's canvas).</summary>
+    /// <summary>The open pop-up made from the prefab of that name, if any (pop-ups go on the menu scene's canvas, or the game scene's).</summary>
     public static GameObject Border(string name)
     {
-        return Under(UIBaseManager.GetCurCvs().transform, name + "(Clone)");
+        Transform cvs = UIBaseManager.GetCurCvs().GetUiCvs().transform;
+        return Under(cvs.parent ?? cvs, name + "(Clone)");
     }
 
     static GameObject Under(Transform t, string name)
