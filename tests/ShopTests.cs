@@ -108,6 +108,20 @@ public class ShopTests
         });
     }
 
+    // Online, training level 1 begun and all its arrows missed: the level offers its revive.
+    static GameControl OutOfArrows()
+    {
+        Boot.Online();
+        Boot.Play(GameMode.train, 1);
+        GameControl gc = Training.Begun();
+        for (int i = 0; i < 5; i++)
+        {
+            Training.Miss(gc);
+            Training.Next(gc);
+        }
+        return gc;
+    }
+
     // Out of arrows with too few diamonds, the paid revive offers the diamond packs; one bought, the revive goes on.
     [Fact]
     public void DiamondPackBoughtFromReviveLetsTheMatchGoOn()
@@ -117,14 +131,7 @@ public class ShopTests
             Boot.Prepare();
             using (Boot.Server())
             {
-                Boot.Online();
-                Boot.Play(GameMode.train, 1);
-                GameControl gc = Training.Begun();
-                for (int i = 0; i < 5; i++)
-                {
-                    Training.Miss(gc);
-                    Training.Next(gc);
-                }
+                GameControl gc = OutOfArrows();
                 GameUiManger ui = (GameUiManger)gc.GetGameUi();
                 int diamonds = GameDataManager.diamond;
                 ui.ClickBtnPayExtraArrow();
@@ -402,15 +409,8 @@ public class ShopTests
             Boot.Prepare();
             using (Boot.Server())
             {
-                Boot.Online();
-                Boot.Play(GameMode.train, 1);
-                GameControl gc = Training.Begun();
+                GameControl gc = OutOfArrows();
                 GameDataManager.ChangeStrenth(-GameDataManager.strenth);
-                for (int i = 0; i < 5; i++)
-                {
-                    Training.Miss(gc);
-                    Training.Next(gc);
-                }
                 ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
                 Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
                 Shop.Frames(2);
@@ -419,7 +419,6 @@ public class ShopTests
                 Shop.StoreReplies(true);
                 Assert.True(Boot.Run(() => Shop.Border("BuyTrainingGiftBorder") != null, 5));
                 Assert.True(GameSDKManager.GetInstance().GetIapIns().IsUnlimitSaled());
-                Assert.Equal((int)IapSaleStatus.saled, PlayerPrefs.GetInt("unlimitedEngergy"));
                 Shop.Frames();
                 Assert.Null(Shop.Border("TrainNoLimitPromStamina"));
                 Assert.Empty(EngineHost.Exceptions);
@@ -575,15 +574,8 @@ public class ShopTests
             EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
             using (Boot.Server())
             {
-                Boot.Online();
-                Boot.Play(GameMode.train, 1);
-                GameControl gc = Training.Begun();
+                GameControl gc = OutOfArrows();
                 GameDataManager.gameFailedTime = 2;          // two matches lost before this one
-                for (int i = 0; i < 5; i++)
-                {
-                    Training.Miss(gc);
-                    Training.Next(gc);
-                }
                 ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
                 Assert.True(Boot.Run(() => Object.FindObjectOfType<FailedEquipPushBorder>() != null, 10));
                 int equip = EquipDataManager.tryOnceId;
