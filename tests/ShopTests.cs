@@ -542,16 +542,8 @@ public class ShopTests
     {
         Isolated.Run(() =>
         {
-            Boot.Prepare();
-            // A returning player with the training guide done and today's spin already popped.
-            PlayerPrefs.SetInt("loadGameCount", 1);
-            PlayerPrefs.SetInt("isGuidTraining", 1);
-            PlayerPrefs.SetInt("isPopSpinDaily", 1);
-            PlayerPrefs.SetString("popStartTime", DateTime.Now.ToString());
-            using (Boot.Server())
+            using (ReturningPlayer())
             {
-                Boot.Online();
-                Shop.Frames();
                 Assert.NotNull(Shop.Border("IapFirstPurchase"));
                 Assert.Equal(1, PlayerPrefs.GetInt("isPopFirstPurchase"));
                 Shop.Border("IapFirstPurchase").GetComponentInChildren<FirstPurchaseIap>().ClickBtnClose();
