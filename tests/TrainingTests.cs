@@ -156,6 +156,16 @@ public class TrainingTests
             Training.Shot(gc, 0.4f);                                 // aimed off; the bull's-eye pulls it to the centre
             Assert.Equal(10, RingsManager.totalScore);
             Assert.False(gc.isBullEye || gc.isNoWind || gc.isBoomin);
+
+            // No wind used up: the tap opens the prop store for it instead.
+            Training.Next(gc);
+            GameDataManager.ChangeProp(GamePropType.nowind, -GameDataManager.GetPropCount(GamePropType.nowind));
+            ui.ClickBtnNoWind();
+            Assert.False(gc.isNoWind);
+            Assert.Equal("palPropBuy", UIBaseManager.GetCurBorderInfo().name);
+            Object.FindObjectOfType<PropStore>().ClickBtnClose();
+            Assert.Equal(0, UIBaseManager.GetBorderCount());
+            Assert.Empty(EngineHost.Exceptions);
         });
     }
 
