@@ -274,8 +274,9 @@ public class TrainingTests
         });
     }
 
-    // Job 17: special targets: an arrow through two balloons scores 2; a gift box scores 1, leaves the table and draws
-    // the first special prize, always given (500 gold or 1 diamond); a bottle scores by its size, in a row or a grid.
+    // Job 17: special targets, each in its own slot, so one arrow enters one: a balloon scores 1; a gift box scores 1,
+    // leaves the table and draws the first special prize, always given (500 gold or 1 diamond); a bottle scores by its
+    // size, in a row or a grid.
     [Fact]
     public void SpecialTargetsScoreByTriggerAndDrawTheFirstPrize()
     {
@@ -283,10 +284,11 @@ public class TrainingTests
         {
             GameControl gc = Training.StartLevel(4);
             BalloonTargets[] balloons = gc.bridleManager.GetComponentsInChildren<BalloonTargets>();
-            Training.ShotThrough(gc, balloons[0].gameObject, balloons[1].gameObject);
+            Training.ShotThrough(gc, balloons[1].gameObject);
             Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
-            Assert.Equal(2, RingsManager.totalScore);
-            Assert.False(balloons[0].gameObject.activeSelf);
+            Assert.Equal(1, RingsManager.totalScore);
+            Assert.False(balloons[1].gameObject.activeSelf);
+            Assert.True(balloons[0].gameObject.activeSelf && balloons[2].gameObject.activeSelf);   // its neighbours stand
 
             Assert.Empty(EngineHost.Exceptions);
             Boot.Play(GameMode.train, 5);                            // gift boxes

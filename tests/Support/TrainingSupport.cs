@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -91,17 +92,24 @@ public static class Training
         Contact(Release(gc), face);
     }
 
-    /// <summary>A shot through special targets (balloons, bottles): the arrow enters each as it reaches it.</summary>
-    public static void ShotThrough(GameControl gc, params GameObject[] targets)
+    /// <summary>A shot at a special target (balloon, gift box, bottle), aimed against the wind by the drift the game gives
+    /// the arrow: as the engine's triggers do, the arrow enters each special target of the face that it passes within 0.25
+    /// of its centre.</summary>
+    public static void ShotThrough(GameControl gc, GameObject aimed)
     {
         Draw(gc);
-        Aim(gc, targets[0].transform.position);
+        Aim(gc, aimed.transform.position - gc.environmentManager.AddWindOffset(gc.shooterManager.arrow, gc.GetBridleDesignDistance()));
         GameObject arrow = Release(gc);
-        foreach (GameObject target in targets)
+        List<Transform> targets = new List<Transform>();
+        foreach (MonoBehaviour m in gc.bridleManager.GetComponentsInChildren<MonoBehaviour>())
+            if (m is BalloonTargets || m is GiftTarget || m is BottleTarget) targets.Add(m.transform);
+        targets.Sort((a, b) => a.position.z.CompareTo(b.position.z));
+        foreach (Transform target in targets)
         {
-            float z = target.transform.position.z;
+            float z = target.position.z;
             Assert.True(EngineHost.RunUntil(() => arrow.transform.position.z >= z, 5), "arrow never reached " + target.name);
-            EngineHost.Trigger(target, arrow.GetComponent<Collider>());
+            Vector3 off = arrow.transform.position - target.position;
+            if (new Vector2(off.x, off.y).magnitude <= 0.25f) EngineHost.Trigger(target.gameObject, arrow.GetComponent<Collider>());
         }
     }
 
