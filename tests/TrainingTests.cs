@@ -52,7 +52,8 @@ public class TrainingTests
         });
     }
 
-    // Job 14: a training level plays its arrows at its target; score and arrows left follow the shots.
+    // Job 14: a training level plays its arrows at its target; score and arrows left follow the shots. On a moving
+    // level the face swings across its line track, and the level plays to its finish screen.
     [Fact]
     public void TrainingLevelCountsScoreAndArrows()
     {
@@ -66,6 +67,25 @@ public class TrainingTests
             Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
             Assert.Equal(3, gc.arrowCountManager.arrowCount);
             Assert.Equal(10 + 7, RingsManager.totalScore);
+            Assert.Empty(EngineHost.Exceptions);
+
+            Boot.Play(GameMode.train, 2);
+            gc = Training.Begun();
+            float left = float.MaxValue, right = float.MinValue;
+            EngineHost.RunUntil(() =>
+            {
+                left = System.Math.Min(left, gc.bridleManager.transform.position.x);
+                right = System.Math.Max(right, gc.bridleManager.transform.position.x);
+                return false;
+            }, 4);                                                   // one round trip
+            Assert.InRange(right - left, 1.5f, 2f);
+            for (int i = 0; i < 5; i++)
+            {
+                Training.Shot(gc);
+                Training.Next(gc);
+            }
+            if (gc.getShootStatus() == ShootStatus.waitContinue) ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10), "no finish screen");
             Assert.Empty(EngineHost.Exceptions);
         });
     }

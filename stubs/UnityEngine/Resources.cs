@@ -13,6 +13,8 @@
 //   "@a/b" is the prefab's own object at that path, or its component of the field's type).
 //   A list or array field takes "[v, v, ...]" (each v any of the above, e.g. "[@head, @body]"), and a field of a
 //   [Serializable] class takes "{name=value; name=value}" (e.g. "childTargetParams=[{maxScore=10}, {maxScore=12}]").
+//   An AnimationCurve field takes its keys "[time value, time value, ...]" (e.g. "curveMove=[0 0, 0.5 1, 1 0]"), as the
+//   inspector's curve editor sets them; the stand-in's curve is linear between its keys.
 //   As the inspector wires a prefab's own parts: once the file is read, a game-script field that still
 //   holds a blank placeholder is pointed at the prefab's own component of that type, if it has one
 //   (on the same object first, else the first in the prefab). A component the game's code adds at run time
@@ -210,6 +212,7 @@ namespace UnityEngine
         // A value of type vt written in a prefab file (see the header).
         private static object Parse(Type vt, string text, string where, List<Action<Transform>> references)
         {
+            if (vt == typeof(AnimationCurve)) return ParseCurve(text);
             if (text.StartsWith("[", StringComparison.Ordinal) && text.EndsWith("]", StringComparison.Ordinal))
             {
                 Type et = vt.IsArray ? vt.GetElementType() : vt.GetGenericArguments()[0];
@@ -258,6 +261,18 @@ namespace UnityEngine
             string[] p = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InvariantCulture;
             return new Vector3(float.Parse(p[0], ci), float.Parse(p[1], ci), float.Parse(p[2], ci));
+        }
+
+        // "[t v, t v, ...]": a curve through those keys.
+        private static AnimationCurve ParseCurve(string text)
+        {
+            List<(float, float)> keys = new List<(float, float)>();
+            foreach (string key in SplitEntries(text.Trim('[', ']')))
+            {
+                Vector3 tv = (Vector3)ParseVector3(key + " 0");
+                keys.Add((tv.x, tv.y));
+            }
+            return AnimationCurve.FromKeys(keys.ToArray());
         }
 
         // The named child of a prefab file's path part ("name" or "name[n]"), made when missing.
