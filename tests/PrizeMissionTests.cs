@@ -46,17 +46,32 @@ public class PrizeMissionTests
     {
         Isolated.Run(() =>
         {
-            // The second game of the player's life: the free draw of the balloon level.
-            MenuUiManager menu = Menu(() => PlayerPrefs.SetInt("DrawPrizeCount", 1));
+            // The second game of the player's life: the free draw of the balloon level, five arrows at six balloons, then
+            // three more arrows bought with diamonds for the last one.
+            MenuUiManager menu = Menu(() => { PlayerPrefs.SetInt("DrawPrizeCount", 1); PlayerPrefs.SetInt("GameDiamond", 10); });
             EngineHost.InFrame(() => menu.ClickBtnPrize());
-            Assert.True(Boot.Run(() => Object.FindObjectOfType<PrizeDrawControl>() != null), "prize game not started");
-            Boot.Run(() => false, 1f);
-            PrizeDrawControl game = Object.FindObjectOfType<PrizeDrawControl>();
+            PrizeDrawControl game = (PrizeDrawControl)Training.Begun();
             int gold = GameDataManager.gold;
-            Collider arrow = game.shooterManager.arrow.GetComponent<Collider>();
-            BalloonTargets[] balloons = game.bridle.GetComponentsInChildren<BalloonTargets>();
-            foreach (BalloonTargets balloon in balloons)
-                EngineHost.InFrame(() => EngineHost.Trigger(balloon.gameObject, arrow));
+            BalloonTargets[] balloons = game.bridleManager.GetComponentsInChildren<BalloonTargets>();
+            for (int i = 0; i < 5; i++)
+            {
+                Training.ShotThrough(game, balloons[i].gameObject);
+                Training.Next(game);
+            }
+            Assert.Equal(ShootStatus.waitContinue, game.getShootStatus());
+            game.prizeUiManager.ClickBtnPayExtraArrow();
+            Assert.Equal(10 - GameConfig.payForGiftGameOnce, GameDataManager.diamond);
+            Assert.Equal(3, game.arrowCountManager.arrowCount);
+            Assert.Equal(ShootStatus.drawArrow, Training.Next(game));
+            Training.ShotThrough(game, balloons[5].gameObject);
+            Training.Next(game);
+            Training.Miss(game);                                     // the last two arrows at an empty basket
+            Training.Next(game);
+            Training.Miss(game);
+            Assert.Equal(ShootStatus.waitContinue, Training.Next(game));
+            game.prizeUiManager.ClickBtnNotPayExtraArrow();
+            Assert.True(Boot.Run(() => game.getShootStatus() == ShootStatus.Fail, 5), "not finished: " + game.getShootStatus());
+            Assert.True(Boot.Run(() => !game.prizeUiManager.btnPauseGame.gameObject.activeSelf, 3), "no finish panel");
             // The player's first win is special equipment; every hit either wins or pays 500 gold.
             int wins = PrizeDataManager.GetPrizeCount(), prizeGold = 0;
             Assert.Equal(AwardType.equip, PrizeDataManager.GetPrize(0).awardType);
