@@ -59,8 +59,9 @@ public class PrizeMissionTests
                 Training.Next(game);
             }
             Assert.Equal(ShootStatus.waitContinue, game.getShootStatus());
+            int diamonds = GameDataManager.diamond;                  // with any won in the draws
             game.prizeUiManager.ClickBtnPayExtraArrow();
-            Assert.Equal(10 - GameConfig.payForGiftGameOnce, GameDataManager.diamond);
+            Assert.Equal(diamonds - GameConfig.payForGiftGameOnce, GameDataManager.diamond);
             Assert.Equal(3, game.arrowCountManager.arrowCount);
             Assert.Equal(ShootStatus.drawArrow, Training.Next(game));
             Training.ShotThrough(game, balloons[5].gameObject);
@@ -127,28 +128,79 @@ public class PrizeMissionTests
         });
     }
 
-    // Gameplay job 33 and meta job 34: a mission started from the pool is played, then skipped for gold.
+    // Gameplay job 33 and meta job 34: missions started from the pool: mission 0 (a standing face) passed with five
+    // bull's-eyes, mission 2 (a face going round a circle) played to its finish, then the next one skipped for gold.
     [Fact]
-    public void PlayAMissionLevelAndSkipItWithGold()
+    public void PlayMissionLevelsAndSkipOneWithGold()
     {
         Isolated.Run(() =>
         {
             MissionUIManager ui = MissionScreen(() => PlayerPrefs.SetInt("GameGold", 1000));
-            int first = MissionDataManager.GetCurMissionsPool()[0];
-            int poolSize = MissionDataManager.GetCurMissionsPool().Count;
-            EngineHost.InFrame(() => Rows(ui)[0].GotoGameCallBack());
-            Assert.True(Boot.Run(() => Object.FindObjectOfType<MissionUiControl>() != null), "mission level not started");
-            Boot.Run(() => false, 1f);
-            MissionUiControl level = Object.FindObjectOfType<MissionUiControl>();
-            EngineHost.InFrame(() => level.ShowSkipPal());
-            EngineHost.InFrame(() => level.ClickSkipYes());
+            Assert.Equal(new List<int> { 0, 1, 2, 3, 4 }, MissionDataManager.GetCurMissionsPool());
+            GameControl level = PlayMission(ui, 0);
+            Assert.Equal(ShootStatus.Sucess, PlayOut(level));
+            Assert.Equal(50, RingsManager.totalScore);
+            Assert.True(MissionDataManager.GetBitmapMission(0));
+            ui = BackToTheList(level);
+
+            level = PlayMission(ui, 2);
+            float left = float.MaxValue, right = float.MinValue, low = float.MaxValue, high = float.MinValue;
+            EngineHost.RunUntil(() =>
+            {
+                Vector3 face = level.bridleManager.transform.position;
+                left = Math.Min(left, face.x);
+                right = Math.Max(right, face.x);
+                low = Math.Min(low, face.y);
+                high = Math.Max(high, face.y);
+                return false;
+            }, 5);                                                   // once round
+            Assert.InRange(right - left, 1.8f, 2f);
+            Assert.InRange(high - low, 1.8f, 2f);
+            Assert.Equal(PlayOut(level) == ShootStatus.Sucess, MissionDataManager.GetBitmapMission(2));
+            ui = BackToTheList(level);
+
+            int next = MissionDataManager.GetCurMissionsPool()[1];
+            MissionUiControl skipped = (MissionUiControl)PlayMission(ui, 1).GetGameUi();
+            EngineHost.InFrame(() => skipped.ShowSkipPal());
+            EngineHost.InFrame(() => skipped.ClickSkipYes());
             Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsMissionSelect"), "not back at the mission list");
             Assert.Equal(1000 - GameConfig.skipDimondNeed, PlayerPrefs.GetInt("GameGold"));
-            Assert.Equal(1 << first, PlayerPrefsX.GetIntArray("mapsetMission")[0]);
-            Assert.DoesNotContain(first, PlayerPrefsX.GetIntList("MissionPool"));
-            Assert.Equal(poolSize - 1, Rows(Boot.Screen<MissionUIManager>()).Length);
+            Assert.True(MissionDataManager.GetBitmapMission(next));
+            Assert.DoesNotContain(next, PlayerPrefsX.GetIntList("MissionPool"));
+            Assert.Equal(4, Rows(Boot.Screen<MissionUIManager>()).Length);
             Assert.Empty(EngineHost.Exceptions);
         });
+    }
+
+    // The mission of the list's row, started: its level once it waits for the first shot.
+    static GameControl PlayMission(MissionUIManager ui, int row)
+    {
+        EngineHost.InFrame(() => Rows(ui)[row].GotoGameCallBack());
+        return Training.Begun();
+    }
+
+    // Shoots at the face until the arrows are out, then waits for the finish panel: the result (passed or failed).
+    static ShootStatus PlayOut(GameControl level)
+    {
+        while (Training.Ready(level))
+        {
+            Training.Shot(level);
+            Training.Next(level);
+        }
+        Assert.True(Boot.Run(() => level.getShootStatus() == ShootStatus.Sucess || level.getShootStatus() == ShootStatus.Fail, 5),
+            "not finished: " + level.getShootStatus());
+        Assert.True(Boot.Run(() => !level.GetGameUi().btnPauseGame.gameObject.activeSelf, 3), "no finish panel");
+        Assert.Empty(EngineHost.Exceptions);
+        return level.getShootStatus();
+    }
+
+    // The finish panel's way out: back to the mission list.
+    static MissionUIManager BackToTheList(GameControl level)
+    {
+        EngineHost.InFrame(() => level.GetGameUi().ClickBtnGoLogo());
+        Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsMissionSelect"), "not back at the mission list");
+        Boot.Run(() => false, 0.5f);
+        return Boot.Screen<MissionUIManager>();
     }
 
     [Fact]
