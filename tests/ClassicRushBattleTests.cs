@@ -180,16 +180,17 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 27: the rush result: a win pays the fee and its bonus, a draw refunds the fee; the best score is kept.
+    // Job 27: the rush result, here of a rush at a face moving on a line track (level 3): a win pays the fee and its
+    // bonus, a draw refunds the fee; the best score is kept.
     [Fact]
     public void RushResultSettlesRewardsAndBestScore()
     {
         Isolated.Run(() =>
         {
-            using (Arena.Online())
+            using (Arena.Online(stages: 4, gold: 1000))
             {
                 Arena.Tap(m => m.btnOlympics, m => m.ClickBtnOlympicsEnd());
-                RushControl game = Arena.Match<RushControl>(1);
+                RushControl game = Arena.Match<RushControl>(3);
                 int gold = GameDataManager.gold;
                 int fee = RushDataManager.GetCurGameFee();
                 Assert.True(Arena.Play(game, () => game.getShootStatus() == ShootStatus.gameOver, 200));
@@ -272,6 +273,7 @@ public class ClassicRushBattleTests
                 int round = RoundDataManager.rivalSkillRound;
                 Assert.True(Arena.Play(game, () => RoundDataManager.gameRound > round + 1 || game.getShootStatus() == ShootStatus.gameOver, 300));
                 Assert.Equal(RoundSkillType.none, RoundDataManager.rivalSkillStatus);
+                for (int i = 0; i < 4; i++) Assert.False(skills.transform.GetChild(i).gameObject.activeSelf);   // still one skill shown
                 Assert.Empty(EngineHost.Exceptions);
             }
         });

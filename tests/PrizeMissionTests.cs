@@ -129,7 +129,8 @@ public class PrizeMissionTests
     }
 
     // Gameplay job 33 and meta job 34: missions started from the pool: mission 0 (a standing face) passed with five
-    // bull's-eyes, mission 2 (a face going round a circle) played to its finish, then the next one skipped for gold.
+    // bull's-eyes, mission 2 (a face going round a circle) and mission 3 (timed) played to their finish, then mission 1
+    // skipped for gold.
     [Fact]
     public void PlayMissionLevelsAndSkipOneWithGold()
     {
@@ -157,6 +158,9 @@ public class PrizeMissionTests
             Assert.InRange(right - left, 1.8f, 2f);
             Assert.InRange(high - low, 1.8f, 2f);
             Assert.Equal(PlayOut(level) == ShootStatus.Sucess, MissionDataManager.GetBitmapMission(2));
+            ui = BackToTheList(level);
+            level = PlayMission(ui, 3);                              // timed: the hits fill the excitement bar
+            PlayOut(level);
             ui = BackToTheList(level);
 
             int next = MissionDataManager.GetCurMissionsPool()[1];

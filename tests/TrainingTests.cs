@@ -157,6 +157,7 @@ public class TrainingTests
     }
 
     // Job 16: bull's-eye, no wind and zoom each spend one prop; the bull's-eye turns the bow onto the centre for one shot.
+    // With none left, the tap opens the prop store instead.
     [Fact]
     public void PowerUpsSpendOnePropAndLastOneShot()
     {
