@@ -52,7 +52,8 @@ public class TrainingTests
         });
     }
 
-    // Job 14: a training level plays its arrows at its target; score and arrows left follow the shots.
+    // Job 14: a training level plays its arrows at its target; score and arrows left follow the shots. On a moving
+    // level the face swings across its line track, and the level plays to its finish screen.
     [Fact]
     public void TrainingLevelCountsScoreAndArrows()
     {
@@ -66,6 +67,25 @@ public class TrainingTests
             Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
             Assert.Equal(3, gc.arrowCountManager.arrowCount);
             Assert.Equal(10 + 7, RingsManager.totalScore);
+            Assert.Empty(EngineHost.Exceptions);
+
+            Boot.Play(GameMode.train, 2);
+            gc = Training.Begun();
+            float left = float.MaxValue, right = float.MinValue;
+            EngineHost.RunUntil(() =>
+            {
+                left = System.Math.Min(left, gc.bridleManager.transform.position.x);
+                right = System.Math.Max(right, gc.bridleManager.transform.position.x);
+                return false;
+            }, 4);                                                   // one round trip
+            Assert.InRange(right - left, 1.5f, 2f);
+            for (int i = 0; i < 5; i++)
+            {
+                Training.Shot(gc);
+                Training.Next(gc);
+            }
+            if (gc.getShootStatus() == ShootStatus.waitContinue) ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10), "no finish screen");
             Assert.Empty(EngineHost.Exceptions);
         });
     }
@@ -137,6 +157,7 @@ public class TrainingTests
     }
 
     // Job 16: bull's-eye, no wind and zoom each spend one prop; the bull's-eye turns the bow onto the centre for one shot.
+    // With none left, the tap opens the prop store instead.
     [Fact]
     public void PowerUpsSpendOnePropAndLastOneShot()
     {
@@ -156,6 +177,16 @@ public class TrainingTests
             Training.Shot(gc, 0.4f);                                 // aimed off; the bull's-eye pulls it to the centre
             Assert.Equal(10, RingsManager.totalScore);
             Assert.False(gc.isBullEye || gc.isNoWind || gc.isBoomin);
+
+            // No wind used up: the tap opens the prop store for it instead.
+            Training.Next(gc);
+            GameDataManager.ChangeProp(GamePropType.nowind, -GameDataManager.GetPropCount(GamePropType.nowind));
+            ui.ClickBtnNoWind();
+            Assert.False(gc.isNoWind);
+            Assert.Equal("palPropBuy", UIBaseManager.GetCurBorderInfo().name);
+            Object.FindObjectOfType<PropStore>().ClickBtnClose();
+            Assert.Equal(0, UIBaseManager.GetBorderCount());
+            Assert.Empty(EngineHost.Exceptions);
         });
     }
 
@@ -264,8 +295,9 @@ public class TrainingTests
         });
     }
 
-    // Job 17: special targets: an arrow through two balloons scores 2; a gift box scores 1, leaves the table and draws
-    // the first special prize, always given (500 gold or 1 diamond); a bottle scores by its size, in a row or a grid.
+    // Job 17: special targets, each in its own slot, so one arrow enters one: a balloon scores 1; a gift box scores 1,
+    // leaves the table and draws the first special prize, always given (500 gold or 1 diamond); a bottle scores by its
+    // size, in a row or a grid.
     [Fact]
     public void SpecialTargetsScoreByTriggerAndDrawTheFirstPrize()
     {
@@ -273,10 +305,11 @@ public class TrainingTests
         {
             GameControl gc = Training.StartLevel(4);
             BalloonTargets[] balloons = gc.bridleManager.GetComponentsInChildren<BalloonTargets>();
-            Training.ShotThrough(gc, balloons[0].gameObject, balloons[1].gameObject);
+            Training.ShotThrough(gc, balloons[1].gameObject);
             Assert.Equal(ShootStatus.drawArrow, Training.Next(gc));
-            Assert.Equal(2, RingsManager.totalScore);
-            Assert.False(balloons[0].gameObject.activeSelf);
+            Assert.Equal(1, RingsManager.totalScore);
+            Assert.False(balloons[1].gameObject.activeSelf);
+            Assert.True(balloons[0].gameObject.activeSelf && balloons[2].gameObject.activeSelf);   // its neighbours stand
 
             Assert.Empty(EngineHost.Exceptions);
             Boot.Play(GameMode.train, 5);                            // gift boxes
