@@ -122,10 +122,10 @@ public static class GameScenes
         ("Canvas/cvsClassicFinish", T(typeof(ClassicFinishUi), typeof(BezierMove), typeof(RankUpEvent))),
         ("Canvas/cvsRushSelect!", T(typeof(Canvas), typeof(RushSelectUi))),
         ("Canvas/cvsRushMatch!", T(typeof(Canvas), typeof(RushMatchUi))),
-        ("Canvas/cvsRushFinish!", T(typeof(Canvas), typeof(RushFinishUi))),
+        ("Canvas/cvsRushFinish!", T(typeof(Canvas), typeof(RushFinishUi), typeof(BezierMove))),
         ("Canvas/cvsBattleSelect!", T(typeof(Canvas), typeof(BattleSelectUi))),
         ("Canvas/cvsBattleMatch!", T(typeof(Canvas), typeof(BattleMatchUi))),
-        ("Canvas/cvsBattleFinish!", T(typeof(Canvas), typeof(BattleFinishUi))),
+        ("Canvas/cvsBattleFinish!", T(typeof(Canvas), typeof(BattleFinishUi), typeof(BezierMove))),
         ("Canvas/cvsMissionSelect!", T(typeof(Canvas))),
         ("Canvas/cvsMissionSelect/MissionUiController", T(typeof(MissionUIManager))),
         // The shop: its top bar, the stage offer, and the section scrolls the shop's events ask for.

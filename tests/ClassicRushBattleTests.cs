@@ -35,6 +35,43 @@ public class ClassicRushBattleTests
         });
     }
 
+    // Jobs 22, 25 and 28: a card whose fee is more than the player's gold offers the coin shop instead of a match;
+    // Back closes the offer, and its button opens the shop at the gold packs.
+    [Fact]
+    public void CardWithTooLittleGoldOffersTheCoinShop()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                GameDataManager.gold = 0;
+                Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
+                BackFromTheOffer();
+                Arena.Tap(m => m.btnOlympics, m => m.ClickBtnOlympicsEnd());
+                BackFromTheOffer();
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                Arena.Card(1);
+                UnityEngine.Object.FindObjectOfType<DimondNotEnoughBorder>().ClickBtnGotoCoinShop();
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsShop", 2));
+                Assert.True(Boot.Run(() => !GameEventManager.IsEventExist(GameEventType.callShopGolds), 1), "shop not at the gold packs");
+                Assert.Equal(0f, Boot.Screen<ArcheryShopUi>().scroll.value);
+                Assert.Equal("MainMenu", EngineHost.CurrentScene);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // The first card's offer on the shown select screen, closed with Back; Back again returns to the menu.
+    static void BackFromTheOffer()
+    {
+        Arena.Card(1);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<DimondNotEnoughBorder>());
+        EngineHost.SetKeyDown(KeyCode.Escape);
+        Assert.True(Boot.Run(() => UnityEngine.Object.FindObjectOfType<DimondNotEnoughBorder>() == null, 2), "offer not closed");
+        EngineHost.SetKeyDown(KeyCode.Escape);
+        Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsMainMenu", 2), "not back at the menu");
+    }
+
     // Job 23: rounds of alternating arrows until a side leads by the rules; the AI's arrows land on the ring it
     // decided before aiming.
     [Fact]
@@ -180,7 +217,8 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 27: the rush result: a win pays the fee and its bonus, a draw refunds the fee; the best score is kept.
+    // Job 27: the rush result: a win pays the fee and its bonus, a draw refunds the fee; the best score is kept; the
+    // finish screen moves the pot's coins to the winner.
     [Fact]
     public void RushResultSettlesRewardsAndBestScore()
     {
@@ -201,6 +239,7 @@ public class ClassicRushBattleTests
                 Assert.Equal(gold + paid, GameDataManager.gold);
                 Assert.Equal(self, GameDataManager.bestRushScore);
                 Assert.Equal(self > other ? 1 : 0, GameDataManager.winSteakCount);
+                EngineHost.RunFor(6);                                   // the pot's coins fly to the winner
                 Assert.Empty(EngineHost.Exceptions);
             }
         });
@@ -277,29 +316,35 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 31: the battle result settles gold, experience, trophies and statistics, then the finish screen.
+    // Job 31: a battle won settles gold, experience, trophies and statistics, then the finish screen moves the pot's
+    // coins to the winner; back at the select screen, the stage that the won trophies unlock is announced.
     [Fact]
     public void BattleResultSettlesRewards()
     {
         Isolated.Run(() =>
         {
-            using (Arena.Online())
+            using (Arena.Online(trophies: 70))
             {
                 Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
                 RoundControl game = Arena.Match<RoundControl>(1);
                 int gold = GameDataManager.gold, exp = GameDataManager.exp;
                 int fee = RoundDataManager.GetCurGameFee();
-                Assert.True(Arena.Play(game, () => game.getShootStatus() == ShootStatus.gameOver, 600));
+                ResultScreen.PlayAimed(game);
                 Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsBattleFinish", 10), "no finish screen");
 
-                bool win = RoundDataManager.gameResult == GameResult.win;
-                MultiStageTrophy stage = GameDataManager.GetMultiStageTrophyData(1);
+                Assert.Equal(GameResult.win, RoundDataManager.gameResult);
                 int baseExp = Mathf.FloorToInt(GameConfig.expMuti * EquipDataManager.GetPropAdd(PropType.skill));
-                Assert.Equal(gold + (win ? Mathf.FloorToInt(fee * (1 + EquipDataManager.GetPropAdd(PropType.bounds))) : 0), GameDataManager.gold);
-                Assert.Equal(exp + (win ? baseExp : Mathf.FloorToInt(baseExp * 0.4f)), GameDataManager.exp);
-                Assert.Equal(win ? 60 + stage.winTrophy : 60 - stage.loseTrophy, GameDataManager.GetMultiTrophy(1));
-                Assert.Equal(win ? 1 : 0, GameDataManager.roundWinCount);
+                Assert.Equal(gold + Mathf.FloorToInt(fee * (1 + EquipDataManager.GetPropAdd(PropType.bounds))), GameDataManager.gold);
+                Assert.Equal(exp + baseExp, GameDataManager.exp);
+                Assert.Equal(70 + GameDataManager.GetMultiStageTrophyData(1).winTrophy, GameDataManager.GetMultiTrophy(1));
+                Assert.Equal(1, GameDataManager.roundWinCount);
                 Assert.Equal(1, GameDataManager.roundPlayCount);
+                EngineHost.RunFor(6);                                   // the pot's coins fly to the winner
+                Boot.Screen<BattleFinishUi>().ClickBtnBack();
+                Assert.True(Boot.Run(() => UnityEngine.Object.FindObjectOfType<StageUnlock>() != null, 5), "no stage notice");
+                UnityEngine.Object.FindObjectOfType<StageUnlock>().ClickBtnOk();
+                Assert.True(Boot.Run(() => UnityEngine.Object.FindObjectOfType<StageUnlock>() == null, 2));
+                Assert.True(GameDataManager.IsMutiStageUnlockNoticed(3));
                 Assert.Empty(EngineHost.Exceptions);
             }
         });

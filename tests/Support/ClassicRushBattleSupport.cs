@@ -13,12 +13,13 @@ using Object = UnityEngine.Object;
 public static class Arena
 {
     /// <summary>A returning player online at the main menu (the three modes need the server): 60 battle trophies
-    /// saved, which unlock classic, rush and the second stage (or the first given number of stages), with their
-    /// unlock notices seen, and the gold given if more than the server's. Dispose the server at the end.</summary>
-    public static Boot.ServerStandIn Online(int stages = 2, int gold = 0)
+    /// saved (or the given number), which unlock classic, rush and the second stage (or the first given number of
+    /// stages), with their unlock notices seen, and the gold given if more than the server's. Dispose the server at
+    /// the end.</summary>
+    public static Boot.ServerStandIn Online(int stages = 2, int gold = 0, int trophies = 60)
     {
         Boot.Prepare();
-        PlayerPrefsX.SetIntList("MultiTrophys", new List<int> { 60 });
+        PlayerPrefsX.SetIntList("MultiTrophys", new List<int> { trophies });
         PlayerPrefsX.SetIntList("UnlockStageStatus", new List<int>(new int[stages]).ConvertAll(s => 2));
         PlayerPrefs.SetInt("isUnlockClassic", 3);
         PlayerPrefs.SetInt("isUnlockRush", 3);
@@ -39,9 +40,8 @@ public static class Arena
         handler(menu);
     }
 
-    /// <summary>On the shown select screen: steps the level slider to the level, taps its card, and runs the match
-    /// screen until the game scene's controller has started.</summary>
-    public static T Match<T>(int level) where T : GameControl
+    /// <summary>On the shown select screen: steps the level slider to the level and taps its card.</summary>
+    public static void Card(int level)
     {
         ClassicSleceUI select = Boot.Screen<ClassicSleceUI>();
         Boot.Run(() => select.sliderControl.index > 0, 2);
@@ -50,6 +50,12 @@ public static class Arena
         GameObject card = select.imgContent.transform.GetChild(level).gameObject;
         Assert.True(card.GetComponent<UnityEngine.UI.Button>().interactable, "level card locked");
         card.GetComponent<ClassicSoloItem>().ClickItemBtn();
+    }
+
+    /// <summary>Card(level), then runs the match screen until the game scene's controller has started.</summary>
+    public static T Match<T>(int level) where T : GameControl
+    {
+        Card(level);
         Assert.True(Boot.Run(() => Object.FindObjectOfType<T>() != null, 30), "game scene not reached");
         T game = Object.FindObjectOfType<T>();
         Watch(game);

@@ -22,20 +22,25 @@ public static class ResultScreen
         return server;
     }
 
-    /// <summary>From the main menu, a classic match (level 1) played to its finish screen, the player aiming each arrow
-    /// as a skilled player would: the sight on the centre, allowing for the wind the screen shows (the first match
-    /// against a rival is then won).</summary>
+    /// <summary>From the main menu, a classic match (level 1) played to its finish screen as PlayAimed plays it.</summary>
     public static ClassicFinishUi PlayClassic()
     {
         Arena.Tap(m => m.btnClassic, m => m.ClickBtnClassic());
-        ClassicControl game = Arena.Match<ClassicControl>(1);
+        PlayAimed(Arena.Match<ClassicControl>(1));
+        Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsClassicFinish", 10), "no finish screen");
+        return Boot.Screen<ClassicFinishUi>();
+    }
+
+    /// <summary>A classic or battle match played to its end, the player aiming each arrow as a skilled player would:
+    /// the sight on the centre, allowing for the wind the screen shows (the first match against a rival is then
+    /// won).</summary>
+    public static void PlayAimed(GameControl game)
+    {
         Assert.True(Arena.Play(game, () =>
         {
             if (game.getShootStatus() == ShootStatus.aiming && game.shooterManager.isSelf) Aim(game);
             return game.getShootStatus() == ShootStatus.gameOver;
-        }, 300), "the match did not end");
-        Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsClassicFinish", 10), "no finish screen");
-        return Boot.Screen<ClassicFinishUi>();
+        }, 600), "the match did not end");
     }
 
     static void Aim(GameControl game)
