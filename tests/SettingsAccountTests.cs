@@ -92,7 +92,8 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 53: the language panel saves the choice and reloads the texts through the Loading scene.
+    // Job 53 (start job 7): the language panel's row, tapped, is chosen; the panel saves the choice and reloads the
+    // texts through the Loading scene.
     [Fact]
     public void LanguageChangeReloadsTheTextsInTheChosenLanguage()
     {
@@ -104,12 +105,13 @@ public class SettingsAccountTests
             OpenSettings().ClickBtnLanguage();
             Boot.Run(() => false, 0.2f);
             LanguageBorder language = Object.FindObjectOfType<LanguageBorder>();
-            language.ChangeSelectLanguage((int)GameLanguageType.SimpleChinese);
+            language.contents.GetChild((int)GameLanguageType.SimpleChinese).GetComponent<LanguageItem>().ClickBtnSelect();
             language.ClickBtnSummit();
             Assert.True(Boot.Run(() => EngineHost.CurrentScene == "Loading", 5));
             Assert.True(Boot.Run(Boot.AtMenu), "no return to the menu");
             Assert.Equal(1, PlayerPrefs.GetInt("gameLanuage", -1));
             Assert.Equal("连接服务器以获取用户ID!", OpenSettings().txtUsrId.text);
+            Assert.Empty(EngineHost.Exceptions);
         });
     }
 
