@@ -172,7 +172,8 @@ public static class GameScenes
         }
         yield return (content, T(typeof(Image)));
         yield return ("Canvas/cvsTrainSelect/slider", T(typeof(ScrollSlider)));
-        yield return ("Canvas/cvsTrainSelect!", T(typeof(Canvas), typeof(TrainSelectUi)));
+        // The map opens the next stage's border that the finish screen's Next asks for.
+        yield return ("Canvas/cvsTrainSelect!", T(typeof(Canvas), typeof(TrainSelectUi), typeof(CallTrainStageEvent)));
     }
 
     // The equipment shop canvas of MainMenu, then the sale list of the shop canvas: its top bar, the loadout bags (one a type, in type order) and each type's

@@ -233,7 +233,7 @@ public class TrainingTests
     }
 
     // Job 21: the finish screen's retry replays the level, as does the video retry after a failure with no stamina;
-    // next moves to the following stage on the map.
+    // next moves to the following stage on the map and opens its stage panel.
     [Fact]
     public void FinishScreenRetryAndNext()
     {
@@ -261,6 +261,10 @@ public class TrainingTests
             Boot.Screen<TrainFinishUi>().GoNextLev();
             Assert.Equal(2, GameDataManager.curTrainLevel);
             Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 10));
+            Assert.True(Boot.Run(() => Object.FindObjectOfType<TrainStageBorder>() != null, 2), "no stage panel");
+            Object.FindObjectOfType<TrainStageBorder>().ClickBtnClose();
+            Assert.True(Boot.Run(() => Object.FindObjectOfType<TrainStageBorder>() == null, 2));
+            Assert.Empty(EngineHost.Exceptions);
         });
     }
 
