@@ -105,7 +105,8 @@ public static class GameScenes
         // A chest stage's button on the success panel shows the chest with its glow.
         ("Canvas/cvsTrainFinish/SuccessElem/btnChallenge/chest/light", T(typeof(RotationZLoop))),
         ("Canvas/cvsTrainFinish/SuccessElem/btnChallenge", T(typeof(Button))),
-        ("Canvas/cvsTrainFinish/TRFNUiManager", T(typeof(TrainFinishUi))),
+        // With the events it raises for after the chest panel: the rate prompt and the double-reward offer.
+        ("Canvas/cvsTrainFinish/TRFNUiManager", T(typeof(TrainFinishUi), typeof(WaitForRateEvent), typeof(WaitRewardX2Event))),
         ("Canvas/cvsClassicSelect!", T(typeof(Canvas), typeof(ClassicSleceUI))),
         ("Canvas/cvsClassicMatch!", T(typeof(Canvas), typeof(ClassicMatchUi))),
         // The classic finish screen: each player's panel and head with the winner's light, the coins' curve mover, the

@@ -348,7 +348,8 @@ public class ChestDailyAchieveTests
     }
 
     // Job 28: stage 5's chest, previewed on the training map, then won online by clearing the stage with 3 stars
-    // (all six gift boxes): rtc answered, the chest is granted and marked taken.
+    // (all six gift boxes): rtc answered, the chest is granted and marked taken. Job 58: closing the chest panel asks
+    // for a rating, whose Like records it and opens the store page.
     [Fact]
     public void TrainingStageChestPreviewedThenWonWithThreeStarsOnline()
     {
@@ -383,6 +384,14 @@ public class ChestDailyAchieveTests
                 Assert.Equal(1, PlayerPrefs.GetInt(" TrainChestStatus4"));
                 Assert.Equal(1, PlayerPrefs.GetInt("trainChestTotal"));
                 Assert.False(GameDataManager.IsTrainStageHasChest(5));     // won once
+                System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+                EngineHost.Log = (level, message) => log.Add(message);
+                Find<ChestAwardShow>().ClickBtnOk();
+                Assert.True(Boot.Run(() => Find<PlayerLike>() != null, 2), "no rate prompt");
+                Find<PlayerLike>().ClickLike();
+                Assert.True(Boot.Run(() => Find<PlayerLike>() == null, 2));
+                Assert.Equal(1, PlayerPrefs.GetInt("isLike", 0));
+                Assert.Contains(log, m => m.StartsWith("CallAndroid:onAdEvent"));
                 Done();
             }
         });
