@@ -229,6 +229,41 @@ public class ChestDailyAchieveTests
         });
     }
 
+    // Jobs 27 and 33 with the video stopped before its end: a notice says so and closes; nothing is doubled or
+    // given, the chest's award panel still closes and the achievement can still be claimed.
+    [Fact]
+    public void VideoNotWatchedToItsEndGivesNothing()
+    {
+        Isolated.Run(() =>
+        {
+            StartMenu(0, false);
+            VideoReady();
+            GameChestDataManager.GetInstance().AddFreeSlot(2, 1);
+            Find<FreeSlotsController>().RefreshAllFreeSlots();
+            Slot(0).ClickBtn();
+            int gold = GameDataManager.gold;
+            Find<ChestAwardShow>().ClickBtnAdvForDouble();
+            GameSDKManager.GetInstance().OnMessageVideoReward("0");
+            CloseVideoNotice();
+            Find<ChestAwardShow>().ClickBtnOk();
+            Assert.True(Boot.Run(() => Find<ChestAwardShow>() == null, 2), "award panel not closed");
+
+            AchieveUi ui = OpenAchievements();
+            AchieveRow(ui, AchievementType.rushPlayCount).ClickBtnReceiveX2();
+            GameSDKManager.GetInstance().OnMessageVideoReward("0");
+            CloseVideoNotice();
+            Assert.Equal(AchieveStatus.completed, AchievementDataManager.GetAchieveStatus(AchievementType.rushPlayCount));
+            Assert.Equal(gold, GameDataManager.gold);
+            Done();
+        });
+    }
+
+    static void CloseVideoNotice()
+    {
+        Shop.Border("ShowAdvFailedBorder").GetComponent<BorderBase>().ClickBtnClose();
+        Assert.True(Boot.Run(() => Shop.Border("ShowAdvFailedBorder") == null, 2), "notice not closed");
+    }
+
     [Fact]
     public void ClaimFreeChestOnline()
     {
