@@ -72,6 +72,44 @@ public class ClassicRushBattleTests
         Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsMainMenu", 2), "not back at the menu");
     }
 
+    // Jobs 25 and 28 from the notice of a mode just unlocked: rush's at the menu (Back closes it), battle's at the end
+    // of training stage 5 (its button goes to the battle match).
+    [Fact]
+    public void ModeUnlockNoticesOpenAndGoToTheMatch()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            PlayerPrefs.SetInt("isGuidTraining", 1);                // the training guide seen
+            PlayerPrefs.SetInt("isUnlockRush", 1);                  // rush unlocked by the last match's trophies
+            using (Boot.Server())
+            {
+                Boot.Online();
+                Assert.True(Boot.Run(() => UnityEngine.Object.FindObjectOfType<UnlockRushBorder>() != null, 2), "no rush notice");
+                EngineHost.SetKeyDown(KeyCode.Escape);
+                Assert.True(Boot.Run(() => UnityEngine.Object.FindObjectOfType<UnlockRushBorder>() == null, 2));
+                Assert.Empty(EngineHost.Exceptions);
+
+                GameDataManager.SetUnlockTrainLev(GameConfig.battleUnlock);
+                Boot.Play(GameMode.train, GameConfig.battleUnlock);
+                GameControl gc = Training.Begun();
+                for (int i = 0; i < 6; i++)                         // four of the six gift boxes: passed, no chest
+                {
+                    if (i < 4) Training.ShotThrough(gc, gc.bridleManager.GetComponentsInChildren<GiftTarget>()[0].gameObject);
+                    else Training.Miss(gc);
+                    Training.Next(gc);
+                }
+                ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
+                Assert.True(Boot.Run(() => UnityEngine.Object.FindObjectOfType<UnlockBattleBorder>() != null, 10), "no battle notice");
+                EngineHost.RunFor(0.5f);
+                UnityEngine.Object.FindObjectOfType<UnlockBattleBorder>().ClickBtnMode();
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsBattleMatch", 2));
+                Assert.Equal(GameMode.round, GameDataManager.gameMode);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
     // Job 23: rounds of alternating arrows until a side leads by the rules; the AI's arrows land on the ring it
     // decided before aiming.
     [Fact]
