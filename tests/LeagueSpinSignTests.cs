@@ -52,6 +52,12 @@ public class LeagueSpinSignTests
                 Transform week = Boot.Screen<LeagueWeekRankUi>().transform;
                 Assert.Equal("Other", week.Find("palPpromotion").GetChild(3).Find("btmHead/txtName").GetComponent<UnityEngine.UI.Text>().text);
                 Assert.Equal(20, LeagueLevDataManager.GetInstance().GetRealMemCount());
+                // The first place's award: the season chest, with its gold and cards.
+                week.Find("palPpromotion").GetChild(0).GetComponent<LeagueMemberItem>().ClickBtnBtnAward();
+                ChestAwardView chest = UnityEngine.Object.FindObjectOfType<ChestAwardView>();
+                Assert.Equal("300~600", chest.palGold.Find("txtCount").GetComponent<UnityEngine.UI.Text>().text);
+                chest.ClickBtnClose();
+                Assert.True(Boot.Run(() => UnityEngine.Object.FindObjectOfType<ChestAwardView>() == null, 2));
                 RankUi rank = Boot.Screen<RankUi>();
                 rank.ClickBtnTrophiesRank();
                 Assert.True(Boot.Run(() => rank.leagueThophiesRank.gameObject.activeSelf, 5));

@@ -396,6 +396,9 @@ public class ShopTests
                 Assert.Equal(equip, EquipDataManager.GetCurEquipData(EquipDataManager.GetEquipData(equip).type).id);
                 Shop.Frames();
                 Assert.Null(Object.FindObjectOfType<FailedEquipPushBorder>());
+                Shop.Border("CompleteBorder").GetComponent<BorderBase>().ClickBtnClose();   // the "done" notice
+                Assert.True(Boot.Run(() => Shop.Border("CompleteBorder") == null, 2));
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
