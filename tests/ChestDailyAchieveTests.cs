@@ -351,7 +351,8 @@ public class ChestDailyAchieveTests
     }
 
     // Job 25: a classic match won with the four slots full: the finish screen's chest can only be opened now, for the
-    // diamonds its label asks; it is granted at once and the slots keep their chests.
+    // diamonds its label asks (with too few, the diamond packs are offered); it is granted at once and the slots keep
+    // their chests.
     [Fact]
     public void OpenWonChestAtOnceWhenSlotsAreFull()
     {
@@ -361,14 +362,17 @@ public class ChestDailyAchieveTests
             {
                 for (int i = 0; i < 4; i++) GameChestDataManager.GetInstance().AddFreeSlot(2, 1);
                 PopDataManager.GetInstance().PopChestGuid();             // the chest guide, seen at the first win
-                GameDataManager.ChangeDiamondOnline(50);
                 ClassicFinishUi finish = ResultScreen.PlayClassic();
                 Assert.Equal(GameResult.win, ClassicDataManager.gameResult);
                 EngineHost.RunFor(5.5f);                                // the chest drops in
-                int diamond = GameDataManager.diamond, gold = GameDataManager.gold;
                 finish.ClickBtnOpenChest();
                 ChestOpenView view = Find<ChestOpenView>();
                 int price = int.Parse(view.btnUnlockWithDimonds.transform.Find("txtCost").GetComponent<UnityEngine.UI.Text>().text);
+                view.ClickBtnOpenNow();
+                Find<DimondNotEnoughPushBorder>().ClickBtnClose();
+                Assert.True(Boot.Run(() => Find<DimondNotEnoughPushBorder>() == null, 2));
+                GameDataManager.ChangeDiamondOnline(50);
+                int diamond = GameDataManager.diamond, gold = GameDataManager.gold;
                 view.ClickBtnOpenNow();
                 Assert.NotNull(Find<ChestAwardShow>());
                 Assert.InRange(price, 1, 99);
