@@ -108,7 +108,8 @@ public static class GameScenes
         // A chest stage's button on the success panel shows the chest with its glow.
         ("Canvas/cvsTrainFinish/SuccessElem/btnChallenge/chest/light", T(typeof(RotationZLoop))),
         ("Canvas/cvsTrainFinish/SuccessElem/btnChallenge", T(typeof(Button))),
-        ("Canvas/cvsTrainFinish/TRFNUiManager", T(typeof(TrainFinishUi))),
+        // With the events it raises for after the chest panel: the rate prompt and the double-reward offer.
+        ("Canvas/cvsTrainFinish/TRFNUiManager", T(typeof(TrainFinishUi), typeof(WaitForRateEvent), typeof(WaitRewardX2Event))),
         ("Canvas/cvsClassicSelect!", T(typeof(Canvas), typeof(ClassicSleceUI))),
         ("Canvas/cvsClassicMatch!", T(typeof(Canvas), typeof(ClassicMatchUi))),
         // The classic finish screen: each player's panel and head with the winner's light, the coins' curve mover, the
@@ -125,10 +126,10 @@ public static class GameScenes
         ("Canvas/cvsClassicFinish", T(typeof(ClassicFinishUi), typeof(BezierMove), typeof(RankUpEvent))),
         ("Canvas/cvsRushSelect!", T(typeof(Canvas), typeof(RushSelectUi))),
         ("Canvas/cvsRushMatch!", T(typeof(Canvas), typeof(RushMatchUi))),
-        ("Canvas/cvsRushFinish!", T(typeof(Canvas), typeof(RushFinishUi))),
+        ("Canvas/cvsRushFinish!", T(typeof(Canvas), typeof(RushFinishUi), typeof(BezierMove))),
         ("Canvas/cvsBattleSelect!", T(typeof(Canvas), typeof(BattleSelectUi))),
         ("Canvas/cvsBattleMatch!", T(typeof(Canvas), typeof(BattleMatchUi))),
-        ("Canvas/cvsBattleFinish!", T(typeof(Canvas), typeof(BattleFinishUi))),
+        ("Canvas/cvsBattleFinish!", T(typeof(Canvas), typeof(BattleFinishUi), typeof(BezierMove))),
         ("Canvas/cvsMissionSelect!", T(typeof(Canvas))),
         ("Canvas/cvsMissionSelect/MissionUiController", T(typeof(MissionUIManager))),
         // The shop: its top bar, the stage offer, and the section scrolls the shop's events ask for.
@@ -175,7 +176,8 @@ public static class GameScenes
         }
         yield return (content, T(typeof(Image)));
         yield return ("Canvas/cvsTrainSelect/slider", T(typeof(ScrollSlider)));
-        yield return ("Canvas/cvsTrainSelect!", T(typeof(Canvas), typeof(TrainSelectUi)));
+        // The map opens the next stage's border that the finish screen's Next asks for.
+        yield return ("Canvas/cvsTrainSelect!", T(typeof(Canvas), typeof(TrainSelectUi), typeof(CallTrainStageEvent)));
     }
 
     // The equipment shop canvas of MainMenu, then the sale list of the shop canvas: its top bar, the loadout bags (one a type, in type order) and each type's

@@ -229,6 +229,41 @@ public class ChestDailyAchieveTests
         });
     }
 
+    // Jobs 27 and 33 with the video stopped before its end: a notice says so and closes; nothing is doubled or
+    // given, the chest's award panel still closes and the achievement can still be claimed.
+    [Fact]
+    public void VideoNotWatchedToItsEndGivesNothing()
+    {
+        Isolated.Run(() =>
+        {
+            StartMenu(0, false);
+            VideoReady();
+            GameChestDataManager.GetInstance().AddFreeSlot(2, 1);
+            Find<FreeSlotsController>().RefreshAllFreeSlots();
+            Slot(0).ClickBtn();
+            int gold = GameDataManager.gold;
+            Find<ChestAwardShow>().ClickBtnAdvForDouble();
+            GameSDKManager.GetInstance().OnMessageVideoReward("0");
+            CloseVideoNotice();
+            Find<ChestAwardShow>().ClickBtnOk();
+            Assert.True(Boot.Run(() => Find<ChestAwardShow>() == null, 2), "award panel not closed");
+
+            AchieveUi ui = OpenAchievements();
+            AchieveRow(ui, AchievementType.rushPlayCount).ClickBtnReceiveX2();
+            GameSDKManager.GetInstance().OnMessageVideoReward("0");
+            CloseVideoNotice();
+            Assert.Equal(AchieveStatus.completed, AchievementDataManager.GetAchieveStatus(AchievementType.rushPlayCount));
+            Assert.Equal(gold, GameDataManager.gold);
+            Done();
+        });
+    }
+
+    static void CloseVideoNotice()
+    {
+        Shop.Border("ShowAdvFailedBorder").GetComponent<BorderBase>().ClickBtnClose();
+        Assert.True(Boot.Run(() => Shop.Border("ShowAdvFailedBorder") == null, 2), "notice not closed");
+    }
+
     [Fact]
     public void ClaimFreeChestOnline()
     {
@@ -313,7 +348,8 @@ public class ChestDailyAchieveTests
     }
 
     // Job 25: a classic match won with the four slots full: the finish screen's chest can only be opened now, for the
-    // diamonds its label asks; it is granted at once and the slots keep their chests.
+    // diamonds its label asks (with too few, the diamond packs are offered); it is granted at once and the slots keep
+    // their chests.
     [Fact]
     public void OpenWonChestAtOnceWhenSlotsAreFull()
     {
@@ -323,14 +359,17 @@ public class ChestDailyAchieveTests
             {
                 for (int i = 0; i < 4; i++) GameChestDataManager.GetInstance().AddFreeSlot(2, 1);
                 PopDataManager.GetInstance().PopChestGuid();             // the chest guide, seen at the first win
-                GameDataManager.ChangeDiamondOnline(50);
                 ClassicFinishUi finish = ResultScreen.PlayClassic();
                 Assert.Equal(GameResult.win, ClassicDataManager.gameResult);
                 EngineHost.RunFor(5.5f);                                // the chest drops in
-                int diamond = GameDataManager.diamond, gold = GameDataManager.gold;
                 finish.ClickBtnOpenChest();
                 ChestOpenView view = Find<ChestOpenView>();
                 int price = int.Parse(view.btnUnlockWithDimonds.transform.Find("txtCost").GetComponent<UnityEngine.UI.Text>().text);
+                view.ClickBtnOpenNow();
+                Find<DimondNotEnoughPushBorder>().ClickBtnClose();
+                Assert.True(Boot.Run(() => Find<DimondNotEnoughPushBorder>() == null, 2));
+                GameDataManager.ChangeDiamondOnline(50);
+                int diamond = GameDataManager.diamond, gold = GameDataManager.gold;
                 view.ClickBtnOpenNow();
                 Assert.NotNull(Find<ChestAwardShow>());
                 Assert.InRange(price, 1, 99);
@@ -345,7 +384,8 @@ public class ChestDailyAchieveTests
     }
 
     // Job 28: stage 5's chest, previewed on the training map, then won online by clearing the stage with 3 stars
-    // (all six gift boxes): rtc answered, the chest is granted and marked taken.
+    // (all six gift boxes): rtc answered, the chest is granted and marked taken. Job 58: closing the chest panel asks
+    // for a rating, whose Like records it and opens the store page.
     [Fact]
     public void TrainingStageChestPreviewedThenWonWithThreeStarsOnline()
     {
@@ -380,6 +420,14 @@ public class ChestDailyAchieveTests
                 Assert.Equal(1, PlayerPrefs.GetInt(" TrainChestStatus4"));
                 Assert.Equal(1, PlayerPrefs.GetInt("trainChestTotal"));
                 Assert.False(GameDataManager.IsTrainStageHasChest(5));     // won once
+                System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+                EngineHost.Log = (level, message) => log.Add(message);
+                Find<ChestAwardShow>().ClickBtnOk();
+                Assert.True(Boot.Run(() => Find<PlayerLike>() != null, 2), "no rate prompt");
+                Find<PlayerLike>().ClickLike();
+                Assert.True(Boot.Run(() => Find<PlayerLike>() == null, 2));
+                Assert.Equal(1, PlayerPrefs.GetInt("isLike", 0));
+                Assert.Contains(log, m => m.StartsWith("CallAndroid:onAdEvent"));
                 Done();
             }
         });

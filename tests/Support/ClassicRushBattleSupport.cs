@@ -41,9 +41,8 @@ public static class Arena
         handler(menu);
     }
 
-    /// <summary>On the shown select screen: steps the level slider to the level, taps its card, and runs the match
-    /// screen until the game scene's controller has started.</summary>
-    public static T Match<T>(int level) where T : GameControl
+    /// <summary>On the shown select screen: steps the level slider to the level and taps its card.</summary>
+    public static void Card(int level)
     {
         ClassicSleceUI select = Boot.Screen<ClassicSleceUI>();
         Boot.Run(() => select.sliderControl.index > 0, 2);
@@ -52,6 +51,12 @@ public static class Arena
         GameObject card = select.imgContent.transform.GetChild(level).gameObject;
         Assert.True(card.GetComponent<UnityEngine.UI.Button>().interactable, "level card locked");
         card.GetComponent<ClassicSoloItem>().ClickItemBtn();
+    }
+
+    /// <summary>Card(level), then runs the match screen until the game scene's controller has started.</summary>
+    public static T Match<T>(int level) where T : GameControl
+    {
+        Card(level);
         Assert.True(Boot.Run(() => Object.FindObjectOfType<T>() != null, 30), "game scene not reached");
         T game = Object.FindObjectOfType<T>();
         Watch(game);
