@@ -755,6 +755,15 @@ public class BusinessDataParser
             }
             msgData.Add("equips", equips);
         }
+        if (transData.stamina > 0)
+        {
+            msgData.Add("stamina", new JSONData(transData.stamina));
+        }
+        if (transData.iId > 0)
+        {
+            msgData.Add("propId", new JSONData(transData.iId));
+            msgData.Add("propCount", new JSONData(transData.extendIFiled));
+        }
         msgData.Add("cost", new JSONData(GameConfig.spanCost));
         msgData.Add("time", new JSONData(TimeManager.GetInstance().Now().ToString()));
         return msgData;
@@ -1470,6 +1479,14 @@ public class BusinessDataParser
             {
                 EquipDataManager.ObtainEquip(msgData["equips"][i]["equipId"].AsInt, msgData["equips"][i]["count"].AsInt);
             }
+        }
+        if (msgData["stamina"] != null)
+        {
+            GameDataManager.ChangeStrenthOnline(msgData["stamina"].AsInt);
+        }
+        if (msgData["propId"] != null)
+        {
+            GameDataManager.ChangeProp((GamePropType)msgData["propId"].AsInt, msgData["propCount"].AsInt);
         }
         GameDataManager.ChangeDiamond(-GameConfig.spanCost);
     }

@@ -796,6 +796,15 @@ public class SpinControl : BorderBase
             GameChestDataManager.GetInstance().GeneralChestAwards(spinData.awardId, GameDataManager.GetMultiStage());
             GameChestDataManager.GetInstance().GenenralTransData(transData, false);
         }
+        else if (spinData.awType == AwardType.strength)
+        {
+            transData.stamina = spinData.count;
+        }
+        else if (spinData.awType == AwardType.prop)
+        {
+            transData.iId = spinData.awardId;
+            transData.extendIFiled = spinData.count;
+        }
         return transData;
     }
 

@@ -169,18 +169,29 @@ public class LeagueSpinSignTests
             Boot.Prepare();
             using (Boot.ServerStandIn s = Boot.Server())
             {
-                PlayerPrefs.SetInt("GameDiamond", 150); // a returning player's save, uploaded to the new server account
+                PlayerPrefs.SetInt("GameDiamond", 350); // a returning player's save, uploaded to the new server account
                 PlayerPrefs.SetInt("loadGameCount", 3);
                 OnlineMenu().ClickBtnMiniGame();
                 SpinControl spin = Shown<SpinControl>();
-                int gold = GameDataManager.gold;
+                int gold = GameDataManager.gold, stamina = GameDataManager.strenth, bullseye = GameDataManager.GetPropCount(GamePropType.bullseye);
                 spin.ClickBtnVipPage();
                 spin.ClickBtnVipSpin();
                 Assert.True(Boot.Run(() => !NetManager.GetInstance().isWaitingServer, 5));
                 // The first premium spin is the fixed draw: the tenth slot, 3000 gold.
-                Assert.Equal(50, GameDataManager.diamond);
+                Assert.Equal(250, GameDataManager.diamond);
                 Assert.Equal(gold + 3000, GameDataManager.gold);
                 Assert.Equal(0, PlayerPrefs.GetInt("isFirstVipSpin"));
+                // Then the drawn ones: the seventh slot, 10 stamina, and the fifth, 3 bullseyes.
+                foreach (int seed in new[] { 17, 9 })
+                {
+                    EngineHost.RunFor(9.5f);
+                    UnityEngine.Random.InitState(seed);
+                    spin.ClickBtnVipSpin();
+                    Assert.True(Boot.Run(() => !NetManager.GetInstance().isWaitingServer, 5));
+                }
+                Assert.Equal(50, GameDataManager.diamond);
+                Assert.Equal(stamina + 10, GameDataManager.strenth);
+                Assert.Equal(bullseye + 3, GameDataManager.GetPropCount(GamePropType.bullseye));
                 Assert.Empty(EngineHost.Exceptions);
             }
         });
