@@ -157,7 +157,8 @@ public class WatchVedioBorder: BorderBase {
             
             GameChestDataManager.GetInstance().GeneralChestAwards(advGiftData.awardId,GameDataManager.GetMultiStage());
             // Offline, the chest is opened and the counter advanced right away. Online, both
-            // happen only in NetRewardCallback on a successful reply.
+            // happen only on a successful vfc reply (BusinessDataParser), then NetRewardCallback
+            // shows the chest and the button.
             if(!GameConfig.isOnline){
                 GameChestDataManager.GetInstance().ReceiveChestAward();
                 ShowRewardChest();
@@ -184,7 +185,7 @@ public class WatchVedioBorder: BorderBase {
     private void NetRewardCallback(NetAckData ackData){
         UIBaseManager.OverNetWaiting();
         if(ackData.code==ServerRetCode.success){
-            AdvGiftDataManager.GetInstance().ReceiveGift();
+            SetAdvButton();
             ShowRewardChest();
             ReceiveShow();
         }else{

@@ -282,6 +282,13 @@ public class LeagueSpinSignTests
                 VideoWatched();
                 Assert.Equal(gold + 500, GameDataManager.gold);
                 Assert.Equal(2, PlayerPrefs.GetInt("advReceiveCount"));
+                // The last gift, a chest (vfc): the ladder ends at 3 of 3 and offers no further video.
+                EngineHost.RunFor(3);
+                ladder.ClickBtnWatchNextAdv();
+                VideoWatched();
+                Assert.True(Boot.Run(() => Shown<ChestAwardShow>() != null, 5));
+                Assert.Equal(3, PlayerPrefs.GetInt("advReceiveCount"));
+                Assert.False(ladder.btnReceive.interactable);
                 Assert.Empty(EngineHost.Exceptions);
             }
         });
