@@ -35,8 +35,8 @@ public class SignInDataManager {
 	}
 	
 	/// <summary>
-	/// Claims are capped by the weekday number, Sunday being 0; for example, on Wednesday (3) at
-	/// most 3 claims are allowed since the reset.
+	/// Claims are capped by the weekday number, Monday being 1 and Sunday 7; for example, on
+	/// Wednesday (3) at most 3 claims are allowed since the reset.
 	/// </summary>
 	public static bool CheckCanReceive(){
         if(lastReciveDateTime == string.Empty)
@@ -51,7 +51,7 @@ public class SignInDataManager {
 		if(receiveCount >= signDatas.Count)
         {
             return false;
-        }else if(receiveCount >= (int)curDt.DayOfWeek)
+        }else if(receiveCount >= (curDt.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)curDt.DayOfWeek))
         {
             return false;
         }else if(curDt.Day == lastDt.Day && curDt.Year == lastDt.Year)
@@ -63,7 +63,8 @@ public class SignInDataManager {
 	}
 
 	/// <summary>
-	/// Resets when 7 or more days have passed, or when the weekday moves backwards within the week.
+	/// Resets when 7 or more days have passed, or when the weekday (Monday 1 to Sunday 7) moves
+	/// backwards within the week.
 	/// </summary>
 	private static bool NeedRefresh(){
 		if(lastRefreshDateTime == string.Empty) return true;
@@ -73,8 +74,8 @@ public class SignInDataManager {
 
         int lDay = lastDt.Day;
         int cDay = curDt.Day;
-        DayOfWeek lDay2 = lastDt.DayOfWeek;
-        DayOfWeek cDay2 = curDt.DayOfWeek;
+        int lDay2 = lastDt.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)lastDt.DayOfWeek;
+        int cDay2 = curDt.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)curDt.DayOfWeek;
         
         if(lastDt.Year == curDt.Year){
             if(curDt.DayOfYear > lastDt.DayOfYear){
