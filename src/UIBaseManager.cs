@@ -565,9 +565,12 @@ public class UIBaseManager
         }
         for (int i = 0; i < listBorder.Count; i++)
         {
-            // Every listed pop-up must have self set, because it is destroyed through
-            // self.gameObject.
-            GameObject.Destroy(listBorder[i].self.gameObject);
+            // Created pop-ups are destroyed through self.gameObject. A panel pushed by name has no
+            // self and is kept, so that its next PushBorder still finds it.
+            if (listBorder[i].self != null)
+            {
+                GameObject.Destroy(listBorder[i].self.gameObject);
+            }
         }
         listBorder.Clear();
     }
@@ -686,9 +689,9 @@ public class UIBaseManager
         else//关闭当前界面
         {
             // Kept pop-ups are only hidden when they were shown rather than created. The hide
-            // waits 0.5 s so the close tween can finish. The coroutine runs on tempBorder.self, so
-            // self must be set for this path.
-            if (tempBorder.createMode == BorderCreateMode.show)
+            // waits 0.5 s so the close tween can finish. The coroutine runs on tempBorder.self; a
+            // panel pushed by name has none and stays active, so that its next PushBorder finds it.
+            if (tempBorder.createMode == BorderCreateMode.show && tempBorder.self != null)
             {
                 tempBorder.self.StartCoroutine(HideObjDelay(0.5f, borderImg.gameObject));
             }

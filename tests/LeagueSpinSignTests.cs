@@ -192,6 +192,12 @@ public class LeagueSpinSignTests
                 Assert.Equal(50, GameDataManager.diamond);
                 Assert.Equal(stamina + 10, GameDataManager.strenth);
                 Assert.Equal(bullseye + 3, GameDataManager.GetPropCount(GamePropType.bullseye));
+                // Short of diamonds: the notice's shop button clears the pop-ups (the day's sign-in, pushed by name,
+                // lies under the spin) and opens the shop.
+                EngineHost.RunFor(9.5f);
+                spin.ClickBtnVipSpin();
+                Shown<DimondNotEnoughBorder>().ClickBtnGotoShop();
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsShop", 2));
                 Assert.Empty(EngineHost.Exceptions);
             }
         });

@@ -27,6 +27,20 @@ public class SettingsAccountTests
                 Assert.Equal(0, PlayerPrefs.GetInt("isMusicEnable", 1));
                 settings.ClickBtnSound();
                 Assert.Equal(1, PlayerPrefs.GetInt("isSoundEnable", 0));
+
+                // The bottom bar's settings panel (pushed by name) closes, and opens and closes again.
+                BottomManager bottom = Boot.Screen<BottomManager>();
+                int borders = UIBaseManager.GetBorderCount();
+                for (int i = 0; i < 2; i++)
+                {
+                    bottom.ClickBtnSetting();
+                    bottom.ClickBtnSoundInSet();
+                    bottom.ClickCloseSetting();
+                    Boot.Run(() => false, 1f);
+                    Assert.Equal(borders, UIBaseManager.GetBorderCount());
+                }
+                Assert.Equal(1, PlayerPrefs.GetInt("isSoundEnable", 0));
+                Assert.Empty(EngineHost.Exceptions);
             }
         });
     }
@@ -290,6 +304,10 @@ public class SettingsAccountTests
             menu.ClickBtnPrize();
             Boot.Run(() => false, 0.5f);
             Assert.Equal("MainMenu", EngineHost.CurrentScene);
+            Assert.Equal(12, GameDataManager.diamond);
+            menu.ClickBtnPlayPrizeCancel();  // the prompt (pushed by name) closes and opens again
+            Boot.Run(() => false, 1.5f);
+            menu.ClickBtnPrize();
             Assert.Equal(12, GameDataManager.diamond);
             menu.ClickBtnPlayPrizeSure();
             Assert.Equal(7, GameDataManager.diamond);
