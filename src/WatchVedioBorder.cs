@@ -28,8 +28,8 @@ public class WatchVedioBorder: BorderBase {
         isWatching=false;
         RefreshAllItems();
         SetRestCutDown();
-        SetAdvButton();
         ReceiveGift();
+        SetAdvButton();
     }
     
     private void RefreshAllItems(){

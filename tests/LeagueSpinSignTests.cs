@@ -300,6 +300,35 @@ public class LeagueSpinSignTests
         });
     }
 
+    // An offline build grants each gift at once: after the last, the chest, the ladder offers no further video.
+    [Fact]
+    public void VideoGiftLadderOfflineEndsAtTheLastGift()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            GameConfig.isOnline = false;
+            PlayerPrefs.SetInt("isGuidTraining", 1);
+            EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
+            Boot.Start();
+            Assert.True(Boot.Run(Boot.AtMenu));
+            AdvGift gift = Shown<AdvGift>();
+            Assert.True(Boot.Run(() => gift.btnAdvChest.gameObject.activeSelf, 2));
+            gift.ClickBtnReceiveGift();
+            GameSDKManager.s_instance.OnMessageVideoReward("1");
+            WatchVedioBorder ladder = Shown<WatchVedioBorder>();
+            for (int i = 0; i < 2; i++)
+            {
+                EngineHost.RunFor(3);
+                ladder.ClickBtnWatchNextAdv();
+                GameSDKManager.s_instance.OnMessageVideoReward("1");
+            }
+            Assert.Equal(3, PlayerPrefs.GetInt("advReceiveCount"));
+            Assert.False(ladder.btnReceive.interactable);
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
     [Fact]
     public void StaminaRegeneratesFromTheSavedStartAndInTheTopBarLoop()
     {
