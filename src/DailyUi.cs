@@ -380,9 +380,6 @@ public class DailyUi : MonoBehaviour
         DailyData dailyData = DailyDataManager.GetDailyDataShow(curIndex); ;
 
         ReceiveAward(dailyData);
-        // Gold and diamond claims already refresh inside ReceiveAward, so this second call repeats
-        // the refresh; a chest claim online is refreshed at this point before the server replies.
-        RefreshAfterReceive();
     }
 
     private void RefreshAfterReceive()

@@ -158,13 +158,16 @@ public class ChestDailyAchieveTests
                 for (int i = 0; i < DailyDataManager.dailyCount - 1; i++)
                 {
                     CompleteDaily(i);
-                    DailyDataManager.ReceiveTask(i);
+                    if (i < DailyDataManager.dailyCount - 2) DailyDataManager.ReceiveTask(i);
                 }
                 Find<MenuUiManager>().bottomManager.ClickBtnDaily();
                 EngineHost.RunFor(0.5f);
+                DailyRow(0).ClickBtnReceive();                             // the fifth claim turns the bonus button on
+                Assert.True(Boot.Run(() => DailyDataManager.GetReceiveCount() == DailyDataManager.dailyCount - 1, 5));
+                Assert.True(Find<DailyUi>().comleteCond.transform.Find("btnReceive").GetComponent<UnityEngine.UI.Button>().interactable);
                 int gold = GameDataManager.gold;
                 Find<DailyUi>().ClickAllComplete();
-                Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // rdc answered
+                Assert.True(Boot.Run(() => DailyDataManager.GetReceiveCount() == DailyDataManager.dailyCount, 5));   // rdc answered
                 Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
                 Assert.InRange(Won(ChestAwardType.gold), 80, 160);         // the daily chest (id 11)
                 Assert.Equal(DailyDataManager.dailyCount, DailyDataManager.GetReceiveCount());
