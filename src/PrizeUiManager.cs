@@ -195,7 +195,7 @@ public class PrizeUiManager : GameUiManger {
     private void RefreshSmallPrize() {
         Transform transform = this.palFinish.transform.Find("palSmallPrize").transform;
         PrizeInfo equipPrize = PrizeDataManager.GetEquipPrize();
-        for (int i = 0; i < PrizeDataManager.GetPrizeDataCount(); i++) {
+        for (int i = 0; i < PrizeDataManager.GetPrizeCount(); i++) {
             PrizeInfo prize = PrizeDataManager.GetPrize(i);
             if (prize != null) {
                 // Skips the equipment already shown in the large panel above. This reads

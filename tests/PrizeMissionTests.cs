@@ -107,6 +107,11 @@ public class PrizeMissionTests
                 Assert.InRange(firstEquip, 0, 4);
                 // The last two gifts are forced to win while the game has fewer than 2, then 3, wins.
                 Assert.True(PrizeDataManager.GetPrizeCount() >= 2, "fewer than 2 wins at seed " + seed);
+                if (seed == 32)   // five wins, the 4th equipment: the finish panel lists the other four below it
+                {
+                    game.prizeUiManager.FinishPassTargetGame();
+                    Assert.Equal(4, GameObject.Find("cvsGame").transform.Find("palFinishBorder/palSmallPrize").childCount);
+                }
             }
             Assert.Empty(EngineHost.Exceptions);
         });
