@@ -380,6 +380,9 @@ public class DailyUi : MonoBehaviour
         DailyData dailyData = DailyDataManager.GetDailyDataShow(curIndex); ;
 
         ReceiveAward(dailyData);
+        // A chest claim online is refreshed at this point before the server replies, and again
+        // in its callback.
+        RefreshAfterReceive();
     }
 
     private void RefreshAfterReceive()
@@ -424,8 +427,6 @@ public class DailyUi : MonoBehaviour
             UmengTrack.Track(UmengTrack.TRACK_ID.Bonus, 4, string.Empty, string.Empty, data.award[0], 0);
             CreateGetMoneyParticle();
             BuyCurrencySuccessEvent(this.goldModel);
-
-            RefreshAfterReceive();
         }
         else if (data.awtype[0] == AwardType.diamond)
         {
@@ -435,8 +436,6 @@ public class DailyUi : MonoBehaviour
             UmengTrack.Track(UmengTrack.TRACK_ID.BonusItem, 4, "diamond", string.Empty, data.award[0], 1);
             CreateGetMoneyParticle();
             BuyCurrencySuccessEvent(this.dimondModel);
-
-            RefreshAfterReceive();
         }
         else if (data.awtype[0] == AwardType.chest)
         {
