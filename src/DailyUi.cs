@@ -380,8 +380,8 @@ public class DailyUi : MonoBehaviour
         DailyData dailyData = DailyDataManager.GetDailyDataShow(curIndex); ;
 
         ReceiveAward(dailyData);
-        // Gold and diamond claims already refresh inside ReceiveAward, so this second call repeats
-        // the refresh; a chest claim online is refreshed at this point before the server replies.
+        // A chest claim online is refreshed at this point before the server replies, and again
+        // in its callback.
         RefreshAfterReceive();
     }
 
@@ -427,8 +427,6 @@ public class DailyUi : MonoBehaviour
             UmengTrack.Track(UmengTrack.TRACK_ID.Bonus, 4, string.Empty, string.Empty, data.award[0], 0);
             CreateGetMoneyParticle();
             BuyCurrencySuccessEvent(this.goldModel);
-
-            RefreshAfterReceive();
         }
         else if (data.awtype[0] == AwardType.diamond)
         {
@@ -438,8 +436,6 @@ public class DailyUi : MonoBehaviour
             UmengTrack.Track(UmengTrack.TRACK_ID.BonusItem, 4, "diamond", string.Empty, data.award[0], 1);
             CreateGetMoneyParticle();
             BuyCurrencySuccessEvent(this.dimondModel);
-
-            RefreshAfterReceive();
         }
         else if (data.awtype[0] == AwardType.chest)
         {

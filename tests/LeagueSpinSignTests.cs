@@ -175,18 +175,35 @@ public class LeagueSpinSignTests
             Boot.Prepare();
             using (Boot.ServerStandIn s = Boot.Server())
             {
-                PlayerPrefs.SetInt("GameDiamond", 150); // a returning player's save, uploaded to the new server account
+                PlayerPrefs.SetInt("GameDiamond", 350); // a returning player's save, uploaded to the new server account
                 PlayerPrefs.SetInt("loadGameCount", 3);
                 OnlineMenu().ClickBtnMiniGame();
                 SpinControl spin = Shown<SpinControl>();
-                int gold = GameDataManager.gold;
+                int gold = GameDataManager.gold, stamina = GameDataManager.strenth, bullseye = GameDataManager.GetPropCount(GamePropType.bullseye);
                 spin.ClickBtnVipPage();
                 spin.ClickBtnVipSpin();
                 Assert.True(Boot.Run(() => !NetManager.GetInstance().isWaitingServer, 5));
                 // The first premium spin is the fixed draw: the tenth slot, 3000 gold.
-                Assert.Equal(50, GameDataManager.diamond);
+                Assert.Equal(250, GameDataManager.diamond);
                 Assert.Equal(gold + 3000, GameDataManager.gold);
                 Assert.Equal(0, PlayerPrefs.GetInt("isFirstVipSpin"));
+                // Then the drawn ones: the seventh slot, 10 stamina, and the fifth, 3 bullseyes.
+                foreach (int seed in new[] { 17, 9 })
+                {
+                    EngineHost.RunFor(9.5f);
+                    UnityEngine.Random.InitState(seed);
+                    spin.ClickBtnVipSpin();
+                    Assert.True(Boot.Run(() => !NetManager.GetInstance().isWaitingServer, 5));
+                }
+                Assert.Equal(50, GameDataManager.diamond);
+                Assert.Equal(stamina + 10, GameDataManager.strenth);
+                Assert.Equal(bullseye + 3, GameDataManager.GetPropCount(GamePropType.bullseye));
+                // Short of diamonds: the notice's shop button clears the pop-ups (the day's sign-in, pushed by name,
+                // lies under the spin) and opens the shop.
+                EngineHost.RunFor(9.5f);
+                spin.ClickBtnVipSpin();
+                Shown<DimondNotEnoughBorder>().ClickBtnGotoShop();
+                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsShop", 2));
                 Assert.Empty(EngineHost.Exceptions);
             }
         });
@@ -277,8 +294,44 @@ public class LeagueSpinSignTests
                 VideoWatched();
                 Assert.Equal(gold + 500, GameDataManager.gold);
                 Assert.Equal(2, PlayerPrefs.GetInt("advReceiveCount"));
+                // The last gift, a chest (vfc): the ladder ends at 3 of 3 and offers no further video.
+                EngineHost.RunFor(3);
+                ladder.ClickBtnWatchNextAdv();
+                VideoWatched();
+                Assert.True(Boot.Run(() => Shown<ChestAwardShow>() != null, 5));
+                Assert.Equal(3, PlayerPrefs.GetInt("advReceiveCount"));
+                Assert.False(ladder.btnReceive.interactable);
                 Assert.Empty(EngineHost.Exceptions);
             }
+        });
+    }
+
+    // An offline build grants each gift at once: after the last, the chest, the ladder offers no further video.
+    [Fact]
+    public void VideoGiftLadderOfflineEndsAtTheLastGift()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            GameConfig.isOnline = false;
+            PlayerPrefs.SetInt("isGuidTraining", 1);
+            EngineHost.AndroidAnswer = (cls, method, args) => method == "canShowVideo" ? (object)true : null;
+            Boot.Start();
+            Assert.True(Boot.Run(Boot.AtMenu));
+            AdvGift gift = Shown<AdvGift>();
+            Assert.True(Boot.Run(() => gift.btnAdvChest.gameObject.activeSelf, 2));
+            gift.ClickBtnReceiveGift();
+            GameSDKManager.s_instance.OnMessageVideoReward("1");
+            WatchVedioBorder ladder = Shown<WatchVedioBorder>();
+            for (int i = 0; i < 2; i++)
+            {
+                EngineHost.RunFor(3);
+                ladder.ClickBtnWatchNextAdv();
+                GameSDKManager.s_instance.OnMessageVideoReward("1");
+            }
+            Assert.Equal(3, PlayerPrefs.GetInt("advReceiveCount"));
+            Assert.False(ladder.btnReceive.interactable);
+            Assert.Empty(EngineHost.Exceptions);
         });
     }
 
