@@ -396,28 +396,13 @@ public class ChestDailyAchieveTests
         {
             using (StartMenu())
             {
-                GameDataManager.SetUnlockTrainLev(5);
-                Find<MenuUiManager>().ClickBtnTrain(string.Empty);
-                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 5));
-                EngineHost.Step();                                      // the map's first page is filled
-                Transform stage5 = Find<TrainSelectUi>().trainPageContent.GetChild(0).Find("palTrainingPage").GetChild(4).GetChild(0);
+                Transform stage5 = Stage5();
                 stage5.Find("chestPos").GetComponentInChildren<TrainChestPreview>().ClickBtnPreview();
                 ChestAwardView preview = Find<ChestAwardView>();
                 Assert.Equal("80~160", preview.palGold.Find("txtCount").GetComponent<UnityEngine.UI.Text>().text);
                 preview.GetComponent<ChestPreview>().ClickBtnOk();
                 Assert.True(Boot.Run(() => Find<ChestAwardView>() == null, 2));
-                stage5.GetComponent<TrainStageBtn>().ClickBtnStage();
-                Find<TrainStageBorder>().ClickBtnPlay();
-                GameControl gc = Training.Begun();
-                for (int i = 0; i < 6; i++)
-                {
-                    Training.ShotThrough(gc, gc.bridleManager.GetComponentsInChildren<GiftTarget>()[0].gameObject);
-                    Training.Next(gc);
-                }
-                Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
-                Assert.Equal(3, GameLevTargetManager.starCount);
-                int gold = GameDataManager.gold;
-                Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));     // rtc answered
+                int gold = WinStageChest(stage5);
                 Assert.Equal(gold + Won(ChestAwardType.gold), GameDataManager.gold);
                 Assert.InRange(Won(ChestAwardType.gold), 80, 160);
                 Assert.Equal(1, PlayerPrefs.GetInt(" TrainChestStatus4"));
@@ -431,6 +416,58 @@ public class ChestDailyAchieveTests
                 Assert.True(Boot.Run(() => Find<PlayerLike>() == null, 2));
                 Assert.Equal(1, PlayerPrefs.GetInt("isLike", 0));
                 Assert.Contains(log, m => m.StartsWith("CallAndroid:onAdEvent"));
+                Done();
+            }
+        });
+    }
+
+    // The button of stage 5 (a chest stage, unlocked) on the training map, opened from the menu.
+    static Transform Stage5()
+    {
+        GameDataManager.SetUnlockTrainLev(5);
+        Find<MenuUiManager>().ClickBtnTrain(string.Empty);
+        Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainSelect", 5));
+        EngineHost.Step();                                          // the map's first page is filled
+        return Find<TrainSelectUi>().trainPageContent.GetChild(0).Find("palTrainingPage").GetChild(4).GetChild(0);
+    }
+
+    // Stage 5 played from its button: all six gift boxes hit, three stars, and the chest won (rtc answered); the gold
+    // before the chest.
+    static int WinStageChest(Transform stage5)
+    {
+        stage5.GetComponent<TrainStageBtn>().ClickBtnStage();
+        Find<TrainStageBorder>().ClickBtnPlay();
+        GameControl gc = Training.Begun();
+        for (int i = 0; i < 6; i++)
+        {
+            Training.ShotThrough(gc, gc.bridleManager.GetComponentsInChildren<GiftTarget>()[0].gameObject);
+            Training.Next(gc);
+        }
+        Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
+        Assert.Equal(3, GameLevTargetManager.starCount);
+        int gold = GameDataManager.gold;
+        Assert.True(Boot.Run(() => Find<ChestAwardShow>() != null, 5));
+        return gold;
+    }
+
+    // Meta job 17 at the training finish: once the game is rated, closing the won chest offers double rewards instead
+    // of the rate prompt, and the pack paid for is marked sold.
+    [Fact]
+    public void TrainingChestWonAfterRatingOffersDoubleRewards()
+    {
+        Isolated.Run(() =>
+        {
+            using (StartMenu(save: () => PlayerPrefs.SetInt("isLike", 1)))
+            {
+                WinStageChest(Stage5());
+                Find<ChestAwardShow>().ClickBtnOk();
+                Assert.True(Boot.Run(() => Find<TrainRewardIap>() != null, 2), "no double-reward offer");
+                Assert.Null(Find<PlayerLike>());
+                Find<TrainRewardIap>().ClickBtnBuy();
+                Shop.Frames(2);
+                Assert.False(GameSDKManager.GetInstance().GetIapIns().IsDoubleSaled());      // unpaid until the store answers
+                Shop.StoreReplies(true);
+                Assert.True(Boot.Run(() => GameSDKManager.GetInstance().GetIapIns().IsDoubleSaled(), 5));
                 Done();
             }
         });
