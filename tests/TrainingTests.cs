@@ -157,36 +157,46 @@ public class TrainingTests
     }
 
     // Job 16: bull's-eye, no wind and zoom each spend one prop; the bull's-eye turns the bow onto the centre for one shot.
-    // With none left, the tap opens the prop store instead.
+    // With none left, the tap opens the prop store instead, where meta job 13 buys one with diamonds (dbt).
     [Fact]
     public void PowerUpsSpendOnePropAndLastOneShot()
     {
         Isolated.Run(() =>
         {
-            GameControl gc = Training.StartLevel(3);
-            GameUiBaseManager ui = gc.GetGameUi();
-            int bull = GameDataManager.GetPropCount(GamePropType.bullseye), wind = GameDataManager.GetPropCount(GamePropType.nowind),
-                zoom = GameDataManager.GetPropCount(GamePropType.roomin);
-            ui.ClickBtnBulleye();
-            ui.ClickBtnNoWind();
-            ui.ClickBtnBoomIn();
-            Assert.Equal(bull - 1, GameDataManager.GetPropCount(GamePropType.bullseye));
-            Assert.Equal(wind - 1, GameDataManager.GetPropCount(GamePropType.nowind));
-            Assert.Equal(zoom - 1, GameDataManager.GetPropCount(GamePropType.roomin));
-            Assert.True(gc.isBullEye && gc.isNoWind && gc.isBoomin);
-            Training.Shot(gc, 0.4f);                                 // aimed off; the bull's-eye pulls it to the centre
-            Assert.Equal(10, RingsManager.totalScore);
-            Assert.False(gc.isBullEye || gc.isNoWind || gc.isBoomin);
+            Boot.Prepare();
+            using (Boot.Server())
+            {
+                Boot.Online();
+                GameDataManager.ChangeDiamondOnline(100);
+                Boot.Play(GameMode.train, 3);
+                GameControl gc = Training.Begun();
+                GameUiBaseManager ui = gc.GetGameUi();
+                int bull = GameDataManager.GetPropCount(GamePropType.bullseye), wind = GameDataManager.GetPropCount(GamePropType.nowind),
+                    zoom = GameDataManager.GetPropCount(GamePropType.roomin);
+                ui.ClickBtnBulleye();
+                ui.ClickBtnNoWind();
+                ui.ClickBtnBoomIn();
+                Assert.Equal(bull - 1, GameDataManager.GetPropCount(GamePropType.bullseye));
+                Assert.Equal(wind - 1, GameDataManager.GetPropCount(GamePropType.nowind));
+                Assert.Equal(zoom - 1, GameDataManager.GetPropCount(GamePropType.roomin));
+                Assert.True(gc.isBullEye && gc.isNoWind && gc.isBoomin);
+                Training.Shot(gc, 0.4f);                             // aimed off; the bull's-eye pulls it to the centre
+                Assert.Equal(10, RingsManager.totalScore);
+                Assert.False(gc.isBullEye || gc.isNoWind || gc.isBoomin);
 
-            // No wind used up: the tap opens the prop store for it instead.
-            Training.Next(gc);
-            GameDataManager.ChangeProp(GamePropType.nowind, -GameDataManager.GetPropCount(GamePropType.nowind));
-            ui.ClickBtnNoWind();
-            Assert.False(gc.isNoWind);
-            Assert.Equal("palPropBuy", UIBaseManager.GetCurBorderInfo().name);
-            Object.FindObjectOfType<PropStore>().ClickBtnClose();
-            Assert.Equal(0, UIBaseManager.GetBorderCount());
-            Assert.Empty(EngineHost.Exceptions);
+                // No wind used up: the tap opens the prop store for it instead.
+                Training.Next(gc);
+                GameDataManager.ChangeProp(GamePropType.nowind, -GameDataManager.GetPropCount(GamePropType.nowind));
+                ui.ClickBtnNoWind();
+                Assert.False(gc.isNoWind);
+                Assert.Equal("palPropBuy", UIBaseManager.GetCurBorderInfo().name);
+                int diamonds = GameDataManager.diamond;
+                Object.FindObjectOfType<PropStore>().ClickBtnBuyOne();
+                Assert.True(Boot.Run(() => GameDataManager.GetPropCount(GamePropType.nowind) == 1, 5), "no prop bought");
+                Assert.Equal(diamonds - GameDataManager.GetPropPrice(GamePropType.nowind), GameDataManager.diamond);
+                Assert.True(Boot.Run(() => UIBaseManager.GetBorderCount() == 0, 2), "store not closed");
+                Assert.Empty(EngineHost.Exceptions);
+            }
         });
     }
 
