@@ -79,6 +79,8 @@ public static class GameScenes
         ("Canvas/cvsMainMenu/palGiftPop/btnRemoveAdv", T(typeof(Image), typeof(Button))),
         ("Canvas/cvsMainMenu/palGiftPop", T(typeof(GiftPopControl))),
         ("Canvas/cvsMainMenu", T(typeof(MenuUiManager))),
+        // The debug panel, which hides itself unless the build is a debug one.
+        ("Canvas/cvsMainMenu/DebugOption", T(typeof(DebugOption))),
         // The menu's four chest slots (FreeSlotsController: each slot's button and the parts a filled slot animates)
         // and the free chest every 4 h (SignChestController).
         ("Canvas/cvsMainMenu/palFreeSlots/slot0/btnCardChest/imgChest", T(typeof(Image), typeof(JumpAndBack))),

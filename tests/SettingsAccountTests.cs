@@ -350,8 +350,7 @@ public class SettingsAccountTests
         Isolated.Run(() =>
         {
             Boot.ToMainMenu();
-            GameObject panel = new GameObject("DebugOption");
-            panel.AddComponent<DebugOption>();
+            GameObject panel = UIBaseManager.GetCurCvs().GetUiCvs().transform.Find("DebugOption").gameObject;
             Assert.False(panel.activeSelf);
 
             GameConfig.isDebug = true;
