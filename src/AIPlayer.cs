@@ -327,7 +327,7 @@ public class AIPlayer
                 int random = UnityEngine.Random.Range(0, unAddArrowCount + lastNine + lastTen + lastPerf);
                 if (random < unAddArrowCount)
                 {
-                    if (oneTimeNo == 0)
+                    if (unAddArrowCount == 0)
                     {
                         isFault = false;
                         currentTypeIndex = GetAddType(ref lastNine, ref lastTen, ref lastPerf);
