@@ -491,6 +491,8 @@ public class BattleMatchUi : MonoBehaviour
         {
             GameDataManager.GeneralOtherId();
             RobotManager.GeneralGoogleRobotInfo(GameDataManager.otherShowUserId, RoundDataManager.curLevel);
+            txtName.text = RobotManager.curRobot.name;
+            UIBaseManager.RefreshCountrySprite(RobotManager.curRobot.country,ref imgCountry);
         }
         else//ai
         {
