@@ -206,7 +206,7 @@ public class BattleSelectUi : ClassicSleceUI
 	{
 		RoundDataManager.curLevel = stage;
 		RoundDataManager.GeneneralPlayOrder ();
-		UIBaseManager.PushAndGotoCvs ("cvsClassicMatch", true,false);
+		UIBaseManager.PushAndGotoCvs ("cvsBattleMatch", true,false);
 	}
 
 	public override void ClickRankings ()
