@@ -409,7 +409,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 3)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 3 <= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 3 <= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 				}
@@ -420,11 +420,11 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 4)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score - 5 >= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score - 5 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 2 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 2 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstMustWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.4f);
 				}
@@ -433,7 +433,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 					this.GetShowCardFirstMustWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.3f);
 				}
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 			}
@@ -450,7 +450,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 3)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 7 >= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 7 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 				}
@@ -461,11 +461,11 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 4)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.5f);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 				}
@@ -474,7 +474,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 					this.GetShowCardFirstMustWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.2f);
 				}
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 			}
@@ -489,7 +489,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else if (RoundDataManager.gameRound <= 3)
 		{
-			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 6 >= RoundDataManager.selfScore)
+			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 6 >= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 			}
@@ -500,11 +500,11 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else if (RoundDataManager.gameRound <= 4)
 		{
-			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirstMustWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.5f);
 			}
@@ -513,7 +513,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				this.GetShowCardFirstMustWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 			}
 		}
-		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 		{
 			this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 		}
@@ -594,6 +594,10 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				candidates.Add(i);
 			}
+		}
+		if (candidates.Count <= 0)
+		{
+			candidates.Add(maxShowCardIndex);
 		}
 		// Random.Range(0, n) excludes n, so any candidate can be drawn with equal chance.
 		int index = UnityEngine.Random.Range(0, candidates.Count);
@@ -784,7 +788,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 3)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 3 <= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 3 <= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 				}
@@ -795,7 +799,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 4)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score - 5 >= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score - 5 >= RoundDataManager.selfScore)
 				{
 					if (UnityEngine.Random.Range(0, 3) == 0)
 					{
@@ -806,7 +810,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.5f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 2 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 2 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.4f);
 				}
@@ -815,7 +819,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 					this.GetShowCardFirstMustWinCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.3f);
 				}
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 3) == 0)
 				{
@@ -851,7 +855,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 3)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 7 >= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 7 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 				}
@@ -862,7 +866,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			}
 			else if (RoundDataManager.gameRound <= 4)
 			{
-				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+				if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 				{
 					// Range(0, 5) gives 0 to 4. Values 3 and 4 make the fault, so the chance is
 					// 2/5.
@@ -875,7 +879,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 				}
@@ -884,7 +888,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.2f);
 				}
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 5) >= 3)
 				{
@@ -906,7 +910,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else if (RoundDataManager.gameRound <= 3)
 		{
-			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 6 >= RoundDataManager.selfScore)
+			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 6 >= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 			}
@@ -917,7 +921,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else if (RoundDataManager.gameRound <= 4)
 		{
-			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+			if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 4) == 0)
 				{
@@ -933,7 +937,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 			}
 		}
-		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 		{
 			if (UnityEngine.Random.Range(0, 3) == 0)
 			{
@@ -1167,7 +1171,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 3 <= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 3 <= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 				}
@@ -1182,7 +1186,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score - 5 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score - 5 >= RoundDataManager.selfScore)
 				{
 					if (UnityEngine.Random.Range(0, 3) == 0)
 					{
@@ -1193,7 +1197,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.5f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 2 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 2 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.4f);
 				}
@@ -1206,7 +1210,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				// Range(0, 2) == 0 is a 1/2 chance, so this branch faults half the time.
 				if (UnityEngine.Random.Range(0, 2) == 0)
@@ -1242,7 +1246,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 7 <= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 7 <= RoundDataManager.selfScore)
 				{
 					if (UnityEngine.Random.Range(0, 4) == 0)
 					{
@@ -1264,7 +1268,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore + 10)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore + 10)
 				{
 					if (UnityEngine.Random.Range(0, 2) == 0)
 					{
@@ -1275,7 +1279,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 				{
 					if (UnityEngine.Random.Range(0, 3) == 0)
 					{
@@ -1286,7 +1290,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 				}
@@ -1299,7 +1303,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 3) == 0)
 				{
@@ -1332,7 +1336,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 6 <= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 6 <= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 			}
@@ -1347,7 +1351,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 3) == 0)
 				{
@@ -1367,7 +1371,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		{
 			this.GetAiFaultResult(ref result, maxShowCardIndex);
 		}
-		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score <= RoundDataManager.selfScore)
+		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score <= RoundDataManager.selfScore)
 		{
 			if (UnityEngine.Random.Range(0, 3) == 0)
 			{
@@ -1600,7 +1604,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 3 <= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 3 <= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.5f);
 				}
@@ -1615,7 +1619,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score - 5 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score - 5 >= RoundDataManager.selfScore)
 				{
 					if (UnityEngine.Random.Range(0, 2) == 0)
 					{
@@ -1626,7 +1630,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.5f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 2 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 2 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.4f);
 				}
@@ -1639,7 +1643,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 3) > 0)
 				{
@@ -1674,7 +1678,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 7 <= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 7 <= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.5f);
 				}
@@ -1693,7 +1697,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 				{
 					this.GetAiFaultResult(ref result, maxShowCardIndex);
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore + 10)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore + 10)
 				{
 					if (UnityEngine.Random.Range(0, 2) == 0)
 					{
@@ -1704,7 +1708,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 				{
 					if (UnityEngine.Random.Range(0, 2) == 0)
 					{
@@ -1715,7 +1719,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 						this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 					}
 				}
-				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+				else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 				{
 					this.GetShowCardFirstLoseCheating(ref result, maxShowCardIndex, this.bingoTarget.bingoInfos[maxShowCardIndex].score, 0.33f);
 				}
@@ -1728,7 +1732,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 3) > 0)
 				{
@@ -1762,7 +1766,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 6 <= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 6 <= RoundDataManager.selfScore)
 			{
 				this.GetShowCardFirst(ref result, maxShowCardIndex, -1f);
 			}
@@ -1777,7 +1781,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			{
 				this.GetAiFaultResult(ref result, maxShowCardIndex);
 			}
-			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score + 4 >= RoundDataManager.selfScore)
+			else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score + 4 >= RoundDataManager.selfScore)
 			{
 				if (UnityEngine.Random.Range(0, 2) == 0)
 				{
@@ -1797,7 +1801,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		{
 			this.GetAiFaultResult(ref result, maxShowCardIndex);
 		}
-		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[result.paramIndex].score <= RoundDataManager.selfScore)
+		else if (RoundDataManager.otherScore + this.bingoTarget.bingoInfos[maxShowCardIndex].score <= RoundDataManager.selfScore)
 		{
 			if (UnityEngine.Random.Range(0, 3) == 0)
 			{
