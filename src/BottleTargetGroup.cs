@@ -223,8 +223,9 @@ public class BottleTargetGroup : BridleManager
     {
         yield return new WaitForSeconds(delay);
         Transform bottleRow = this.transform.GetChild(0);
-        // Expects the bottle to be the first child of its slot in row 0.
-        GameObject bottle = bottleRow.GetChild(pos).GetChild(0).gameObject;
+        // Expects the bottle to be the last child of its slot in row 0.
+        Transform slot = bottleRow.GetChild(pos);
+        GameObject bottle = slot.GetChild(slot.childCount - 1).gameObject;
         float lastShowTime = 0f;
         float showTime = 0.2f;
         bool isShowOver = false;
@@ -249,7 +250,8 @@ public class BottleTargetGroup : BridleManager
     {
         yield return new WaitForSeconds(delay);
         Transform bottleRow = this.transform.GetChild(0);
-        GameObject bottle = bottleRow.GetChild(pos).GetChild(0).gameObject;
+        Transform slot = bottleRow.GetChild(pos);
+        GameObject bottle = slot.GetChild(slot.childCount - 1).gameObject;
         Debug.LogWarning("HideBottleDelay pos=" + pos);
         float lastShowTime = 0f;
         float showTime = 0.2f;
