@@ -1403,7 +1403,10 @@ public class BusinessDataParser
 
     void DecustructQueryUserStat(JSONClass msgData)
     {
-        msgData.Add("winnings", new JSONData(GameDataManager.winGold));
+        if (msgData["winnings"] == null)
+        {
+            msgData.Add("winnings", new JSONData(GameDataManager.winGold));
+        }
 
         GameDataManager.SetStaticData(GameStasticsType.winTotalGold, msgData["winnings"].AsInt);
         GameDataManager.SetStaticData(GameStasticsType.classicWinGold, msgData["clswinnings"].AsInt);
