@@ -461,10 +461,7 @@ public class CDManager
                     GameDataManager.ChangeStrenth(restoreNum);
                     strengthRestoreStartTime = now.ToString();
                 }
-                else
-                {
-                    strengthRestoreLastTime = diffTime;
-                }
+                // Not yet due: the start time and the progress earned before it stay as saved.
 
                 PlayerPrefs.SetString("StrenthRstStrtTm", strengthRestoreStartTime);
                 PlayerPrefs.SetFloat("StrenthRstLastTm", strengthRestoreLastTime);
