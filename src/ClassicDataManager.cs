@@ -140,10 +140,9 @@ public class ClassicDataManager {
         }
         for (int i = 0; i < classicLevDatas.Count; i++)
         {
-            // The upper bound is checked against classicLevDatas.Count, while the group list has
-            // classicSoloDatas.Count entries. A stage value between those two counts indexes past
-            // the groups.
-            if (classicLevDatas[i].stage < 1 || classicLevDatas[i].stage >= classicLevDatas.Count+1)
+            // The upper bound is checked against classicSoloDatas.Count, the number of entries in
+            // the group list.
+            if (classicLevDatas[i].stage < 1 || classicLevDatas[i].stage >= classicSoloDatas.Count+1)
             {
                 continue;
             }
