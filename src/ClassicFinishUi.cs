@@ -1340,7 +1340,10 @@ public class ClassicFinishUi : MonoBehaviour
     {
         btmResult.gameObject.SetActive(false);
         btmScoreResult.SetActive(false);
-        imgChest.gameObject.SetActive(false);
+        if (imgChest != null)
+        {
+            imgChest.gameObject.SetActive(false);
+        }
         imgBtmPlayer1.transform.Find("imgBtmWin").gameObject.SetActive(false);
         imgBtmPlayer2.transform.Find("imgBtmWin").gameObject.SetActive(false);
         Image awardObj = btmAward.transform.Find("awardObj").GetComponent<Image>();
