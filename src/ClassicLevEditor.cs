@@ -85,7 +85,7 @@ public class ClassicLevEditor : MonoBehaviour {
 		if (curLev == gameLevEditData.ToList().Count)
 		{
 			palLevSelect.transform.Find("btnNext").gameObject.SetActive(false);
-			palLevSelect.transform.Find("btnPre").gameObject.SetActive(true);
+			palLevSelect.transform.Find("btnPre").gameObject.SetActive(curLev > 1);
 		}
 		else if (curLev == 1)
 		{
