@@ -74,6 +74,7 @@ public class ClassicMatching : MonoBehaviour
   void InitData()
   {
     isCanBack = true;
+    btnBack.gameObject.SetActive(true);
     isMatch = false;
     GameSDKManager.s_instance.platformSdkFactory.isFindOpponent = false;
 
