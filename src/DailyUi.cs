@@ -18,8 +18,8 @@ public class DailyUi : MonoBehaviour
     public BottomManager bottomManager;
 
     /// <summary>
-    /// Set once a bonus claim starts and never cleared by this class, so the bonus can be requested
-    /// only once per instance.
+    /// Set once a bonus claim starts and cleared again if the claim fails or times out, so only one
+    /// bonus request runs at a time.
     /// </summary>
     protected bool isReceiveAll = false;
     protected int showReceiveCount;
@@ -473,13 +473,14 @@ public class DailyUi : MonoBehaviour
         if (ackData.code == ServerRetCode.success)
         {
             // The bonus is marked as received only after the server confirms; on failure it stays
-            // unclaimed, but isReceiveAll remains set.
+            // unclaimed and isReceiveAll is cleared so it can be claimed again.
             DailyDataManager.SetAllReceive();
             ShowReceiveExalChest();
             RefreshAferReceiveAll();
         }
         else
         {
+            isReceiveAll = false;
             ShowRewardChestFailed();
         }
     }
@@ -520,6 +521,7 @@ public class DailyUi : MonoBehaviour
     private void ShowReceiveChestTimeoutCallback()
     {
         UIBaseManager.OverNetWaiting();
+        isReceiveAll = false;
         ShowRewardChestFailed();
     }
 
