@@ -2101,8 +2101,8 @@ public class EquipDataManager
         {
             return 10 + 10 * saleEquipCount[1];
         }
-        // Example: after 3 normal buys today the price is 1 + 2*2 = 5; with 0 buys it gives -1.
-        return 1 + 2 * (saleEquipCount[0] -1);
+        // Example: after 3 normal buys today the price is 1 + 2*2 = 5; with 0 buys it gives 0, the free first buy.
+        return Mathf.Max(0, 1 + 2 * (saleEquipCount[0] -1));
     }
 
     #region equip special ability
