@@ -962,7 +962,6 @@ public class EquipShopUiManager : MonoBehaviour
         Image playerEquipImg = selectTypeImg.transform.Find("PlayerEquipItem").GetComponent<Image>();
 
         // change bg
-        if (type == equipType)
         {
             StringBuilder strBtmBuilder2 = new StringBuilder();
             strBtmBuilder2.Append(UIBaseManager.GetStarUiSpritePath("public/"));
