@@ -74,7 +74,7 @@ public class ExcetingUi : MonoBehaviour {
 
     public void HideExceting()
     {
-        this.gameObject.SetActive(true);
+        this.gameObject.SetActive(false);
     }
 
     //Exceting change
@@ -307,8 +307,8 @@ public class ExcetingUi : MonoBehaviour {
     }
 
     /// <summary>
-    /// Over 0.5 s, moves the add bar from the old to the new value. When the new value is lower,
-    /// the loop condition fails and the bar just stays at the old value.
+    /// Over 0.5 s, moves the add bar from the old to the new value, whether the new value is
+    /// higher or lower.
     /// </summary>
     IEnumerator AddExcetingProcess(float oldExcetingValue, float newExcetingValue)
     {
@@ -320,7 +320,7 @@ public class ExcetingUi : MonoBehaviour {
 
         // The timeout branch sets the end value exactly, so frame timing cannot leave the bar
         // short of it.
-        while (this.sldAddExceting.value <= newExcetingValue)
+        while (this.sldAddExceting.value != newExcetingValue)
         {
             lastTime += Time.deltaTime;
 
