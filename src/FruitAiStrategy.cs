@@ -1807,6 +1807,8 @@ public class FruitAiStrategy : RoundAiStrategyBase
                     else
                     {
                         fruitTargetAndScore.paramIndex = GetLargeScoreFruitRandom();
+                        fruitTargetAndScore.score = fruitTargetControl.GetTargetObj(fruitTargetAndScore.paramIndex).GetComponent<FruitTargtet>().hitScore;
+                        fruitTargetAndScore.hitNode = fruitTargetControl.GetInPointIndexRandom(fruitTargetAndScore.paramIndex);
                     }
                 }
                 else if (RoundDataManager.gameRound <= 3)
@@ -1977,6 +1979,8 @@ public class FruitAiStrategy : RoundAiStrategyBase
                         {
                             fruitTargetAndScore.paramIndex = GetLargeScoreFruitRandom();
                         }
+                        fruitTargetAndScore.score = fruitTargetControl.GetTargetObj(fruitTargetAndScore.paramIndex).GetComponent<FruitTargtet>().hitScore;
+                        fruitTargetAndScore.hitNode = fruitTargetControl.GetInPointIndexRandom(fruitTargetAndScore.paramIndex);
                         if (fruitTargetAndScore.score == 10)
                         {
                             if (UnityEngine.Random.Range(0, 3) > 0)
@@ -2003,6 +2007,8 @@ public class FruitAiStrategy : RoundAiStrategyBase
                         {
                             fruitTargetAndScore.paramIndex = GetLargeScoreFruitRandom();
                         }
+                        fruitTargetAndScore.score = fruitTargetControl.GetTargetObj(fruitTargetAndScore.paramIndex).GetComponent<FruitTargtet>().hitScore;
+                        fruitTargetAndScore.hitNode = fruitTargetControl.GetInPointIndexRandom(fruitTargetAndScore.paramIndex);
                         if (fruitTargetAndScore.score == 10)
                         {
                             if (UnityEngine.Random.Range(0, 3) > 0)
@@ -2032,6 +2038,8 @@ public class FruitAiStrategy : RoundAiStrategyBase
                         {
                             fruitTargetAndScore.paramIndex = GetLargeScoreFruitRandom();
                         }
+                        fruitTargetAndScore.score = fruitTargetControl.GetTargetObj(fruitTargetAndScore.paramIndex).GetComponent<FruitTargtet>().hitScore;
+                        fruitTargetAndScore.hitNode = fruitTargetControl.GetInPointIndexRandom(fruitTargetAndScore.paramIndex);
                         if (fruitTargetAndScore.score == 10)
                         {
                             if (UnityEngine.Random.Range(0, 2) == 0)
@@ -2060,6 +2068,8 @@ public class FruitAiStrategy : RoundAiStrategyBase
                         {
                             fruitTargetAndScore.paramIndex = GetLargeScoreFruitRandom();
                         }
+                        fruitTargetAndScore.score = fruitTargetControl.GetTargetObj(fruitTargetAndScore.paramIndex).GetComponent<FruitTargtet>().hitScore;
+                        fruitTargetAndScore.hitNode = fruitTargetControl.GetInPointIndexRandom(fruitTargetAndScore.paramIndex);
                         if (fruitTargetAndScore.score == 10)
                         {
                             if (UnityEngine.Random.Range(0, 3) == 0)
