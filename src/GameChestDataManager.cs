@@ -197,6 +197,8 @@ public class GameChestDataManager {
                 else if(sp.TotalSeconds >= receiveCd)
                 {
                     signChestCount = 1;
+                    signChestStart = tempTime.AddSeconds(receiveCd).ToString();
+                    PlayerPrefs.SetString("signChestStart", signChestStart);
                 }
                 else
                 {
@@ -448,14 +450,14 @@ public class GameChestDataManager {
     public int GetSlotUnlockLeftTime(int index)
     {
 
-        DateTime now = TimeManager.GetInstance().Now();
-        DateTime tempTime = Convert.ToDateTime(freeSlots.ToList()[index].starTime);
-        TimeSpan sp = (now - tempTime);
-
         if(freeSlots.ToList()[index].chestId <= 0)
         {
             return 0;
         }
+
+        DateTime now = TimeManager.GetInstance().Now();
+        string startStr = freeSlots.ToList()[index].starTime;
+        TimeSpan sp = string.IsNullOrEmpty(startStr) ? TimeSpan.Zero : (now - Convert.ToDateTime(startStr));
 
         float unlockTime = GetChestData(freeSlots.ToList()[index].chestId).unlockTime;
 
