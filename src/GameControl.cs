@@ -842,7 +842,7 @@ public class GameControl : MonoBehaviour
         }
 
         dailyData = DailyDataManager.GetDailyDataWithType(TaskType.aboveRing);
-        if (dailyData != null && dailyData.conddata >= score)
+        if (dailyData != null && score >= dailyData.conddata)
         {
             DailyDataManager.AddCompPercetCount(TaskType.aboveRing, 1);
         }   

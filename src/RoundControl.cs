@@ -921,7 +921,7 @@ public class RoundControl : ClassicControl {
 		}
 		tmpData=DailyDataManager.GetDailyDataWithType(TaskType.aboveRing);
 		if(tmpData!=null){
-			if(tmpData.conddata >= score){
+			if(score >= tmpData.conddata){
 				DailyDataManager.AddCompPercetCount( TaskType.aboveRing,1);
 			}
 		}
