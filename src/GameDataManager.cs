@@ -702,7 +702,7 @@ public class GameDataManager : MonoBehaviour
         {
             return ClassicDataManager.GetCurClassicLevelData().bridleMoveType;
         }
-        else if (gameMode == GameMode.drawPrize)
+        else if (gameMode == GameMode.rush)
         {
             return RushDataManager.GetCurRushLevelData().bridleMoveType;
         }
