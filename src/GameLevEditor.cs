@@ -52,12 +52,12 @@ public class GameLevEditor : MonoBehaviour
         GetOperatorStatus().text = "查询...";
 
 
-        // The last-level check runs before the first-level check, so with a single level only the
-        // previous button is shown.
+        // The last-level check runs before the first-level check; with a single level neither
+        // button is shown.
         if (curLev == gameLevEditData.ToList().Count)
         {
             palLevSelect.transform.Find("btnNext").gameObject.SetActive(false);
-            palLevSelect.transform.Find("btnPre").gameObject.SetActive(true);
+            palLevSelect.transform.Find("btnPre").gameObject.SetActive(curLev > 1);
         }
         else if (curLev == 1)
         {
@@ -418,6 +418,10 @@ public class GameLevEditor : MonoBehaviour
         for (int i = curLev - 1; i < gameLevEditData.ToList().Count;i++ )
         {
             gameLevEditData.ToList()[i].id = i;
+        }
+        if (curLev > gameLevEditData.ToList().Count)
+        {
+            curLev = gameLevEditData.ToList().Count;
         }
     }
 
