@@ -21,10 +21,12 @@ public class GameObjShake : MonoBehaviour {
         originalPos = camTransform.localPosition;
     }
     public void BeginShake(float duration) {
+        // The rest position is re-captured here only when no shake is running, so calling this
+        // mid-shake keeps the existing rest position.
+        if (shake <= 0f) {
+            originalPos = camTransform.localPosition;
+        }
         shake = duration;
-        // The rest position is re-captured here, so calling this mid-shake bakes the current
-        // offset into it.
-        originalPos = camTransform.localPosition;
     }
     void Update() {
         if (shake > 0) {
