@@ -767,7 +767,7 @@ public class LeagueLevDataManager
             }
             else
             {
-                lastGameWeek = week;
+                lastGameWeek = gameWeek;
                 lastLeagueno = leagueno;
                 leagueStatus = (int)LeagueStatus.waitingFinish;
                 PlayerPrefs.SetInt("leagueStatus", leagueStatus);
