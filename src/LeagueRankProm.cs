@@ -20,6 +20,7 @@ public class LeagueRankProm : MonoBehaviour {
 	void OnEnable () {
         isViewRankings = false;
         RefreshRankInfo();
+        StartCoroutine(RefreshFinishCutDown(0f));
     }
 
     protected void RefreshRankInfo()
