@@ -162,8 +162,8 @@ public class MissionDataManager
 	/// <param name="id">Identifier.</param>
 	public static void CheckMissionFinish (int id)
 	{
-		// 如果未完成，从uncompelete列表中删除
-		if (!BitMapManager.GetBitmap(mapsetMission, id)) {
+		// 如果已完成，从uncompelete列表中删除
+		if (BitMapManager.GetBitmap(mapsetMission, id)) {
 			int index = uncompeleteMissions.IndexOf (id);
 			if (index != -1) {
 				uncompeleteMissions.RemoveAt (index);
