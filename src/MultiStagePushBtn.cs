@@ -56,6 +56,9 @@ public class MultiStagePushBtn : GiftPushBtnBase {
 			return;
 		}
 		
+		if(topUi == null){
+			topUi = transform.parent.GetComponent<MultiOfferControl>().topUi;
+		}
 		GameObject insObj = UIBaseManager.PushANewBorder("shop/IapMultiStageBorder");
 		insObj.transform.Find("body").GetComponent<MultiStageIap>().InitItem(topUi,true);
 		insObj.transform.Find("body").GetComponent<MultiStageIap>().buySucessEventHandler+=new IapItemBase.BuySucessEventHandler(BuyOfferCallback);
