@@ -164,7 +164,7 @@ public class NetManager : MonoBehaviour {
 			return true;
 		}
 
-		if(wsControl.IsConnected()){
+		if(wsControl.IsConnected() && isSelectOnline){
 			SendMsgToWs(msgId, ackCallback, toCallback, expire, repeat);
 			return true;
 		}else{
@@ -607,16 +607,20 @@ public class NetManager : MonoBehaviour {
 	//收到错误反馈,需求处理队列中所有的交易请求
 	void AckFaileWhenNetError()
 	{
-		// Only the first pending request gets a netError reply; the rest are cleared silently.
-		if(netSeqs.Count > 0)
+		// Every pending request gets a netError reply, then the queue is cleared.
+		List<NetSeqData> pending = new List<NetSeqData>(netSeqs);
+		netSeqs.Clear ();
+
+		for (int i = 0; i < pending.Count; i++)
 		{	
+			if(pending[i].ackAction == null){
+				continue;
+			}
 			NetAckData ackItem = new NetAckData ();
 			ackItem.code = ServerRetCode.netError;
-			ackItem.msgId = netSeqs [0].msgId;
-			netSeqs[0].DoAckCallback (ackItem);			
+			ackItem.msgId = pending [i].msgId;
+			pending[i].DoAckCallback (ackItem);			
 		}
-
-		netSeqs.Clear ();
 	}
 
 	/// <summary>
