@@ -1633,7 +1633,7 @@ public class PlatformSdkBase
                 resultType = "video_refreshchallenge";
 
                 GameUiManger border = (GameUiManger)callbackClass;
-                border.ViewAdvForExtralArrow();
+                border.ViewAdvForExtralArrowFailed();
             }
             else if (eventType == SDKEventType.viewAdvForTrain)
             {

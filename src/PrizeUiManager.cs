@@ -326,8 +326,8 @@ public class PrizeUiManager : GameUiManger {
 
     public override void ClickBtnAdvExtraArrow() {
         MusicManager.PlaySoundWithEvent(SoundEvent.clickBtn, -1);
-        // isShowVideo is cleared only in ViewAdvForExtralArrow, so the button stays blocked until
-        // a video reward arrives.
+        // isShowVideo is cleared only in ViewAdvForExtralArrow(Failed), so the button stays blocked
+        // until a video result arrives.
         if (this.isShowVideo) {
             return;
         }
