@@ -518,8 +518,8 @@ public class PopDataManager
 		// Parses the stored string in the current culture; it throws if the string does not parse.
 		TimeSpan timeSpan = TimeManager.GetInstance().Now() - Convert.ToDateTime(popTrainBtnStartTime);
 		float timeSpace = (float)timeSpan.TotalSeconds;
-		// True once 108000 seconds, which is 30 hours, have passed since the start time.
-		if (timeSpace >= popBtnLastTime) {
+		// True until 108000 seconds, which is 30 hours, have passed since the start time.
+		if (timeSpace < popBtnLastTime) {
 			return true;
 		}
 		return false;
