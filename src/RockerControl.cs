@@ -19,8 +19,8 @@ public class RockerControl : MonoBehaviour {
 			force = force.normalized * maxForce;
 		}
 
-		// The force goes to this object's Rigidbody, while StopForce resets rockerCapsule.
-		transform.GetComponent<Rigidbody>().AddForce(force);
+		// The force goes to rockerCapsule, which StopForce resets.
+		rockerCapsule.AddForce(force);
 	}
 	protected void StopForce() {
 		rockerCapsule.velocity = new Vector3(0,0,0);
