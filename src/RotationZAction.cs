@@ -29,9 +29,9 @@ public class RotationZAction : GameAction
 			this.moveTime = this.moveCycle;
 		}
 		Vector3 rotation = this.initRotation;
-		// On the final frame moveTime equals moveCycle, so progress is 0 and the curve is read at
-		// its start.
-		float progress = this.moveTime % this.moveCycle / this.moveCycle;
+		// On the final frame moveTime equals moveCycle, so progress is 1 and the curve is read at
+		// its end.
+		float progress = this.moveTime / this.moveCycle;
 		float offset = this.curveMove.Evaluate(progress) * this.moveRange;
 		rotation.z = rotation.z + offset;
 		base.transform.localEulerAngles = rotation;
