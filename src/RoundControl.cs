@@ -697,6 +697,7 @@ public class RoundControl : ClassicControl {
 		if (RoundDataManager.selfSkillRound > 0 
 			&& RoundDataManager.gameRound > RoundDataManager.selfSkillRound) {
 			if(RoundDataManager.selfSkillStatus == RoundSkillType.reducePower){
+				RoundDataManager.selfSkillStatus = RoundSkillType.none;
 				CalArrowImplus(GetBridleDesignDistance());
 			}
 			RoundDataManager.selfSkillStatus = RoundSkillType.none;
@@ -704,6 +705,7 @@ public class RoundControl : ClassicControl {
 		if (RoundDataManager.rivalSkillRound > 0 
 			&& RoundDataManager.gameRound > RoundDataManager.rivalSkillRound) {
 			if(RoundDataManager.rivalSkillStatus == RoundSkillType.reducePower){
+				RoundDataManager.rivalSkillStatus = RoundSkillType.none;
 				CalOtherArrowImplus(GetBridleDesignDistance(),GetOtherShooter().bowData);
 			}
 			RoundDataManager.rivalSkillStatus = RoundSkillType.none;
