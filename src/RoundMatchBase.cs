@@ -158,15 +158,25 @@ public class RoundMatchBase : GameAiMatchBase {
             // Interval in seconds, e.g. 7 days gives 7 * 86400 = 604800.
             float lstCompareRefresh = (float)(newWinRateRefreshAdd * 1.0f * 3600 * 24);
             // The time string is written with DateTime.ToString and read back with
-            // Convert.ToDateTime, both using the current culture, so a culture change between the
-            // two can make the parse fail.
-            TimeSpan endRefreshTime = DateTime.Now - Convert.ToDateTime(lastWinRateRefreshTime);
+            // DateTime.TryParse, both using the current culture, so a culture change between the
+            // two can make the parse fail; the current time is then stamped instead.
+            DateTime lastRefresh;
+            if (!DateTime.TryParse(lastWinRateRefreshTime, out lastRefresh))
+            {
+                lastWinRateRefreshTime = DateTime.Now.ToString();
+                PlayerPrefs.SetString("lstRdWinRateRfrTm", lastWinRateRefreshTime);
+                PlayerPrefs.Save();
+                return;
+            }
+            TimeSpan endRefreshTime = DateTime.Now - lastRefresh;
             if ((float)endRefreshTime.TotalSeconds >= lstCompareRefresh)
             {
-                // This full reset leaves the stored time unchanged, so once the interval has
-                // passed it runs again on every InitData call until ResetLevWinRateDate restamps
-                // it.
+                // After the full reset the stored time is restamped, so the next reset waits for
+                // another interval.
                 ResetWinRateData();
+                lastWinRateRefreshTime = DateTime.Now.ToString();
+                PlayerPrefs.SetString("lstRdWinRateRfrTm", lastWinRateRefreshTime);
+                PlayerPrefs.Save();
             }
         } 
        
