@@ -28,10 +28,6 @@ public class RoundSkillUi : MonoBehaviour
         gameObject.SetActive(true);
         int pos = Random.Range(0, RoundDataManager.skillCount);
 
-         // This overrides the random pick, so child 4 is always the shown button, and the
-         // transform needs at least five children.
-         pos = 4;
-
         // The Began and Cancel handlers all toggle the hint on this one button, whichever skill
         // they belong to.
         btnSkill = transform.GetChild(pos).GetComponent<Button>();
