@@ -535,9 +535,8 @@ public class RoundUiManager : ClassicUiManager {
     {
         float realTime = GameConfig.skillAimTime - gameControl.aimTime;
         sldAimTime.value = realTime / GameConfig.skillAimTime;
-        // This uses the main camera directly, unlike the normal timer, which maps between the
-        // shoot and UI cameras.
-        sldAimTime.transform.position = Camera.main.WorldToScreenPoint(gameControl.shooterManager.sight.transform.position);
+        // Like the normal timer, this maps between the shoot and UI cameras.
+        sldAimTime.transform.position = PublicFunction.GetFollowPosWithDiffCamera(gameControl.shooterManager.sight.transform.position, gameControl.cameraManager.shootCamera, transform.Find("UICamera").GetComponent<Camera>());
 
         // The skill timer is always in the critical state, so the warning fires at once.
         if (!gameControl.isTimeCritical)
