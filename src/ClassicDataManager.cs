@@ -407,11 +407,10 @@ public class ClassicDataManager {
         int max = (int)ai.maxScore;
         float minDelSub = 3.0f;
         float maxDelSub = 1.0f;
-        // This uses curRound.diffcult, not the clamped local value, so a difficulty below 1 widens
-        // the range instead.
-        min -= Mathf.FloorToInt((1 - ai.diffcultResistance) * minDelSub * (curRound.diffcult - 1));
+        // This uses the clamped local value, so a difficulty below 1 counts as 1.
+        min -= Mathf.FloorToInt((1 - ai.diffcultResistance) * minDelSub * (diffcult - 1));
         min = min > 1 ? min : 1;
-        max -= Mathf.FloorToInt((1 - ai.diffcultResistance) * maxDelSub * (curRound.diffcult - 1));
+        max -= Mathf.FloorToInt((1 - ai.diffcultResistance) * maxDelSub * (diffcult - 1));
         max = max >= min ? max : min;
         int score = Random.Range(min, max + 1);
         return score;

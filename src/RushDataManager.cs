@@ -358,8 +358,7 @@ public class RushDataManager {
 		RushData rush = GetCurRushData ();
 		GameAiMatch gameAi = rushAiMatchDatas [curAiLev - 1];
 		
-		// This clamped copy is not used below; the penalties read rush.diffcult directly, so a
-		// difficulty below 1 raises the scores.
+		// Difficulty is clamped to at least 1 before the penalties below use it.
 		float diffcult = rush.diffcult;
 		if(diffcult < 1f){
 			diffcult = 1f;
@@ -371,11 +370,11 @@ public class RushDataManager {
 		// Difficulty lowers the AI score range, scaled by how much it lacks resistance: resistance
 		// 0.5 at difficulty 3 takes floor(0.5*3*2)=3 off the minimum and floor(0.5*1*2)=1 off the
 		// maximum.
-		minScore -= Mathf.FloorToInt ((1 - gameAi.diffcultResistance) * minWind * (rush.diffcult - 1f));
+		minScore -= Mathf.FloorToInt ((1 - gameAi.diffcultResistance) * minWind * (diffcult - 1f));
 		if(minScore < 1){
 			minScore = 1;
 		}
-		maxScore -= Mathf.FloorToInt ((1 -gameAi.diffcultResistance) * maxWind * (rush.diffcult - 1f));
+		maxScore -= Mathf.FloorToInt ((1 -gameAi.diffcultResistance) * maxWind * (diffcult - 1f));
 		// Keeps the range non-empty after the penalties; the upper bound is raised by one because
 		// int Range excludes it.
 		if(maxScore < minScore){
