@@ -254,10 +254,9 @@ public class RushDentargMatch : GameDentargBase
                     + gameAiMatch.minShootInterval * 0.4f;
                 float score = gameAiMatch.minScore * 0.75f +
                               gameAiMatch.maxScore * 0.25f;
-                // Uses the current level's total time for every level's tiers, but each level's
-                // own wind and distance.
+                // Uses each level's own total time, wind and distance for its tiers.
                 soloEvaluate = CalAiLevEvaluate(score, rushData.minWind, rushData.distBridle, 
-                                                0f, shootInterval, RushDataManager.GetCurRushData().totalTime);
+                                                0f, shootInterval, rushData.totalTime);
                 // Keeps thresholds strictly rising across tiers; a tier not above the previous one
                 // gets the previous value plus the config step.
                 if (lastEvaluate >= soloEvaluate){
