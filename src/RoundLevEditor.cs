@@ -44,10 +44,10 @@ public class RoundLevEditor : MonoBehaviour {
 		GetPalOperator ().SetActive (true);
 		GetOperatorStatus ().text = "查询...";
 
-		// The last-level check comes first, so with a single level only "btnPre" is shown.
+		// The last-level check comes first; with a single level neither button is shown.
 		if (curLev == gameLevEditData.ToList().Count) {
 			palLevSelect.transform.Find ("btnNext").gameObject.SetActive (false);
-			palLevSelect.transform.Find ("btnPre").gameObject.SetActive (true);
+			palLevSelect.transform.Find ("btnPre").gameObject.SetActive (curLev > 1);
 		} else if (curLev == 1) {
 			palLevSelect.transform.Find ("btnNext").gameObject.SetActive (true);
 			palLevSelect.transform.Find ("btnPre").gameObject.SetActive (false);

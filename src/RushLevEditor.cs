@@ -55,11 +55,11 @@ public class RushLevEditor : MonoBehaviour
 		GetPalCommit ().SetActive (false);
 		GetPalOperator ().SetActive (true);
 		GetOperatorStatus ().text = "查询...";
-		// With a single level, this branch wins and shows only btnPre, even though curLev is also
+		// With a single level, this branch wins and shows neither button, since curLev is also
 		// 1.
 		if (curLev == gameLevEditData.ToList ().Count) {
 			palLevSelect.transform.Find ("btnNext").gameObject.SetActive (false);
-			palLevSelect.transform.Find ("btnPre").gameObject.SetActive (true);
+			palLevSelect.transform.Find ("btnPre").gameObject.SetActive (curLev > 1);
 		}
 		else if (curLev == 1) {
 			palLevSelect.transform.Find ("btnNext").gameObject.SetActive (true);
