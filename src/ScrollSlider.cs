@@ -288,7 +288,7 @@ public class ScrollSlider : MonoBehaviour
         else if(curPage == itemCount)    //last page
         {
             // For the last page of a 2-page slider, (curIndex - 2) % 3 is -1 and GetChild would
-            // fail, so the last-page branch needs at least three pages.
+            // fail, so the second previous page is set only when there are at least three pages.
             int preIndex = (curIndex - 1) % 3;               
             Transform preTrans = content.GetChild(preIndex);
 
@@ -296,11 +296,14 @@ public class ScrollSlider : MonoBehaviour
 
             StartCoroutine(CallPageChangeLater(curPage - 1, preIndex));
 
-            int preIndex2 = (curIndex - 2) % 3;
-            Transform prev2Trans = content.GetChild(preIndex2);
+            if (curPage > 2)
+            {
+                int preIndex2 = (curIndex - 2) % 3;
+                Transform prev2Trans = content.GetChild(preIndex2);
 
-            prev2Trans.localPosition = new Vector3(posCurTrans.x - pageWidth * 2, 0);
-            StartCoroutine(CallPageChangeLater(curPage -2, preIndex2));
+                prev2Trans.localPosition = new Vector3(posCurTrans.x - pageWidth * 2, 0);
+                StartCoroutine(CallPageChangeLater(curPage -2, preIndex2));
+            }
         }
         else{
             int preIndex = (curIndex - 1) % 3;               
