@@ -98,6 +98,8 @@ public class SignInDataManager {
             dayCount2 += curDt.DayOfYear;
             if(dayCount2 > 7){
                 return true;
+            }else if(cDay2 < lDay2){
+                return true;
             }
         }
 
