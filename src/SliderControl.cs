@@ -236,7 +236,7 @@ public class SliderControl : MonoBehaviour {
                 ItemScrollAndScale(insIndex, -1);
                 StartCoroutine(classicSleceUI.CheckStageLock(0f, insIndex));
             }
-            else if (lastValue > m_Scrollbar.value && index > 0)
+            else if (lastValue > m_Scrollbar.value && index > 1)
             {
                 insIndex = index - 1;
                 ItemScrollAndScale(insIndex, -1);
