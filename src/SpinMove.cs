@@ -71,11 +71,11 @@ public class SpinMove : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets isMove to false like Pause, so calling it does not restart the motion.
+    /// Sets isMove back to true, so the motion continues from where Pause left it.
     /// </summary>
     public void Resume()
     {
-        isMove = false;
+        isMove = true;
     }
 
     void Update()
