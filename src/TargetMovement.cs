@@ -800,7 +800,7 @@ public class TargetMovement : MonoBehaviour
             bridelRestotreLastTime = 0;
             // The blend target is computed once, at the first call. For example, paused at 12 with
             // a restore time of 0.5 gives a target of 12.5.
-            passTimeWhenRestore = moveTime + GameConfig.rushBridleRestoreTime;
+            passTimeWhenRestore = passTimeWhenStop + GameConfig.rushBridleRestoreTime;
         }
 
         bridelRestotreLastTime += Time.deltaTime;
