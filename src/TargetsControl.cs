@@ -209,7 +209,7 @@ public class TargetsControl : MonoBehaviour
     {
         if (targetParamlist[mainTargetIndex].hasMovePivot)
         {
-            return targetList[mainTargetIndex].transform.Find("movepivot").Find("Movement").GetComponent<TargetMovement>();
+            return targetList[mainTargetIndex].transform.Find("Movement").GetComponent<TargetMovement>();
         }
         return targetList[mainTargetIndex].transform.Find("Movement").GetComponent<TargetMovement>();
     }
