@@ -42,7 +42,8 @@ public class TimeManager : MonoBehaviour {
 
 
         // Until the server sends a time, the stamp starts from the device's local clock.
-        gameTimeStamp = ConvertDateTimeToLong(System.DateTime.Now);
+        gameStartTimeStamp = ConvertDateTimeToLong(System.DateTime.Now);
+        gameTimeStamp = gameStartTimeStamp;
 
         if (GameConfig.isOnline)
         {
