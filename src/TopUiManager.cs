@@ -217,8 +217,17 @@ public class TopUiManager : MonoBehaviour
 						seq.Append (tw2);
 						seq.SetAutoKill ();
 
-						StartCoroutine (ChangeCurrencyShowDelay (0.2f, txtDia, curDia));
+						if (type == AwardType.strength) {
+								StartCoroutine (RefreshStrengthShowDelay (0.2f));
+						} else {
+								StartCoroutine (ChangeCurrencyShowDelay (0.2f, txtDia, curDia));
+						}
 				}
+		}
+
+		private IEnumerator RefreshStrengthShowDelay(float delay){
+				yield return new WaitForSeconds (delay);
+				RefreshStrength ();
 		}
 
 		IEnumerator ChangeCurrencyShowDelay(float delay , Text text , int currency){
