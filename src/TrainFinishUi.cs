@@ -728,6 +728,7 @@ public class TrainFinishUi : MonoBehaviour
         }
         isBuyStrength = true;
         isBuying = true;
+        StartCoroutine(ReleaseStrength());
         StartCoroutine(CheckBuyStrength());
         topUi.ClickBtnStrength();
     }
