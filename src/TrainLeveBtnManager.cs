@@ -148,7 +148,7 @@ public class TrainLeveBtnManager : MonoBehaviour
 
     void GotoLevPos(int lev)
     {
-        GameObject offsetGo = btnLevs.transform.GetChild(lev - 1).gameObject;
+        GameObject offsetGo = btnLevs.transform.GetChild(Mathf.Min(lev, btnLevs.transform.childCount) - 1).gameObject;
         Vector3 refPos = offsetScrll.transform.position;
         Vector3 itemPos = offsetGo.transform.position;
         Vector3 localPos = offsetGo.transform.localPosition;
@@ -200,8 +200,8 @@ public class TrainLeveBtnManager : MonoBehaviour
             lastLev = unlockLev - 1;
         }
 
-        GameObject levBtnGo = MapLevel.transform.GetChild(unlockLev - 1).gameObject;
-        GameObject levLastBtnGo = MapLevel.transform.GetChild(lastLev - 1).gameObject;
+        GameObject levBtnGo = MapLevel.transform.GetChild(Mathf.Min(unlockLev, MapLevel.transform.childCount) - 1).gameObject;
+        GameObject levLastBtnGo = MapLevel.transform.GetChild(Mathf.Min(lastLev, MapLevel.transform.childCount) - 1).gameObject;
 
         // After a new unlock the marker starts on the previous stage and glides 1s to the new one.
         // The bob animation waits 1.2s, until the glide has finished.

@@ -13,6 +13,7 @@ namespace UnityEngine
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Max(int a, int b) { return Math.Max(a, b); }
+        public static int Min(int a, int b) { return Math.Min(a, b); }
 
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
