@@ -119,6 +119,7 @@ public class TrainPerfChest : MonoBehaviour {
             // with no server round trip.
             GameChestDataManager.GetInstance().GiveAChest(selectChestId, curCount);
             GameDataManager.AddTrainPerfRecv();
+            Init(GameDataManager.HasNewTrainPerfAward());
             ShowRewardChest();
         }
     }
