@@ -237,9 +237,10 @@ public class TransactionManager : MonoBehaviour
 
 
         //移除对应的本地交易对象数据
-        if (rmIndex>=0 && rmIndex<transDatas.Count)
+        TransSeqData rmData = GetTransData(cseq, msgId);
+        if (rmData != null)
         {
-            transDatas.RemoveAt(rmIndex);
+            transDatas.Remove(rmData);
         }
         
         //删除本地缓存的交易对象
