@@ -77,6 +77,7 @@ public class UIBaseManager
         if (tempIndex >= 0)
         {
             listUI.RemoveAt(tempIndex);
+            listNessBeginCallBack.RemoveAt(tempIndex);
         }
     }
 
@@ -1182,7 +1183,7 @@ public class UIBaseManager
     //逐渐显示并且放大
     public static void FadeInScale(GameObject obj, float duration, Ease ease)
     {
-        Tween fideout = obj.GetComponent<Image>().DOFade(1f * duration, duration);
+        Tween fideout = obj.GetComponent<Image>().DOFade(1f, duration);
         fideout.SetEase(ease);
         Tween scaleUp = obj.GetComponent<Image>().rectTransform.DOScale(new Vector3(1, 1, 1), duration);
         scaleUp.SetEase(ease);
