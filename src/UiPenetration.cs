@@ -16,8 +16,8 @@ public class UiPenetration : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         this.PassEvent(eventData, ExecuteEvents.pointerUpHandler);
     }
     public void OnPointerClick(PointerEventData eventData) {
-        // A click is also sent as a submit to the objects underneath.
-        this.PassEvent(eventData, ExecuteEvents.submitHandler);
+        // A click is also sent as a submit to the objects underneath that do not handle clicks themselves.
+        this.PassSubmit(eventData);
         this.PassEvent(eventData, ExecuteEvents.pointerClickHandler);
     }
     public void PassEvent<T>(PointerEventData data, ExecuteEvents.EventFunction<T> function) where T : IEventSystemHandler {
@@ -29,6 +29,17 @@ public class UiPenetration : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
             // twice.
             if (current != results[i].gameObject) {
                 ExecuteEvents.Execute(results[i].gameObject, data, function);
+            }
+        }
+    }
+    private void PassSubmit(PointerEventData data) {
+        List<RaycastResult> results = new List<RaycastResult>();
+        EventSystem.current.RaycastAll(data, results);
+        GameObject current = data.pointerCurrentRaycast.gameObject;
+        for (int i = 0; i < results.Count; i++) {
+            GameObject target = results[i].gameObject;
+            if (current != target && !ExecuteEvents.CanHandleEvent<IPointerClickHandler>(target)) {
+                ExecuteEvents.Execute(target, data, ExecuteEvents.submitHandler);
             }
         }
     }

@@ -144,5 +144,19 @@ namespace UnityEngine.EventSystems
             }
             return handlers.Count > 0;
         }
+
+        // True when go has an active, enabled component that implements T.
+        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+        {
+            if (go == null || !go.activeInHierarchy)
+                return false;
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                Behaviour b = c as Behaviour;
+                if (c is T && (b == null || b.enabled))
+                    return true;
+            }
+            return false;
+        }
     }
 }
