@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -213,6 +214,56 @@ public class StartTests
             Assert.True(menu.btnClassic.transform.parent.Find("palLock").gameObject.activeSelf);
             Assert.False(menu.btnOlympics.interactable);
             Assert.True(UIBaseManager.GetBorderCount() <= 1);
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    // Job 2 after the device's region changed: the battle statistics' refresh time, saved in the old region's date
+    // format, is read again in the new one; the launch reaches the menu and the time is stamped anew.
+    [Fact]
+    public void Launch_RefreshTimeSavedInAnotherRegion_ReachesTheMenu()
+    {
+        Isolated.Run(() =>
+        {
+            CultureInfo region = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+                string saved = new System.DateTime(2025, 12, 28, 10, 0, 0).ToString();     // 28/12/2025 10:00:00
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                Boot.Prepare();
+                PlayerPrefs.SetInt("roundPlayCount", 8);
+                PlayerPrefs.SetString("lstRdWinRateRfrTm", saved);
+                Boot.Start();
+                Assert.True(Boot.Run(() => Boot.FailurePopup() != null), "no network-failure popup");
+                Boot.FailurePopup().ClickBtnOffline();
+                Assert.True(Boot.Run(Boot.AtMenu), "main menu not reached offline");
+                Assert.Empty(EngineHost.Exceptions);
+                Assert.True(System.DateTime.TryParse(PlayerPrefs.GetString("lstRdWinRateRfrTm"), out _));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = region;
+            }
+        });
+    }
+
+    // Job 2: once the refresh interval has passed, a launch clears the battle statistics and stamps the time anew,
+    // so the statistics kept after it last until the next interval.
+    [Fact]
+    public void Launch_AfterTheRefreshInterval_ClearsTheBattleStatisticsOnce()
+    {
+        Isolated.Run(() =>
+        {
+            Boot.Prepare();
+            PlayerPrefs.SetInt("roundPlayCount", 8);
+            PlayerPrefs.SetString("lstRdWinRateRfrTm", System.DateTime.Now.AddDays(-8).ToString());
+            Boot.Start();
+            Assert.True(Boot.Run(() => Boot.FailurePopup() != null), "no network-failure popup");
+            Boot.FailurePopup().ClickBtnOffline();
+            Assert.True(Boot.Run(Boot.AtMenu), "main menu not reached offline");
+            System.TimeSpan since = System.DateTime.Now - System.DateTime.Parse(PlayerPrefs.GetString("lstRdWinRateRfrTm"));
+            Assert.True(since.TotalMinutes < 1, "the refresh time was not stamped anew");
             Assert.Empty(EngineHost.Exceptions);
         });
     }
