@@ -189,6 +189,69 @@ public class BattleFamilyTests
         });
     }
 
+    // Rules: on a bingo board with nothing banned yet and only its lowest card shown, the bingo AI's shot (a
+    // low-score fault included) aims at a card of the board.
+    [Fact]
+    public void BingoAiShootsWhenTheLowestCardIsTheOnlyOneShown()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 5, gold: 2000))
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                Arena.Match<RoundControl>(5);
+                BingoAiStrategy bingoAi = (BingoAiStrategy)RoundMatchBase.GetInstance().GetAiStrategy();
+                BingoInfo[] board = bingoAi.bingoTarget.bingoInfos;
+                for (int i = 0; i < 2000; i++)
+                {
+                    BattleState(i);
+                    foreach (BingoInfo cell in board) cell.bingoStatus = BingoStatus.hide;
+                    Array.Find(board, b => b.score == 1).bingoStatus = BingoStatus.show;
+                    TargetAndScore shot = bingoAi.CalAiOneShootResult();
+                    Assert.InRange(shot.paramIndex, 0, 15);
+                    Assert.Equal(board[shot.paramIndex].score, shot.score);
+                }
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // Rules: in the fifth round, the fruit AI attacking while it is to lose by plan still hits a fruit now and then
+    // at each score gap, for that fruit's points.
+    [Fact]
+    public void FruitAiToLoseStillHitsInTheLastRound()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 4, gold: 1000))
+            {
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(4);
+                FruitAiStrategy fruitAi = (FruitAiStrategy)RoundMatchBase.GetInstance().GetAiStrategy();
+                RoundMatchBase.GetInstance().expectResult = RoundExpectResult.smallLose;
+                RoundMatchBase.GetInstance().character = AiCharacter.normal;
+                RoundDataManager.gameRound = 5;
+                RoundDataManager.GetCurRoundData().self = 2;                     // the AI attacks
+                foreach (int behind in new[] { 0, 3, 8, 12 })
+                {
+                    RoundDataManager.selfScore = 40;
+                    RoundDataManager.otherScore = 40 - behind;
+                    int hits = 0;
+                    for (int i = 0; i < 200; i++)
+                    {
+                        for (int t = 0; t < game.targetsControl.GetTargetParamsCount(); t++) game.targetsControl.GetTargetParam(t).isLive = true;
+                        TargetAndScore shot = fruitAi.CalAiOneShootResult();
+                        if (shot.score == 0) continue;
+                        hits++;
+                        Assert.Equal(game.targetsControl.GetTargetObj(shot.paramIndex).GetComponent<FruitTargtet>().hitScore, shot.score);
+                    }
+                    Assert.True(hits > 0, "no hit " + behind + " behind");
+                }
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
     // A state of a battle in its fifth round or overtime at most, varied with i: planned result, character, side
     // that opens, round and scores.
     static void BattleState(int i)
