@@ -307,6 +307,29 @@ public class ClassicRushBattleTests
         });
     }
 
+    // Job 28: a new player's first battle: once the search ends, the match screen shows the opponent's name.
+    [Fact]
+    public void BattleMatchShowsTheOpponentFound()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online())
+            {
+                int gold = GameDataManager.gold;
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                Arena.Card(1);
+                Assert.True(Boot.Run(() => GameDataManager.gold < gold, 10), "the search did not end");
+                BattleMatchUi screen = UnityEngine.Object.FindObjectOfType<BattleMatchUi>();
+                List<string> names = new List<string>();
+                foreach (UnityEngine.UI.Image player in new[] { screen.imgBtmPlayer1, screen.imgBtmPlayer2 })
+                    names.Add(player.transform.Find("btmHead/txtName").GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Contains(RobotManager.curRobot.name, names);
+                Assert.DoesNotContain(DescManager.GetInstance().GetSearchPlayerDesc(), names);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
     // Job 29: a battle on classic rings: arrows in turn, round by round, until the totals decide.
     [Fact]
     public void BattleIsPlayedRoundByRound()
