@@ -97,6 +97,54 @@ public class BattleFamilyTests
         });
     }
 
+    // Fruit with today's "above ring 8" daily task: each fruit the player takes (10 or 15 points) counts for it,
+    // a miss does not.
+    [Fact]
+    public void FruitHitsCountForTheAboveRingDailyTask()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 4, gold: 1000, save: () =>
+            {
+                PlayerPrefs.SetInt("GameDataVersion", GameConfig.dataVersion);
+                PlayerPrefs.SetString("lastDailyTime", DateTime.Now.ToString());
+                PlayerPrefsX.SetIntList("curTaskTypes", new List<int> { 1, 2, 3, 4, 9, 15 });
+                PlayerPrefsX.SetIntList("dailyCompPercent", new List<int> { 0, 0, 0, 0, 0, 0 });
+            }))
+            {
+                Assert.Equal(8, DailyDataManager.GetDailyDataWithType(TaskType.aboveRing).conddata);
+                Arena.Tap(m => m.btnBattle, m => m.ClickBtnBattle());
+                RoundControl game = Arena.Match<RoundControl>(4);
+                int self = 0, taken = 0;
+                Assert.True(Arena.Play(game, () =>
+                {
+                    BridleManager fruit = game.targetsControl.GetComponentInChildren<FruitTargtet>()?.GetComponent<BridleManager>();
+                    if (game.getShootStatus() == ShootStatus.aiming && game.shooterManager.isSelf && fruit != null)
+                        AimAt(game, fruit.GetBridleCenterPos(0));       // the player aims at a fruit on the table
+                    if (RoundDataManager.selfScore > self) taken++;
+                    self = RoundDataManager.selfScore;
+                    return game.getShootStatus() == ShootStatus.gameOver;
+                }, 600), "the battle did not end");
+
+                Assert.True(taken > 0, "no fruit taken");
+                Assert.Equal(taken, DailyDataManager.GetCompPercetCount(TaskType.aboveRing));
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
+    // The sight on the point, allowing for the wind the screen shows (as ResultScreen.PlayAimed aims at the centre).
+    static void AimAt(GameControl game, Vector3 point)
+    {
+        Vector3 wind = game.environmentManager.AddWindOffset(game.shooterManager.arrow, game.GetBridleDesignDistance());
+        for (int i = 0; i < 3; i++)
+        {
+            Vector3 d = point - wind - game.shooterManager.sight.transform.position;
+            d.z = point.z - game.shooterManager.arrow.transform.position.z;
+            game.shooterManager.transform.rotation = Quaternion.LookRotation(d);
+        }
+    }
+
     // Bingo: a hit scores the number of its cell, which is banned after it, so no number scores twice.
     [Fact]
     public void BattleOnBingoIsPlayedToAResult()
