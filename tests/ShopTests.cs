@@ -189,6 +189,28 @@ public class ShopTests
         });
     }
 
+    // The first buy of the day from the normal sale slot is free, as its price shows "0", also for an owned item.
+    [Fact]
+    public void FirstNormalSaleItemBoughtForFree()
+    {
+        Isolated.Run(() =>
+        {
+            using (Shop.Online())
+            {
+                GameDataManager.ChangeDiamondOnline(500);
+                int equip = EquipDataManager.GetEquipSaleData(0).id;
+                EquipDataManager.ObtainEquip(equip);
+                Boot.Screen<BottomManager>().ClickBtnArcheryShop();
+                int cards = EquipDataManager.GetEquipCardCount(equip), diamonds = GameDataManager.diamond;
+                Boot.Screen<EquipmentShop>().content.GetChild(0).GetComponent<EquipSaleIapItem>().ClickBtnBuy();
+                Shop.Border("BuyEquipBorder").GetComponent<EquipSaleBorder>().ClickBuyEquip();
+                Assert.True(Boot.Run(() => Shop.Border("GameRewardBorder") != null, 5));
+                Assert.Equal(cards + 1, EquipDataManager.GetEquipCardCount(equip));
+                Assert.Equal(diamonds, GameDataManager.diamond);
+            }
+        });
+    }
+
     [Fact]
     public void StaminaBoughtForDiamondsFromTopBar()
     {
