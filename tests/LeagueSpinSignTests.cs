@@ -358,6 +358,43 @@ public class LeagueSpinSignTests
         });
     }
 
+    // Two launches 20 minutes into a 30-minute period: the second gives no point and the top bar counts the 10 minutes left.
+    [Fact]
+    public void StaminaPeriodNotDueCountsOnceAcrossLaunches()
+    {
+        Environment.SetEnvironmentVariable("STAMINA_PREFS", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "stamina-" + Environment.ProcessId + ".prefs"));
+        System.IO.File.Delete(Environment.GetEnvironmentVariable("STAMINA_PREFS"));
+        Isolated.Run(() =>
+        {
+            StaminaLaunch(() =>
+            {
+                PlayerPrefs.SetInt("GameStrenth", 3);
+                PlayerPrefs.SetString("StrenthRstStrtTm", DateTime.Now.AddSeconds(-1200).ToString());
+            });
+            Assert.Equal(3, GameDataManager.strenth);
+        });
+        Isolated.Run(() =>
+        {
+            StaminaLaunch(() => { });
+            Assert.Equal(3, GameDataManager.strenth);
+            Assert.InRange(CDManager.CalStrengthSurplusTime(), 590f, 600f);
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
+    // A launch with the save kept in the STAMINA_PREFS file, played offline up to the main menu.
+    static void StaminaLaunch(Action save)
+    {
+        Boot.Prepare();
+        EngineHost.PlayerPrefsFile = Environment.GetEnvironmentVariable("STAMINA_PREFS");
+        PlayerPrefs.SetInt("isPassCourse", 1);
+        save();
+        Boot.Start();
+        Assert.True(Boot.Run(() => Boot.FailurePopup() != null));
+        Boot.FailurePopup().ClickBtnOffline();
+        Assert.True(Boot.Run(Boot.AtMenu));
+    }
+
     [Fact]
     public void RankingsButtonAsksTheAndroidBridgeForTheBoard()
     {
