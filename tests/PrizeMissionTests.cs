@@ -89,6 +89,31 @@ public class PrizeMissionTests
         });
     }
 
+    // The prize draw's "more arrows" video stopped before its end: no arrows are given and the game ends.
+    [Fact]
+    public void APrizeDrawVideoNotWatchedToItsEndGivesNoArrows()
+    {
+        Isolated.Run(() =>
+        {
+            MenuUiManager menu = Menu(() => PlayerPrefs.SetInt("DrawPrizeCount", 1));
+            EngineHost.InFrame(() => menu.ClickBtnPrize());
+            PrizeDrawControl game = (PrizeDrawControl)Training.Begun();
+            BalloonTargets[] balloons = game.bridleManager.GetComponentsInChildren<BalloonTargets>();
+            for (int i = 0; i < 5; i++)
+            {
+                Training.ShotThrough(game, balloons[i].gameObject);
+                Training.Next(game);
+            }
+            Assert.Equal(ShootStatus.waitContinue, game.getShootStatus());
+            VideoReady();
+            game.prizeUiManager.ClickBtnAdvExtraArrow();
+            EngineHost.InFrame(() => GameSDKManager.s_instance.OnMessageVideoReward("0"));
+            Assert.Equal(0, game.arrowCountManager.arrowCount);
+            Assert.True(Boot.Run(() => game.getShootStatus() == ShootStatus.Fail, 5), "not finished: " + game.getShootStatus());
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
     [Fact]
     public void EachDrawWinsOrPaysAndTheGameEndsWithEquipment()
     {
