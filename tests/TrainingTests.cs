@@ -309,6 +309,34 @@ public class TrainingTests
         });
     }
 
+    // A failure with no stamina: the finish screen's buy-stamina button opens the stamina shop each time it is tapped,
+    // not only the first time.
+    [Fact]
+    public void FinishScreenBuyStaminaOpensTheShopAgain()
+    {
+        Isolated.Run(() =>
+        {
+            GameControl gc = Training.StartLevel(1);
+            for (int i = 0; i < 5; i++)
+            {
+                Training.Miss(gc);
+                Training.Next(gc);
+            }
+            ((GameUiManger)gc.GetGameUi()).ClickBtnNotPayExtraArrow();
+            Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsTrainFinish", 10));
+            GameDataManager.ChangeStrenth(-GameDataManager.strenth);   // failed with no stamina
+            TrainFinishUi ui = Boot.Screen<TrainFinishUi>();
+            ui.ClickBtnBuyStrength();
+            Assert.NotNull(Shop.Border("StaminaShopBorder"));
+            Shop.Border("StaminaShopBorder").GetComponent<StaminaShopBorder>().CloseBorder();
+            Assert.True(Boot.Run(() => Shop.Border("StaminaShopBorder") == null, 2), "stamina shop not closed");
+            Boot.Run(() => false, 2.5f);
+            ui.ClickBtnBuyStrength();
+            Assert.NotNull(Shop.Border("StaminaShopBorder"));
+            Assert.Empty(EngineHost.Exceptions);
+        });
+    }
+
     // Job 17: special targets, each in its own slot, so one arrow enters one: a balloon scores 1; a gift box scores 1,
     // leaves the table and draws the first special prize, always given (500 gold or 1 diamond); a bottle scores by its
     // size, in a row or a grid.
