@@ -283,6 +283,33 @@ public class ClassicRushBattleTests
         });
     }
 
+    // Job 26: the player's shot holds the moving face (level 3, a line track) until the next round, which blends it
+    // back over the restore time from where it stopped: it goes on near the held pose, not ahead by the whole hold.
+    [Fact]
+    public void RushFaceHeldByAShotGoesOnFromWhereItStopped()
+    {
+        Isolated.Run(() =>
+        {
+            using (Arena.Online(stages: 4, gold: 1000))
+            {
+                Arena.Tap(m => m.btnOlympics, m => m.ClickBtnOlympicsEnd());
+                RushControl game = Arena.Match<RushControl>(3);
+                TargetMovement movement = game.targetsControl.GetMainTargetMovement();
+                float stoppedAt = -1, heldSince = -1, held = -1, restoredAt = -1;
+                Assert.True(Arena.Play(game, () =>
+                {
+                    if (stoppedAt < 0 && movement.isStopForce) { stoppedAt = movement.GetMoveTime(); heldSince = Time.time; }
+                    if (stoppedAt >= 0 && !movement.isStopForce) { held = Time.time - heldSince; restoredAt = movement.GetMoveTime(); }
+                    return restoredAt >= 0;
+                }, 60), "the face was not held and restored");
+
+                Assert.True(held > 2 * GameConfig.rushBridleRestoreTime, "held " + held);
+                Assert.InRange(restoredAt, stoppedAt + GameConfig.rushBridleRestoreTime - 0.1f, stoppedAt + GameConfig.rushBridleRestoreTime + 0.1f);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+        });
+    }
+
     // Job 28: the battle button, the select screen's card; before the match the AI's result is decided (a new
     // player's first games go to the player) and its strategy is picked by the level's target family.
     [Fact]
