@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A battle against the AI on each target family besides the classic rings (job 29): people, animals, war people,
+/// A battle against the AI on each target family besides the classic rings: people, animals, war people,
 /// fruit and bingo, each from the battle select screen's card to the end of the match, with the contacts delivered
 /// as the engine would (Arena); then the rules of the fruit and bingo AI, which aim at what is on the table.
 /// </summary>

@@ -232,8 +232,8 @@ public class ChestDailyAchieveTests
         });
     }
 
-    // Jobs 27 and 33 with the video stopped before its end: a notice says so and closes; nothing is doubled or
-    // given, the chest's award panel still closes and the achievement can still be claimed.
+    // A chest's and an achievement's double with the video stopped before its end: a notice says so and closes;
+    // nothing is doubled or given, the chest's award panel still closes and the achievement can still be claimed.
     [Fact]
     public void VideoNotWatchedToItsEndGivesNothing()
     {
@@ -350,7 +350,7 @@ public class ChestDailyAchieveTests
         });
     }
 
-    // Job 25: a classic match won with the four slots full: the finish screen's chest can only be opened now, for the
+    // A classic match won with the four slots full: the finish screen's chest can only be opened now, for the
     // diamonds its label asks (with too few, the diamond packs are offered); it is granted at once and the slots keep
     // their chests.
     [Fact]
@@ -386,8 +386,8 @@ public class ChestDailyAchieveTests
         });
     }
 
-    // Job 28: stage 5's chest, previewed on the training map, then won online by clearing the stage with 3 stars
-    // (all six gift boxes): rtc answered, the chest is granted and marked taken. Job 58: closing the chest panel asks
+    // Stage 5's chest, previewed on the training map, then won online by clearing the stage with 3 stars
+    // (all six gift boxes): rtc answered, the chest is granted and marked taken. Closing the chest panel asks
     // for a rating, whose Like records it and opens the store page.
     [Fact]
     public void TrainingStageChestPreviewedThenWonWithThreeStarsOnline()
@@ -450,7 +450,7 @@ public class ChestDailyAchieveTests
         return gold;
     }
 
-    // Meta job 17 at the training finish: once the game is rated, closing the won chest offers double rewards instead
+    // At the training finish: once the game is rated, closing the won chest offers double rewards instead
     // of the rate prompt, and the pack paid for is marked sold.
     [Fact]
     public void TrainingChestWonAfterRatingOffersDoubleRewards()

@@ -4,13 +4,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Classic, rush and battle against the AI (jobs 22 to 31, 35, 36): each mode from the menu's button through its
+/// Classic, rush and battle against the AI: each mode from the menu's button through its
 /// select and match screens to the game scene's controller, played with the player pressing and releasing and
 /// the contacts delivered as the engine would (Arena); then the rules the AI and the results rest on.
 /// </summary>
 public class ClassicRushBattleTests
 {
-    // Job 22: the classic button, the select screen's card, the forced first match against a robot.
+    // The classic button, the select screen's card, the forced first match against a robot.
     [Fact]
     public void ClassicLevelIsChosenAndMatchedAgainstARobot()
     {
@@ -35,7 +35,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Jobs 22, 25 and 28: a card whose fee is more than the player's gold offers the coin shop instead of a match;
+    // A card whose fee is more than the player's gold offers the coin shop instead of a match;
     // Back closes the offer, and its button opens the shop at the gold packs.
     [Fact]
     public void CardWithTooLittleGoldOffersTheCoinShop()
@@ -72,7 +72,7 @@ public class ClassicRushBattleTests
         Assert.True(Boot.Run(() => Boot.ShownCanvas() == "cvsMainMenu", 2), "not back at the menu");
     }
 
-    // Jobs 25 and 28 from the notice of a mode just unlocked: rush's at the menu (Back closes it), battle's at the end
+    // Rush and battle from the notice of a mode just unlocked: rush's at the menu (Back closes it), battle's at the end
     // of training stage 5 (its button goes to the battle match).
     [Fact]
     public void ModeUnlockNoticesOpenAndGoToTheMatch()
@@ -110,7 +110,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 23: rounds of alternating arrows until a side leads by the rules; the AI's arrows land on the ring it
+    // Rounds of alternating arrows until a side leads by the rules; the AI's arrows land on the ring it
     // decided before aiming.
     [Fact]
     public void ClassicMatchIsPlayedToAResult()
@@ -155,7 +155,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 24: the finish settles gold, experience, trophies, statistics and the evaluation, then the finish screen.
+    // The finish settles gold, experience, trophies, statistics and the evaluation, then the finish screen.
     [Fact]
     public void ClassicResultSettlesRewards()
     {
@@ -196,7 +196,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 25: the rush button, the select screen's card, the rush match screen.
+    // The rush button, the select screen's card, the rush match screen.
     [Fact]
     public void RushLevelIsChosenAndMatched()
     {
@@ -220,7 +220,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 26: both shoot the same target until the time runs out; the AI's arrows follow one another on their own.
+    // Both shoot the same target until the time runs out; the AI's arrows follow one another on their own.
     [Fact]
     public void RushIsPlayedUntilTheTimeRunsOut()
     {
@@ -255,7 +255,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 27: the rush result, here of a rush at a face moving on a line track (level 3): a win pays the fee and its
+    // The rush result, here of a rush at a face moving on a line track (level 3): a win pays the fee and its
     // bonus, a draw refunds the fee; the best score is kept; the finish screen moves the pot's coins to the winner.
     [Fact]
     public void RushResultSettlesRewardsAndBestScore()
@@ -283,7 +283,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 26: the player's shot holds the moving face (level 3, a line track) until the next round, which blends it
+    // The player's shot holds the moving face (level 3, a line track) until the next round, which blends it
     // back over the restore time from where it stopped: it goes on near the held pose, not ahead by the whole hold.
     [Fact]
     public void RushFaceHeldByAShotGoesOnFromWhereItStopped()
@@ -310,7 +310,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 28: the battle button, the select screen's card; before the match the AI's result is decided (a new
+    // The battle button, the select screen's card; before the match the AI's result is decided (a new
     // player's first games go to the player) and its strategy is picked by the level's target family.
     [Fact]
     public void BattleLevelIsChosenAndMatchedWithAStrategy()
@@ -334,7 +334,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 28: a new player's first battle: once the search ends, the match screen shows the opponent's name.
+    // A new player's first battle: once the search ends, the match screen shows the opponent's name.
     [Fact]
     public void BattleMatchShowsTheOpponentFound()
     {
@@ -357,7 +357,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 29: a battle on classic rings: arrows in turn, round by round, until the totals decide.
+    // A battle on classic rings: arrows in turn, round by round, until the totals decide.
     [Fact]
     public void BattleIsPlayedRoundByRound()
     {
@@ -378,7 +378,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 30: the skill bar of a level with skills shows one skill; used in the player's turn it falls on the rival
+    // The skill bar of a level with skills shows one skill; used in the player's turn it falls on the rival
     // for this round and is lifted after it.
     [Fact]
     public void BattleSkillFallsOnTheRivalForARound()
@@ -405,7 +405,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 31: a battle won settles gold, experience, trophies and statistics, then the finish screen moves the pot's
+    // A battle won settles gold, experience, trophies and statistics, then the finish screen moves the pot's
     // coins to the winner; back at the select screen, the stage that the won trophies unlock is announced.
     [Fact]
     public void BattleResultSettlesRewards()
@@ -439,7 +439,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 35: an emote sent in the player's turn shows the player's bubble, then hides it; the emote panel opens
+    // An emote sent in the player's turn shows the player's bubble, then hides it; the emote panel opens
     // again only after the cool-down.
     [Fact]
     public void EmoteShowsThePlayersBubble()
@@ -469,7 +469,7 @@ public class ClassicRushBattleTests
         });
     }
 
-    // Job 36: each turn draws its wind in the round's range, in tenths.
+    // Each turn draws its wind in the round's range, in tenths.
     [Fact]
     public void WindIsDrawnForEachShot()
     {

@@ -416,7 +416,7 @@ public class LeagueSpinSignTests
         });
     }
 
-    // Job 41: a classic win that takes the player past a rival of the week's group (upwn answered): the finish
+    // A classic win that takes the player past a rival of the week's group (upwn answered): the finish
     // screen shows the rank-up notice, the player's row in 4th place over the rival it passed, once.
     [Fact]
     public void ClassicWinPastARivalShowsTheRankUpNotice()
@@ -453,7 +453,7 @@ public class LeagueSpinSignTests
         });
     }
 
-    // Job 51: the classic finish screen's video button: the video watched to its end gives 500 gold and its popup.
+    // The classic finish screen's video button: the video watched to its end gives 500 gold and its popup.
     [Fact]
     public void ExtraGoldForAVideoOnTheClassicFinishScreen()
     {

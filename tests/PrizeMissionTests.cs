@@ -158,7 +158,7 @@ public class PrizeMissionTests
         });
     }
 
-    // Gameplay job 33 and meta job 34: missions started from the pool: mission 0 (a standing face) passed with five
+    // Missions started from the pool: mission 0 (a standing face) passed with five
     // bull's-eyes, mission 2 (a face going round a circle) and mission 3 (timed) played to their finish, then mission 1
     // skipped for gold.
     [Fact]

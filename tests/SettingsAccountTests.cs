@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 52-60 (settings, profile, account, statistics, system prompts) and the save's sync with the server stand-in.
+// Settings, profile, account, statistics, system prompts, and the save's sync with the server stand-in.
 public class SettingsAccountTests
 {
     [Fact]
@@ -106,7 +106,7 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 53 (start job 7): the language panel's row, tapped, is chosen; the panel saves the choice and reloads the
+    // The language panel's row, tapped, is chosen; the panel saves the choice and reloads the
     // texts through the Loading scene.
     [Fact]
     public void LanguageChangeReloadsTheTextsInTheChosenLanguage()
@@ -129,7 +129,7 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 54: the profile panel sets the country, buys a head for diamonds through the server (dbh) and selects it.
+    // The profile panel sets the country, buys a head for diamonds through the server (dbh) and selects it.
     [Fact]
     public void ProfileSetsTheCountryAndBuysAndSelectsAHead()
     {
@@ -229,7 +229,7 @@ public class SettingsAccountTests
         File.Delete(Path.Combine(Path.GetTempPath(), "settings-offline-" + Environment.ProcessId + ".prefs"));
     }
 
-    // Job 57: the social network's sign-in chain (the device answers login, own info and score) and the game page.
+    // The social network's sign-in chain (the device answers login, own info and score) and the game page.
     [Fact]
     public void SocialSignInLoadsTheOwnProfileAndTheGamePageOpens()
     {
@@ -251,7 +251,7 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 58: rating from the settings records it (no more rate prompts) and opens the store page.
+    // Rating from the settings records it (no more rate prompts) and opens the store page.
     [Fact]
     public void RatingFromSettingsIsRecordedAndOpensTheStorePage()
     {
@@ -269,7 +269,7 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 59: the statistics screen shows the saved win gold, wins of games played and records.
+    // The statistics screen shows the saved win gold, wins of games played and records.
     [Fact]
     public void StatisticsScreenShowsTheSavedRecords()
     {
@@ -290,7 +290,7 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 60: the prize game is free every 5 minutes; within them it costs 5 diamonds after the player confirms.
+    // The prize game is free every 5 minutes; within them it costs 5 diamonds after the player confirms.
     [Fact]
     public void PrizeEntryWithinTheFreeWaitCostsDiamonds()
     {
@@ -318,7 +318,7 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 60: Back closes the open panel first; at the root screen it asks the device to exit (onAdEvent 5).
+    // Back closes the open panel first; at the root screen it asks the device to exit (onAdEvent 5).
     [Fact]
     public void BackAtTheRootScreenAsksTheDeviceToExit()
     {
@@ -342,7 +342,7 @@ public class SettingsAccountTests
         });
     }
 
-    // Job 60: the debug panel hides itself unless GameConfig.isDebug; there it unlocks every multiplayer stage
+    // The debug panel hides itself unless GameConfig.isDebug; there it unlocks every multiplayer stage
     // (status 1: unlocked, not yet shown).
     [Fact]
     public void DebugPanelUnlocksAllStagesOnlyInADebugBuild()

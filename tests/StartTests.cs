@@ -5,10 +5,10 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 1-10 of the start flow, from the splash as the host starts the game.</summary>
+/// <summary>The start flow, from the splash as the host starts the game.</summary>
 public class StartTests
 {
-    // Job 1: the logo shows for 2.2 s, then the loading scene activates.
+    // The logo shows for 2.2 s, then the loading scene activates.
     [Fact]
     public void Splash_LoadsTheLoadingSceneAfterTheLogo()
     {
@@ -24,7 +24,7 @@ public class StartTests
         });
     }
 
-    // Job 2: a first launch on an empty save reads the configs and saves, counts the launch and goes to the tutorial.
+    // A first launch on an empty save reads the configs and saves, counts the launch and goes to the tutorial.
     [Fact]
     public void FirstLaunch_EmptySave_InitialisesAndLoadsTheTutorial()
     {
@@ -51,7 +51,7 @@ public class StartTests
         });
     }
 
-    // Job 3: a device that played before, new to the server: login, account creation, then its local data uploaded.
+    // A device that played before, new to the server: login, account creation, then its local data uploaded.
     [Fact]
     public void ServerSync_NewUserWithLocalPlay_CreatesAccountAndUploads()
     {
@@ -73,7 +73,7 @@ public class StartTests
         });
     }
 
-    // Job 3: a known account on this device: login, then the server's data is downloaded over the local save.
+    // A known account on this device: login, then the server's data is downloaded over the local save.
     [Fact]
     public void ServerSync_KnownAccount_DownloadsTheServerData()
     {
@@ -98,7 +98,7 @@ public class StartTests
         });
     }
 
-    // Job 4: no server answers: the failure popup; Retry makes another attempt, Play offline finishes loading offline.
+    // No server answers: the failure popup; Retry makes another attempt, Play offline finishes loading offline.
     [Fact]
     public void NetFailure_RetryTriesAgain_PlayOfflineReachesTheMenu()
     {
@@ -119,7 +119,7 @@ public class StartTests
         });
     }
 
-    // Job 5: the server knows a newer game version: the update prompt; "update" opens the store page, "continue"
+    // The server knows a newer game version: the update prompt; "update" opens the store page, "continue"
     // logs in anyway.
     [Fact]
     public void NewerServerVersion_ShowsUpdatePrompt_ContinueGoesOnline()
@@ -148,7 +148,7 @@ public class StartTests
         });
     }
 
-    // Job 6: from the menu to a level: the loading scene holds at least its 3 s, then the level's game scene.
+    // From the menu to a level: the loading scene holds at least its 3 s, then the level's game scene.
     [Fact]
     public void MenuToLevel_LoadingScreenThenTheLevelsScene()
     {
@@ -167,7 +167,7 @@ public class StartTests
         });
     }
 
-    // Job 8: reset all data: every save erased, then the game quits.
+    // Reset all data: every save erased, then the game quits.
     [Fact]
     public void ResetAllData_ErasesEverySaveAndQuits()
     {
@@ -182,7 +182,7 @@ public class StartTests
         });
     }
 
-    // Job 9: playing offline, an online-only button reloads the loading scene, which logs in and returns to the menu.
+    // Playing offline, an online-only button reloads the loading scene, which logs in and returns to the menu.
     [Fact]
     public void Reconnect_FromOfflineMenu_LogsInAndReturnsToTheMenu()
     {
@@ -201,7 +201,7 @@ public class StartTests
         });
     }
 
-    // Job 10: arrival at the menu: mode buttons locked by the save, at most one popup, nothing thrown.
+    // Arrival at the menu: mode buttons locked by the save, at most one popup, nothing thrown.
     [Fact]
     public void MainMenuArrival_LocksModesFromTheSaveAndShowsAtMostOnePopup()
     {
@@ -218,7 +218,7 @@ public class StartTests
         });
     }
 
-    // Job 2 after the device's region changed: the battle statistics' refresh time, saved in the old region's date
+    // A launch after the device's region changed: the battle statistics' refresh time, saved in the old region's date
     // format, is read again in the new one; the launch reaches the menu and the time is stamped anew.
     [Fact]
     public void Launch_RefreshTimeSavedInAnotherRegion_ReachesTheMenu()
@@ -248,7 +248,7 @@ public class StartTests
         });
     }
 
-    // Job 2: once the refresh interval has passed, a launch clears the battle statistics and stamps the time anew,
+    // Once the refresh interval has passed, a launch clears the battle statistics and stamps the time anew,
     // so the statistics kept after it last until the next interval.
     [Fact]
     public void Launch_AfterTheRefreshInterval_ClearsTheBattleStatisticsOnce()

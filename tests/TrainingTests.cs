@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 
 public class TrainingTests
 {
-    // Job 11: the tutorial from its start to the menu: three counted hits, +500 gold, isPassCourse saved.
+    // The tutorial from its start to the menu: three counted hits, +500 gold, isPassCourse saved.
     [Fact]
     public void TutorialPlayedToItsEndPaysAndReturnsToTheMenu()
     {
@@ -36,7 +36,7 @@ public class TrainingTests
         });
     }
 
-    // Job 12: skipping the tutorial passes it without gold and lets the menu come up.
+    // Skipping the tutorial passes it without gold and lets the menu come up.
     [Fact]
     public void TutorialSkippedPassesWithoutGold()
     {
@@ -52,7 +52,7 @@ public class TrainingTests
         });
     }
 
-    // Job 14: a training level plays its arrows at its target; score and arrows left follow the shots. On a moving
+    // A training level plays its arrows at its target; score and arrows left follow the shots. On a moving
     // level the face swings across its line track, and the level plays to its finish screen.
     [Fact]
     public void TrainingLevelCountsScoreAndArrows()
@@ -90,7 +90,7 @@ public class TrainingTests
         });
     }
 
-    // Job 15: one shot: draw, aim, release, flight, contact at 0.15 from the centre = ring 8, next arrow on the bow.
+    // One shot: draw, aim, release, flight, contact at 0.15 from the centre = ring 8, next arrow on the bow.
     [Fact]
     public void OneShotScoresTheRingWhereItLands()
     {
@@ -112,7 +112,7 @@ public class TrainingTests
         });
     }
 
-    // Job 20: finishing a level settles stars, best score, unlock, gold, exp and trainVersion, then the finish screen.
+    // Finishing a level settles stars, best score, unlock, gold, exp and trainVersion, then the finish screen.
     [Fact]
     public void FinishedLevelSettlesRewardsAndShowsTheFinishScreen()
     {
@@ -130,7 +130,7 @@ public class TrainingTests
         });
     }
 
-    // Job 13: a stage picked on the training map and played: past the free stages it costs one stamina, then it loads.
+    // A stage picked on the training map and played: past the free stages it costs one stamina, then it loads.
     [Fact]
     public void PickedStagePastTheFreeOnesCostsStaminaAndStarts()
     {
@@ -156,8 +156,8 @@ public class TrainingTests
         });
     }
 
-    // Job 16: bull's-eye, no wind and zoom each spend one prop; the bull's-eye turns the bow onto the centre for one shot.
-    // With none left, the tap opens the prop store instead, where meta job 13 buys one with diamonds (dbt).
+    // Bull's-eye, no wind and zoom each spend one prop; the bull's-eye turns the bow onto the centre for one shot.
+    // With none left, the tap opens the prop store instead, where one is bought with diamonds (dbt).
     [Fact]
     public void PowerUpsSpendOnePropAndLastOneShot()
     {
@@ -200,7 +200,7 @@ public class TrainingTests
         });
     }
 
-    // Job 18: out of arrows on an unpassed level: revive with 20 diamonds (2 arrows), then with a video (2 arrows), then
+    // Out of arrows on an unpassed level: revive with 20 diamonds (2 arrows), then with a video (2 arrows), then
     // decline; out of time: +15 s.
     [Fact]
     public void ReviveWithDiamondsVideoOrTimeOrDecline()
@@ -250,7 +250,7 @@ public class TrainingTests
         });
     }
 
-    // Job 19: pause holds the level, resume goes on where it was, leaving counts as a failure and opens the stage map.
+    // Pause holds the level, resume goes on where it was, leaving counts as a failure and opens the stage map.
     [Fact]
     public void PauseResumeAndLeave()
     {
@@ -273,7 +273,7 @@ public class TrainingTests
         });
     }
 
-    // Job 21: the finish screen's retry replays the level, as does the video retry after a failure with no stamina;
+    // The finish screen's retry replays the level, as does the video retry after a failure with no stamina;
     // next moves to the following stage on the map and opens its stage panel.
     [Fact]
     public void FinishScreenRetryAndNext()
@@ -337,7 +337,7 @@ public class TrainingTests
         });
     }
 
-    // Job 17: special targets, each in its own slot, so one arrow enters one: a balloon scores 1; a gift box scores 1,
+    // Special targets, each in its own slot, so one arrow enters one: a balloon scores 1; a gift box scores 1,
     // leaves the table and draws the first special prize, always given (500 gold or 1 diamond); a bottle scores by its
     // size, in a row or a grid.
     [Fact]
