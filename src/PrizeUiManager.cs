@@ -86,14 +86,14 @@ public class PrizeUiManager : GameUiManger {
         this.reflushFinishBoder();
         this.btnPauseGame.gameObject.SetActive(false);
         this.MoveToCenter(this.palFinish);
-        GameObject gameObject = this.palFinish.transform.Find("btnRestart").gameObject;
-        GameObject gameObject2 = this.palFinish.transform.Find("btnGotoLogo").gameObject;
-        Transform transform = this.cvsGame.transform.Find("palFinish").Find("btnGoShop");
-        if (transform != null) {
+        GameObject btnRestart = this.palFinish.transform.Find("btnRestart").gameObject;
+        GameObject btnGotoLogo = this.palFinish.transform.Find("btnGotoLogo").gameObject;
+        Transform btnGoShop = this.cvsGame.transform.Find("palFinish").Find("btnGoShop");
+        if (btnGoShop != null) {
             this.PlayShopScale();
         }
-        gameObject.SetActive(true);
-        gameObject2.SetActive(true);
+        btnRestart.SetActive(true);
+        btnGotoLogo.SetActive(true);
         // Key 1 selects the pass interstitial; the half-second delay lets the finish panel start
         // moving in first.
         base.StartCoroutine(this.ShowInterstitialDelay(1));
@@ -135,65 +135,65 @@ public class PrizeUiManager : GameUiManger {
     }
 
     private void RefreshEquipPrize() {
-        Transform transform = this.palFinish.transform.Find("palEquipPrize").transform;
-        GameObject gameObject = transform.transform.Find("equipShow").gameObject;
-        GameObject gameObject2 = transform.transform.Find("txtProm").gameObject;
+        Transform palEquipPrize = this.palFinish.transform.Find("palEquipPrize");
+        GameObject equipShow = palEquipPrize.Find("equipShow").gameObject;
+        GameObject txtProm = palEquipPrize.Find("txtProm").gameObject;
         PrizeInfo equipPrize = PrizeDataManager.GetEquipPrize();
         if (equipPrize == null) {
-            gameObject2.SetActive(true);
-            gameObject.SetActive(false);
+            txtProm.SetActive(true);
+            equipShow.SetActive(false);
         }
         else {
-            gameObject2.SetActive(false);
-            gameObject.SetActive(true);
-            this.SetEquipPrizeInfo(gameObject, equipPrize);
+            txtProm.SetActive(false);
+            equipShow.SetActive(true);
+            this.SetEquipPrizeInfo(equipShow, equipPrize);
         }
     }
 
     private void SetEquipPrizeInfo(GameObject equipShow, PrizeInfo prizeInfo) {
         EquipData equipData = EquipDataManager.GetEquipData(prizeInfo.id);
-        Image component = equipShow.transform.Find("prizeShow").Find("imgEquip").GetComponent<Image>();
-        UIBaseManager.RefreshPrizeImage(ref component, prizeInfo.awardType, prizeInfo.id);
-        Text component2 = equipShow.transform.Find("txtTitle").GetComponent<Text>();
+        Image imgEquip = equipShow.transform.Find("prizeShow").Find("imgEquip").GetComponent<Image>();
+        UIBaseManager.RefreshPrizeImage(ref imgEquip, prizeInfo.awardType, prizeInfo.id);
+        Text txtTitle = equipShow.transform.Find("txtTitle").GetComponent<Text>();
         if (prizeInfo.isNew) {
-            component2.text = "NEW EQUIPMENT!";
+            txtTitle.text = "NEW EQUIPMENT!";
         }
         else {
-            component2.text = "BECOME STRONGER!";
+            txtTitle.text = "BECOME STRONGER!";
         }
         // At most two property rows are filled (prop1, prop2); an equipment with fewer level
         // entries fills only that many, and with none the loop is skipped.
-        int num = 2;
-        if (equipData.levelDataList.Count > num) {
-            num = 2;
+        int rowCount = 2;
+        if (equipData.levelDataList.Count > rowCount) {
+            rowCount = 2;
         }
-        else if (equipData.levelDataList.Count < num) {
-            num = equipData.levelDataList.Count;
+        else if (equipData.levelDataList.Count < rowCount) {
+            rowCount = equipData.levelDataList.Count;
         }
         // Row i reads the prize's old value from orcData1 for the first row and orcData2 for the
         // second, so the new and old columns line up per property.
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < rowCount; i++) {
             float equipPropData = EquipDataManager.GetEquipPropData(equipData, (PropType)equipData.levelDataList[i].propType);
-            int num2 = i + 1;
-            string name = "prop" + num2;
-            Transform transform = equipShow.transform.Find("palProp").Find(name);
-            transform.gameObject.SetActive(true);
-            Image component3 = transform.GetComponent<Image>();
-            UIBaseManager.SetPropEffectSprite((PropType)equipData.levelDataList[i].propType, ref component3);
-            Text component4 = transform.Find("newData").GetComponent<Text>();
-            Text component5 = transform.Find("orcData").GetComponent<Text>();
-            component4.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, equipPropData);
-            if (num2 == 1) {
-                component5.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, prizeInfo.orcData1);
+            int row = i + 1;
+            string name = "prop" + row;
+            Transform palProp = equipShow.transform.Find("palProp").Find(name);
+            palProp.gameObject.SetActive(true);
+            Image imgProp = palProp.GetComponent<Image>();
+            UIBaseManager.SetPropEffectSprite((PropType)equipData.levelDataList[i].propType, ref imgProp);
+            Text txtNewData = palProp.Find("newData").GetComponent<Text>();
+            Text txtOrcData = palProp.Find("orcData").GetComponent<Text>();
+            txtNewData.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, equipPropData);
+            if (row == 1) {
+                txtOrcData.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, prizeInfo.orcData1);
             }
             else {
-                component5.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, prizeInfo.orcData2);
+                txtOrcData.text = EquipDataManager.GetPropDataDesc((PropType)equipData.levelDataList[i].propType, prizeInfo.orcData2);
             }
         }
     }
 
     private void RefreshSmallPrize() {
-        Transform transform = this.palFinish.transform.Find("palSmallPrize").transform;
+        Transform palSmallPrize = this.palFinish.transform.Find("palSmallPrize");
         PrizeInfo equipPrize = PrizeDataManager.GetEquipPrize();
         for (int i = 0; i < PrizeDataManager.GetPrizeCount(); i++) {
             PrizeInfo prize = PrizeDataManager.GetPrize(i);
@@ -202,10 +202,10 @@ public class PrizeUiManager : GameUiManger {
                 // equipPrize.id whenever an equipment prize is in the list, so it relies on
                 // GetEquipPrize returning non-null in that case.
                 if (prize.awardType != AwardType.equip || prize.id != equipPrize.id) {
-                    GameObject gameObject = ResourceManager.CreateUiObj("btmPrizeAward");
-                    gameObject.transform.SetParent(transform, false);
-                    GameObject gameObject2 = gameObject.transform.Find("prizeShow").gameObject;
-                    this.SetSmallPrizeInfo(gameObject2, prize);
+                    GameObject prizeAward = ResourceManager.CreateUiObj("btmPrizeAward");
+                    prizeAward.transform.SetParent(palSmallPrize, false);
+                    GameObject prizeShow = prizeAward.transform.Find("prizeShow").gameObject;
+                    this.SetSmallPrizeInfo(prizeShow, prize);
                 }
             }
         }
@@ -226,23 +226,23 @@ public class PrizeUiManager : GameUiManger {
 
     public override void ShowPrize(PrizeInfo prizeInfo) {
         if (prizeInfo.awardType == AwardType.equip) {
-            GameObject gameObject = ResourceManager.CreateUiObj("palEquipPrize");
-            gameObject.transform.SetParent(this.cvsGame.transform, false);
-            gameObject.transform.localPosition = default(Vector3);
+            GameObject palEquipPrize = ResourceManager.CreateUiObj("palEquipPrize");
+            palEquipPrize.transform.SetParent(this.cvsGame.transform, false);
+            palEquipPrize.transform.localPosition = default(Vector3);
             // Created at zero scale so the popup is invisible until ShowPrzieDelay scales it up to
             // 1.
-            gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
-            this.SetEquipPrizeInfo(gameObject, prizeInfo);
-            base.StartCoroutine(this.ShowPrzieDelay(0f, gameObject.GetComponent<Image>()));
+            palEquipPrize.transform.localScale = new Vector3(0f, 0f, 0f);
+            this.SetEquipPrizeInfo(palEquipPrize, prizeInfo);
+            base.StartCoroutine(this.ShowPrzieDelay(0f, palEquipPrize.GetComponent<Image>()));
         }
         else {
-            GameObject gameObject2 = ResourceManager.CreateUiObj("btmPrizeAward");
-            gameObject2.transform.SetParent(this.cvsGame.transform, false);
-            gameObject2.transform.localPosition = default(Vector3);
-            gameObject2.transform.localScale = new Vector3(0f, 0f, 0f);
-            GameObject gameObject3 = gameObject2.transform.Find("prizeShow").gameObject;
-            this.SetSmallPrizeInfo(gameObject3, prizeInfo);
-            base.StartCoroutine(this.ShowPrzieDelay(0f, gameObject2.GetComponent<Image>()));
+            GameObject prizeAward = ResourceManager.CreateUiObj("btmPrizeAward");
+            prizeAward.transform.SetParent(this.cvsGame.transform, false);
+            prizeAward.transform.localPosition = default(Vector3);
+            prizeAward.transform.localScale = new Vector3(0f, 0f, 0f);
+            GameObject prizeShow = prizeAward.transform.Find("prizeShow").gameObject;
+            this.SetSmallPrizeInfo(prizeShow, prizeInfo);
+            base.StartCoroutine(this.ShowPrzieDelay(0f, prizeAward.GetComponent<Image>()));
         }
     }
 
