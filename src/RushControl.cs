@@ -762,12 +762,12 @@ public class RushControl : GameControl
     protected override void CalArrowImplus(float distBridle)
     {
         base.CalArrowImplus(distBridle);
-        float time = 10f;
-        float num2 = 10f;
-        float num = GameConfig.otherArrowFlyTime;
+        float baseArrowImplus = 10f;
+        float baseDist = 10f;
+        float arrowFlyTime = GameConfig.otherArrowFlyTime;
         // This reduces to distBridle / otherArrowFlyTime. Example: distance 30, flight time 1.5
         // gives an impulse of 20.
-        otherArrowImplus = time * (distBridle / num2) / num;
+        otherArrowImplus = baseArrowImplus * (distBridle / baseDist) / arrowFlyTime;
     }
 
     public override bool IsSelf(int playerIndex)

@@ -51,14 +51,14 @@ public class SceneLoading : LoadingManager {
         // Spins the second loading image clockwise about this object's position at 180 degrees per
         // second.
         this.imgLoding2.transform.RotateAround(base.transform.position, Vector3.forward * -1f, 180f * Time.deltaTime);
-        float num = 1f;
+        float interval = 1f;
         this.connectTime += Time.deltaTime;
         // The status text changes once per second, cycling through load strings 0 to 3.
-        if (this.connectTime > num) {
+        if (this.connectTime > interval) {
             this.connectTime = 0f;
             this.connectCount++;
-            int num2 = this.connectCount % 4;
-            this.txtConnect.text = DescManager.GetInstance().GetLoadString(num2);
+            int loadStringIndex = this.connectCount % 4;
+            this.txtConnect.text = DescManager.GetInstance().GetLoadString(loadStringIndex);
         }
     }
 }
