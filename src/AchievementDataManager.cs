@@ -304,7 +304,7 @@ public class AchievementDataManager {
         completeLev[(int)type - 1]++;
         PlayerPrefsX.SetIntList("AchieveCompLevs", completeLev);
         AddAchieveVersion();
-        NetManager.GetInstance().SendMsgToWs("uua", (System.Action<NetAckData>)null, (System.Action)null, 30, 2);
+        NetManager.GetInstance().SendMsgToWs("uua", null, null, 30, 2);
         UmengTrack.Track(UmengTrack.TRACK_ID.achievement, 0, GetAchieveTypeString(type, completeLev[(int)type - 1]), "receive", 0, 0);
     }
 

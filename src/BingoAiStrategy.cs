@@ -2005,7 +2005,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			// shown card is kept instead of the code throwing. Example: 2 of 5 hidden cards beat
 			// the shown card, so the ratio is 0.4. With prob 0.5 the shown card stays; with prob
 			// 0.33 a hidden card is picked.
-			float largerRatio = (float)largerCount / (float)hideCount;
+			float largerRatio = largerCount / (float)hideCount;
 			bool pickHide = false;
 			// The 0.05 floor is what lets callers pass -1 to mean "never gamble on a hidden card
 			// below the average".
@@ -2055,7 +2055,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else
 		{
-			float largerRatio = (float)largerCount / (float)hideCount;
+			float largerRatio = largerCount / (float)hideCount;
 			bool pickHide = false;
 			if (prob > 0.05f && largerRatio >= prob)
 			{
@@ -2101,7 +2101,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else
 		{
-			float largerRatio = (float)largerCount / (float)hideCount;
+			float largerRatio = largerCount / (float)hideCount;
 			bool pickHide = false;
 			if (prob > 0.05f && largerRatio >= prob)
 			{
@@ -2154,7 +2154,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			return;
 		}
 		// hideCount can be 0 here. The NaN ratio then fails the test and the shown card is chosen.
-		float largerRatio = (float)largerCount / (float)hideCount;
+		float largerRatio = largerCount / (float)hideCount;
 		bool pickHide = false;
 		if (prob > 0.05f && largerRatio >= prob)
 		{
@@ -2200,7 +2200,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 		}
 		else
 		{
-			float smallerRatio = (float)smallerCount / (float)hideCount;
+			float smallerRatio = smallerCount / (float)hideCount;
 			bool pickHide = false;
 			if (prob > 0.05f && smallerRatio >= prob)
 			{
@@ -2241,7 +2241,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 			// prob above 0.05 keeps the shown card. A prob of 0.05 or less reaches
 			// GetHideCardRandom, which returns maxShowCardIndex when nothing is hidden, so the
 			// shown card is still the answer.
-			float largerRatio = (float)largerCount / (float)hideCount;
+			float largerRatio = largerCount / (float)hideCount;
 			if (largerRatio == 0f)
 			{
 				targetAndScore.paramIndex = maxShowCardIndex;
@@ -2286,7 +2286,7 @@ public class BingoAiStrategy : RoundAiStrategyBase
 	{
 		int hideCount = this.HowManyHideCard();
 		int largerCount = this.HowManyHideCardLargeThanShowCard(this.bingoTarget.bingoInfos[maxShowCardIndex].score);
-		float largerRatio = (float)largerCount / (float)hideCount;
+		float largerRatio = largerCount / (float)hideCount;
 		// A zero ratio means no hidden card can improve on the shown card, so gambling would only
 		// risk a worse score.
 		if (largerRatio == 0f)

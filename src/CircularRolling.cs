@@ -62,6 +62,6 @@ public class CircularRolling : MonoBehaviour
 		lastTime += Time.deltaTime;
 		int step = (int)((itemCount-1) * (1/lerfTime) * lastTime);
 		step = step % itemCount;
-		scrollbar.value = (float)step/(float)(itemCount-1);
+		scrollbar.value = step / (float)(itemCount-1);
 	}
 }

@@ -89,7 +89,7 @@ public class CoinsIapItem : IapItemBase
 		GameDataManager.ChangeGoldOnline(iapData.iapContents[0].count);
 		BuyCurrencySuccessEvent();
 
-		float iapMoney = (float)iapData.iapContents[0].count/(float)iapData.dimond;
+		float iapMoney = iapData.iapContents[0].count / (float)iapData.dimond;
 		// The string uses the content object itself, not its count.
 		string umengid = iapData.iapContents[0] +"_coin";
 
@@ -133,7 +133,7 @@ public class CoinsIapItem : IapItemBase
 
 		BuyCurrencySuccessEvent();
 
-		float iapMoney = (float)iapData.iapContents[0].count/(float)iapData.dimond;
+		float iapMoney = iapData.iapContents[0].count / (float)iapData.dimond;
 		string umengid = iapData.iapContents[0] +"_coin";
 
 		UmengTrack.Track(UmengTrack.TRACK_ID.BuyItem, iapData.iapContents[0].count, umengid,string.Empty,(float)iapData.dimond/iapData.iapContents[0].count,0f);

@@ -247,7 +247,7 @@ public class CoinsShopUi : MonoBehaviour
 
 	public void ProductsCallback(string products)
 	{
-		this.m_pruducts = JSON.Parse(products) as JSONNode;
+		this.m_pruducts = JSON.Parse(products);
 	}
 
 	protected IEnumerator RemoveGmoDelay(GameObject gameObject, float delaytime)

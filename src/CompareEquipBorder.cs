@@ -196,7 +196,7 @@ public class CompareEquipBorder : BorderBase
             Slider sldLevPercent = levParent.Find("sldLevupPercent").GetComponent<Slider>();
             // Float division gives the fill amount; for example 3 of 10 cards gives 0.3. If
             // needCardNum is 0 the result is not finite.
-            sldLevPercent.value = (float)curCardNum / ((float)needCardNum);
+            sldLevPercent.value = curCardNum / ((float)needCardNum);
             if (curCardNum >= needCardNum)
             {
                 this.SetEquipCanUpgrade(levParent, true, isSelf);

@@ -46,7 +46,7 @@ public class CountrySetUi : MonoBehaviour {
     private IEnumerator SelectItemDelay(float delay)
     {
         yield return new WaitForSeconds(delay);
-        scrollbar.value=(float)CountryManager.selectIndex/(float)CountryManager.GetCountryCount();
+        scrollbar.value= CountryManager.selectIndex / (float)CountryManager.GetCountryCount();
     }
     
     

@@ -30,7 +30,7 @@ public class DiamondPurchaseResult : IapResultBase
         
         GameDataManager.ChangeDiamondOnline(iap.iapContents[0].count);
         // Diamonds per unit of price. For example, 500 diamonds at 30 gives about 16.67.
-        float average = (float)(Mathf.Floor((float)iap.iapContents[0].count) / iap.rmb);
+        float average = (float)(Mathf.Floor(iap.iapContents[0].count) / iap.rmb);
         GameSDKManager.GetInstance().GetIapIns().AddIapCount(iap.rmb);
 
         Debug.Log("iap_for_diamond: rmb:"+iap.rmb+",diamond:"+ iap.iapContents[0].count);

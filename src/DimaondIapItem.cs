@@ -54,7 +54,7 @@ public class DimaondIapItem : IapItemBase
 		}
 		// Diamonds per unit of money, e.g. 600 diamonds for 6 gives 100. This is sent to analytics
 		// as the last value.
-		float iapMoney = ((float)Mathf.Floor(iapData.iapContents[0].count))/(float)iapData.rmb;
+		float iapMoney = ((float)Mathf.Floor(iapData.iapContents[0].count))/ iapData.rmb;
 
 		MusicManager.PlaySoundWithEvent(SoundEvent.reward);
 
@@ -65,7 +65,7 @@ public class DimaondIapItem : IapItemBase
 		DoBuySuccessCallback();
 
 		Debug.Log("iap_for_diamond: rmb:"+iapData.rmb + ",diamond:"+iapData.iapContents[0].count);
-		UmengTrack.Track(UmengTrack.TRACK_ID.Iap, 1, iapData.umengid,iapData.iapContents[0].count.ToString(),(float)iapData.rmb,iapMoney);
+		UmengTrack.Track(UmengTrack.TRACK_ID.Iap, 1, iapData.umengid,iapData.iapContents[0].count.ToString(), iapData.rmb, iapMoney);
 			
 	}
 	

@@ -582,7 +582,7 @@ public class EquipDataManager
         // Upgrade gain compares the current level with the one below, so the item must be at level
         // 2 or above.
         float lastValue = equipData.levelDataList[index].effectData[GetEquipLev(equipData.id) - 2];
-        float limit = (float)propTypeDataList[equipData.levelDataList[index].propType-1].limitData;
+        float limit = propTypeDataList[equipData.levelDataList[index].propType - 1].limitData;
         if (value > limit)
         {
             value = limit;

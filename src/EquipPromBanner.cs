@@ -267,7 +267,7 @@ public class EquipPromBanner : MonoBehaviour
 			Slider sldLevLvupPercent = parentLev.Find("sldLevupPercent").GetComponent<Slider>();
 			// Slider fill is the card ratio, e.g. 6 of 10 gives 0.6. Values over 1 are possible
 			// when cards exceed the requirement.
-			sldLevLvupPercent.value = ((float)percentCard)/((float)needCard);
+			sldLevLvupPercent.value = percentCard / ((float)needCard);
 			if(percentCard>=needCard)
 			{
 				SetEquipCanUpgrade(parentLev,true);

@@ -173,7 +173,7 @@ public class EquipPushBase: BorderBase
             txtLevupPercent.text = nextLevPercent + "/" + nextLevNeedPercent;
 
             Slider sldLevupPercent = equipLev.Find("sldLevupPercent").GetComponent<Slider>();
-            sldLevupPercent.value = ((float)nextLevPercent) / ((float)nextLevNeedPercent);
+            sldLevupPercent.value = nextLevPercent / ((float)nextLevNeedPercent);
 
             //can upgrade
             if (nextLevPercent >= nextLevNeedPercent)

@@ -97,7 +97,7 @@ public class EquipSaleIapItem : IapItemBase {
 			Text txtLevupPercent = levParent.Find("txtLevupPercent").GetComponent<Text>();
 			txtLevupPercent.text = curCardCount + "/" + needCardCount;
 			Slider slider = levParent.Find("sldLevupPercent").GetComponent<Slider>();
-			slider.value = ((float)curCardCount) / ((float)needCardCount);
+			slider.value = curCardCount / ((float)needCardCount);
 			if (curCardCount >= needCardCount) {
 				SetEquipCanUpgrade(levParent, true);
 			} else {

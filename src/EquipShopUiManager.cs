@@ -180,7 +180,7 @@ public class EquipShopUiManager : MonoBehaviour
                 continue;
             }
             
-            GameObject propItem = Instantiate(palPropItem) as GameObject;
+            GameObject propItem = Instantiate(palPropItem);
             propItem.transform.SetParent(palProp.transform, false);
             propItemList.Add(propItem);
 
@@ -470,7 +470,7 @@ public class EquipShopUiManager : MonoBehaviour
             else
                 palTop.GetComponent<TopUiManager>().ReflushDiamond();
             
-            UmengTrack.Track(UmengTrack.TRACK_ID.BuyItem, 1, equipData.umengID, string.Empty, (float)equipData.price, 0);
+            UmengTrack.Track(UmengTrack.TRACK_ID.BuyItem, 1, equipData.umengID, string.Empty, equipData.price, 0);
             GameSDKManager.GetInstance().FBLogBuyItem(equipData.umengID, "diamond", equipData.price);
             UIBaseManager.PushNewBorder("palCompleteSuccess", cvsUi.transform, BorderShowMode.scaleUp);
         }else
@@ -871,7 +871,7 @@ public class EquipShopUiManager : MonoBehaviour
              Slider sldPercent = levParent.Find("sldLevupPercent").GetComponent<Slider>();
              // If the needed count is 0, the division gives NaN or infinity, so the max-level
              // check above has to catch that case first.
-             sldPercent.value = (float)nextLevPercentValue / (float)nextLevNeedValue;
+             sldPercent.value = nextLevPercentValue / (float)nextLevNeedValue;
 
              // is can upgrade
              if (nextLevPercentValue >= nextLevNeedValue)

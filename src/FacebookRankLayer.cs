@@ -28,7 +28,7 @@ public class FacebookRankLayer : MonoBehaviour {
 
 		for (int i = 0; i < rankList.Count; i++) { 
 			FacebookUserInfo userInfo = (FacebookUserInfo)rankList[i];
-			FacebookRankItem facebookItem = (Instantiate(itemPrefab) as GameObject).GetComponent<FacebookRankItem>();
+			FacebookRankItem facebookItem = Instantiate(itemPrefab).GetComponent<FacebookRankItem>();
 			// The local position and scale are reset after parenting so each item starts at the
 			// content origin with unit scale.
 			facebookItem.transform.parent = content.transform;

@@ -306,7 +306,7 @@ public class GameChestDataManager {
         DateTime tempTime = Convert.ToDateTime(signChestStart);
         TimeSpan sp = (now - tempTime);
 
-        float endTime = (float)receiveCd - (float)(sp.TotalSeconds);
+        float endTime = receiveCd - (float)(sp.TotalSeconds);
 
         return endTime;
     }
@@ -727,7 +727,7 @@ public class GameChestDataManager {
 
         // Gold grows by 20% per stage above 1, truncated. For example, 100 at stage 3 gives 100 *
         // 1.44 = 144.
-        cAward.count = (int)(cAward.count * Mathf.Pow(1.2f, (float)(stage - 1)));
+        cAward.count = (int)(cAward.count * Mathf.Pow(1.2f, stage - 1));
 
 
         if (cAward.count <= 0)
@@ -1786,13 +1786,13 @@ public class GameChestDataManager {
                 {
                     // This uses the same 1.2^(stage-1) growth as GeneralCurrencyAwardIncreace, so
                     // the displayed range matches the multi chest rolls.
-                    int temp = (int)(gcData.cardDatas.maxCardCount[i] * Mathf.Pow(1.2f, (float)(stage - 1)));
+                    int temp = (int)(gcData.cardDatas.maxCardCount[i] * Mathf.Pow(1.2f, stage - 1));
                     return temp.ToString();
                 }
                 else
                 {
-                    int temp1 = (int)(gcData.cardDatas.minCardCount[i] * Mathf.Pow(1.2f, (float)(stage - 1)));
-                    int temp2 = (int)(gcData.cardDatas.maxCardCount[i] * Mathf.Pow(1.2f, (float)(stage - 1)));
+                    int temp1 = (int)(gcData.cardDatas.minCardCount[i] * Mathf.Pow(1.2f, stage - 1));
+                    int temp2 = (int)(gcData.cardDatas.maxCardCount[i] * Mathf.Pow(1.2f, stage - 1));
                     return temp1 + "~" + temp2;
                 }
             }

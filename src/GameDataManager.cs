@@ -653,7 +653,7 @@ public class GameDataManager : MonoBehaviour
         float ret = 0.0f;
         // Each claimed award raises trainPerfCountRecv by 5, so the next goal is always 5 above
         // it. 7 perfect stages with 5 claimed gives 7 / 10 = 0.7, and the result is capped at 1.
-        ret = (float)perfectCount / ((float)trainPerfCountRecv + 5);
+        ret = perfectCount / ((float)trainPerfCountRecv + 5);
         return (ret <= 1.0f) ? ret : 1.0f;
     }
 
@@ -1961,7 +1961,7 @@ public class GameDataManager : MonoBehaviour
 
         // Example: reward 33, 3 stars (x1.4) and a prop bonus of 1.0 gives 46.2. Flooring gives
         // 46, rounding down to a multiple of 5 gives 45, and the double sale gives 90.
-        int ret = (int)Mathf.FloorToInt(gameLevData.reward * RewardCoeffi * EquipDataManager.GetPropAdd(PropType.bounds));
+        int ret = Mathf.FloorToInt(gameLevData.reward * RewardCoeffi * EquipDataManager.GetPropAdd(PropType.bounds));
         ret -= ret % 5;
 
         if (GameSDKManager.GetInstance().GetIapIns().IsDoubleSaled())

@@ -377,7 +377,7 @@ public class GameUiManger :  GameUiBaseManager
 			// bar width. For targets 100, 200, 400 and a 300-wide bar, marks shift 75, 150 and
 			// 300. The shift is added to the mark's current position, so this runs once per scene.
 			// It needs at least three targets and a non-zero third one.
-			float movePos=(float)gameLevData.gameTargetList[i-1].passData/(float)gameLevData.gameTargetList[2].passData;
+			float movePos= gameLevData.gameTargetList[i - 1].passData / (float)gameLevData.gameTargetList[2].passData;
 			movePos=movePos*(float)palPass.rectTransform.rect.width;
 			
 			Vector3 vecImgMove=imgPassObj.transform.localPosition;
@@ -432,7 +432,7 @@ public class GameUiManger :  GameUiBaseManager
         // seconds the slider needs at 2 units per second. From 0.2 to 0.6 that is 0.4 / 2 = 0.2 s,
         // which delays the pass particle until the slider reaches it.
         float value = RingsManager.totalScore <= GameDataManager.GetGameLevData().gameTargetList[2].passData ? RingsManager.totalScore : GameDataManager.GetGameLevData().gameTargetList[2].passData;
-        float targetValue = (float)value / (float)GameDataManager.GetGameLevData().gameTargetList[2].passData;
+        float targetValue = (float)value / GameDataManager.GetGameLevData().gameTargetList[2].passData;
 		float time=2f;
 		float refreshTime=( targetValue-curValue)/time;
 		return refreshTime;
@@ -450,7 +450,7 @@ public class GameUiManger :  GameUiBaseManager
 		float initValue=sldComplete.value;
 		float addUnitPerSecond=2f;
 		float curScore= RingsManager.totalScore <= GameDataManager.GetGameLevData().gameTargetList[2].passData ? RingsManager.totalScore : GameDataManager.GetGameLevData().gameTargetList[2].passData;
-		float targetValue = (float)curScore / (float)GameDataManager.GetGameLevData().gameTargetList[2].passData;
+		float targetValue = (float)curScore / GameDataManager.GetGameLevData().gameTargetList[2].passData;
 		float totalTime=(targetValue-initValue)/addUnitPerSecond;
 		while(sldComplete.value < targetValue){
 			lastTime += Time.deltaTime;
@@ -1049,7 +1049,7 @@ public class GameUiManger :  GameUiBaseManager
 		//目标介绍重刷
 		reflushPauseBoder ();
 		
-		passTargeShow =  Instantiate(palPassTarget) as GameObject;
+		passTargeShow =  Instantiate(palPassTarget);
 		passTargeShow.transform.SetParent(cvsGame.transform, false);
 		
 		float targetHeight = palPassTarget.GetComponent<Image>().rectTransform.rect.height+10;

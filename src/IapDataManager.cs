@@ -154,7 +154,7 @@ public class IapDataManager
     public bool IsUnlimitSaled()
     {
         // Any status other than 0 counts as bought, including expire or saling.
-        if ((int)unlimitedEngergy == 0)
+        if (unlimitedEngergy == 0)
         {
             return false;
         }
@@ -171,7 +171,7 @@ public class IapDataManager
 
     public bool IsDoubleSaled()
     {
-        if ((int)doubleRewardEngergy == 0)
+        if (doubleRewardEngergy == 0)
         {
             return false;
         }

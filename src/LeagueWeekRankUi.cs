@@ -205,7 +205,7 @@ public class LeagueWeekRankUi : MonoBehaviour
 		}
 		else if (this.playerRank <= 17)
 		{
-			this.scrollRank.value = (float)(18 - this.playerRank) / 15f;
+			this.scrollRank.value = (18 - this.playerRank) / 15f;
 		}
 		else
 		{

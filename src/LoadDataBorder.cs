@@ -73,7 +73,7 @@ public class LoadDataBorder : BorderBase
 	{
 		// On a code of 0 the waiting indicator is left up while ChangeAccountAndReconnect runs;
 		// any other code hides it and shows a failure notice.
-		if ((int)ackData.code == 0)
+		if (ackData.code == 0)
 		{
 			// The reply names the account that the code belongs to.
 			this.newAccount = (string)ackData.msgData["account"];

@@ -583,8 +583,8 @@ public class LoadingManager : MonoBehaviour
 			var w = (float) (Screen.currentResolution.width);
 			var h = (float) (Screen.currentResolution.height);
 
-			var dw = (float) (GameConfig.designResolution.x);
-			var dh = (float) (GameConfig.designResolution.y);
+			var dw = GameConfig.designResolution.x;
+			var dh = GameConfig.designResolution.y;
 
 			var  wDw = w / dw;
 			var  hDh = h / dh;
@@ -620,7 +620,7 @@ public class LoadingManager : MonoBehaviour
 		var h =  (float) (Screen.currentResolution.height);
 		var  ratio = w / h;
 		var height = target / ratio;
-		Screen.SetResolution((int)target, (int)height, true);
+		Screen.SetResolution(target, (int)height, true);
 	}
 
 	private void ConnetServer()

@@ -58,7 +58,7 @@ public class MissionController : GameControl {
     /// </summary>
     public override void InitGameUi() {
         string pathName = ResourceManager.pathGameCorePref + "MissionUiController";
-        GameObject missNameUi = (GameObject)ResourceManager.CreateGameObjFullPath(pathName);
+        GameObject missNameUi = ResourceManager.CreateGameObjFullPath(pathName);
         missionUiManager = missNameUi.GetComponent<MissionUiControl>();
     }
 

@@ -86,7 +86,7 @@ public class MissionUiControl : GameUiManger {
         for (int i = 0, n = GameLevTargetManager.GetTargetCount();i < n; ++i) {
 			int sqr = (i + 1);
 			string objName = "imgBtmTarget" + sqr;
-			Image imgMark = ((GameObject)palTargetInFinish.transform.Find (objName).Find ("imgTargetPass").gameObject).GetComponent <Image>();
+			Image imgMark = palTargetInFinish.transform.Find(objName).Find("imgTargetPass").gameObject.GetComponent <Image>();
             if (GameLevTargetManager.IsPassTarget(i, isFail))
             {
                 targetIndexVal++;
@@ -109,7 +109,7 @@ public class MissionUiControl : GameUiManger {
 		// and more than three goals would not be shown.
 		for(int i = 1; i <= 3; ++i){
 			string objName = "imgTarget" + i;
-			GameObject TargetFlagI = ((GameObject)palMission.transform.Find(objName).gameObject);
+			GameObject TargetFlagI = palMission.transform.Find(objName).gameObject;
 			if (i <= gameLevData.gameTargetList.Count) {
 				TargetFlagI.SetActive (true);
 				TargetFlagI.GetComponent<Image> ().overrideSprite = Resources.Load (UIBaseManager.GetUiSpritePath ("mission/renwu_1"), typeof(Sprite)) as Sprite;
@@ -118,13 +118,13 @@ public class MissionUiControl : GameUiManger {
 			}
 		}
 
-		Image imgTarget = ((GameObject)btmGameData.transform.Find ("palTagetScore").gameObject).GetComponent<Image>();
-		Text txtTargetCount = ((GameObject)imgTarget.transform.Find ("txtTargetDesc2").gameObject).GetComponent<Text> ();
+		Image imgTarget = btmGameData.transform.Find("palTagetScore").gameObject.GetComponent<Image>();
+		Text txtTargetCount = imgTarget.transform.Find("txtTargetDesc2").gameObject.GetComponent<Text> ();
 		txtTargetCount.text = " / " + gameLevData.gameTargetList.Count;
 		RefreshTargetComplete ();
 
 		// 设置头像
-		Image head = ((GameObject)btmGameData.transform.Find ("imghead").gameObject).GetComponent<Image>();
+		Image head = btmGameData.transform.Find("imghead").gameObject.GetComponent<Image>();
 		if (!GameConfig.isUseGoogleHead) {
 			UIBaseManager.RefreshHeadImage (head, HeadManager.selfHead);
 		} else {
@@ -175,7 +175,7 @@ public class MissionUiControl : GameUiManger {
 
             int sqr = (i + 1);
             string objName = "imgBtmTarget" + sqr;
-            GameObject target = ((GameObject)palTarget.transform.Find(objName).gameObject);
+            GameObject target = palTarget.transform.Find(objName).gameObject;
             Image imgMark = target.gameObject.GetComponent<Image>();
             target.gameObject.SetActive(true);
             Text txtTargetDesc = target.transform.Find("txtTarget").gameObject.GetComponent<Text>();

@@ -16,7 +16,7 @@ public class MultiEpicOfferControl : MonoBehaviour {
 
 	public void Init()
 	{		
-        GameObject obj = ResourceManager.CreateUiObj("shop/MultiEpicOfferBtn") as GameObject;	
+        GameObject obj = ResourceManager.CreateUiObj("shop/MultiEpicOfferBtn");	
 		obj.transform.SetParent(transform, false);
 	}
 

@@ -15,7 +15,7 @@ public class MultiFeeOfferController : MonoBehaviour {
 
 	public void Init()
 	{		
-        GameObject obj = ResourceManager.CreateUiObj("shop/MultiFeeOfferBtn") as GameObject;	
+        GameObject obj = ResourceManager.CreateUiObj("shop/MultiFeeOfferBtn");	
 		obj.transform.SetParent(transform, false);
 	}
 

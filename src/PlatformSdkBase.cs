@@ -758,7 +758,7 @@ public class PlatformSdkBase
     /// </summary>
     protected void VideoNetCallback(NetAckData netSeqData)
     {
-        if (((int)netSeqData.code == 0) && netSeqData.msgData["status"].AsInt == 1)
+        if ((netSeqData.code == 0) && netSeqData.msgData["status"].AsInt == 1)
         {
             UIBaseManager.OverNetWaiting();
             ShowVideo();
@@ -1012,7 +1012,7 @@ public class PlatformSdkBase
     /// </summary>
     private void BindAccountCb(NetAckData ackData)
     {
-        if ((int)ackData.code == (int)ServerRetCode.success)
+        if (ackData.code == (int)ServerRetCode.success)
         {
             AddPlatLoginTimes();
 

@@ -18,8 +18,8 @@ public class PrizeUiManager : GameUiManger {
         this.gameSenceInitor = GameObject.Find("SenceInit").GetComponent<GameSenceInitor>();
         this.isGameUiClick = false;
         this.gameControl = this.gameSenceInitor.gameController.GetComponent<GameControl>();
-        this.sizeScreen.x = (float)Screen.width;
-        this.sizeScreen.y = (float)Screen.height;
+        this.sizeScreen.x = Screen.width;
+        this.sizeScreen.y = Screen.height;
         this.passCount = 0;
         // The mask starts fully transparent; DarkBackgroud and LightBackgroud change it later.
         Color color = this.panelMask.color;

@@ -161,7 +161,7 @@ public class PropStore : MonoBehaviour
     private void NetBuyCallback(NetAckData ackData)
     {
         UIBaseManager.OverNetWaiting();
-        if((int)ackData.code == (int)ServerRetCode.success)
+        if(ackData.code == (int)ServerRetCode.success)
         {
             BuySuccessCallback();
         }

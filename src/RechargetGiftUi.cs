@@ -230,7 +230,7 @@ public class RechargetGiftUi : MonoBehaviour
 
             // This is coins per rmb, rounded down on the coin count only. For example, 650 coins
             // at 6 rmb gives 108.33.
-            float price = Mathf.Floor((float)rechargeData.coins) / rechargeData.rmb;
+            float price = Mathf.Floor(rechargeData.coins) / rechargeData.rmb;
             Debug.Log("iap_for_gift: rmb:" + rechargeData.rmb + ",coins:" + rechargeData.coins);
             UmengTrack.Track(UmengTrack.TRACK_ID.Iap, 1,
                 rechargeData.productid, rechargeData.coins.ToString(), rechargeData.rmb, price);

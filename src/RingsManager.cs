@@ -29,7 +29,7 @@ public class RingsManager : MonoBehaviour {
 
 	public void RefreshUi(){
 		text.text = totalScore.ToString ();
-		if ((int)GameDataManager.gameMode == (int)GameMode.train) {
+		if (GameDataManager.gameMode == (int)GameMode.train) {
 			this.txtTargetScore.text = "/"+ GameLevTargetManager.GetTargetConf(2).passData;
 		}
 	}

@@ -967,8 +967,8 @@ public class RoundControl : ClassicControl {
 		// The hit lands (11 - score) direction-lengths from the centre: score 10 gives 1x
 		// rivalHitDirection and score 1 gives 10x. The direction's length therefore sets the ring
 		// width.
-		tmpPos.x += (11f - (float)opponentScore) * rivalHitDirection.x;
-		tmpPos.y += (11f - (float)opponentScore) * rivalHitDirection.y;
+		tmpPos.x += (11f - opponentScore) * rivalHitDirection.x;
+		tmpPos.y += (11f - opponentScore) * rivalHitDirection.y;
 		return tmpPos;
 	}
 

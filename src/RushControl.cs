@@ -409,7 +409,7 @@ public class RushControl : GameControl
             else if (RushDataManager.selfScore < RushDataManager.otherScore)
             {
                 RushDataManager.gameResult = GameResult.fail;
-                GameDataManager.ChangeExp(Mathf.FloorToInt((float)curGameExp * 0.5f));
+                GameDataManager.ChangeExp(Mathf.FloorToInt(curGameExp * 0.5f));
                 // A loss resets the win streak to zero.
                 GameDataManager.SetStaticData(GameStasticsType.winSteak, 0);
                 GameDataManager.gameFailedTime++;
@@ -421,7 +421,7 @@ public class RushControl : GameControl
                 RushDataManager.gameResult = GameResult.draw;
                 int gold2 = RushDataManager.GetCurGameFee();
                 GameDataManager.ChangeGoldOnline(gold2);
-                GameDataManager.ChangeExp(Mathf.FloorToInt((float)curGameExp * 0.75f));
+                GameDataManager.ChangeExp(Mathf.FloorToInt(curGameExp * 0.75f));
                 GameDataManager.SetStaticData(GameStasticsType.rushsWin,
                     GameDataManager.rushWinCount + 1);
                 GameDataManager.SetStaticData(GameStasticsType.winSteak,

@@ -41,7 +41,7 @@ public class StrengthShopUi : MonoBehaviour
         int strengthCount = RechargeDataManager.GetStrengthDataCount();
         for (int i = 0; i < strengthCount; i++)
         {
-            GameObject itemGo = Instantiate(strengthItem) as GameObject;
+            GameObject itemGo = Instantiate(strengthItem);
             itemGo.transform.SetParent(content.transform, false);
             StrengthItem itemCom = itemGo.GetComponent<StrengthItem>();
             // The index links the item back to RechargeDataManager's strength entry, which
@@ -71,7 +71,7 @@ public class StrengthShopUi : MonoBehaviour
         StartCoroutine(RefreshResultDelay(0.8f));
         for (int i = 0; i < awardImgCount; i++)
         {
-            GameObject imgAward = Instantiate(imgAwardModel) as GameObject;
+            GameObject imgAward = Instantiate(imgAwardModel);
             imgAward.transform.SetParent(canvas.transform, false);
             float initPosX = UnityEngine.Random.Range(-posXRange, posXRange);
             imgAward.transform.localPosition += new Vector3(initPosX, 0, 0);

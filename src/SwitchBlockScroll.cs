@@ -54,9 +54,9 @@ public class SwitchBlockScroll : MonoBehaviour {
         if (PublicFunction.IsWidthMatch()) {
             // Converts canvas-unit heights to screen pixels for the axis the CanvasScaler matches;
             // in this branch it reduces to Screen.width / referenceResolution.x.
-            coefficient = (float)Screen.height / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.x * ((float)Screen.height / (float)Screen.width));
+            coefficient = Screen.height / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.x * (Screen.height / (float)Screen.width));
         } else {
-            coefficient = (float)Screen.width / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.y * ((float)Screen.width / (float)Screen.height));
+            coefficient = Screen.width / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.y * (Screen.width / (float)Screen.height));
         }
         for (int i = 1; i < itemOrder.Count; i++) {
             // Each step drops by half the previous block's height plus half this block's height,
@@ -79,9 +79,9 @@ public class SwitchBlockScroll : MonoBehaviour {
 
         float coefficient = 1.0f;
         if (PublicFunction.IsWidthMatch()) {
-            coefficient = (float)Screen.height / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.x * ((float)Screen.height / (float)Screen.width));
+            coefficient = Screen.height / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.x * (Screen.height / (float)Screen.width));
         } else {
-            coefficient = (float)Screen.width / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.y * ((float)Screen.width / (float)Screen.height));
+            coefficient = Screen.width / (transform.parent.GetComponent<CanvasScaler>().referenceResolution.y * (Screen.width / (float)Screen.height));
         }
         for (int i = 1; i < itemOrder.Count; i++) {
             float yFirst = content.GetChild(itemOrder[i - 1]).GetComponent<Image>().rectTransform.rect.size.y * 0.5f * coefficient;

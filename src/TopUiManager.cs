@@ -446,7 +446,7 @@ public class TopUiManager : MonoBehaviour
 
 
 				if (imgFBbtm.transform.Find("txtName") != null) {
-						Text txtNameBottom = imgFBbtm.transform.Find ("txtName").GetComponent<Text> () as Text;
+						Text txtNameBottom = imgFBbtm.transform.Find ("txtName").GetComponent<Text> ();
 						txtNameBottom.text = name;
 				}
 		}
@@ -462,7 +462,7 @@ public class TopUiManager : MonoBehaviour
 								GameSDKManager.s_instance.BeginGGPLoginWithUsrInfoProc (this);
 						} else {
 								if (GameSDKManager.s_instance.GetSelfHeadTexture () != null) {
-										imgHead.sprite = Sprite.Create (GameSDKManager.s_instance.GetSelfHeadTexture (), new Rect (0, 0, (float)GameSDKManager.s_instance.GetSelfHeadTexture ().width, (float)GameSDKManager.s_instance.GetSelfHeadTexture ().height), new Vector2 (0.5f, 0.5f));
+										imgHead.sprite = Sprite.Create (GameSDKManager.s_instance.GetSelfHeadTexture (), new Rect (0, 0, GameSDKManager.s_instance.GetSelfHeadTexture().width, GameSDKManager.s_instance.GetSelfHeadTexture().height), new Vector2 (0.5f, 0.5f));
 								} else {
 										downloadPicture (GameSDKManager.s_instance.GetGameSelfInfo ().headUri, imgHead);
 								}
@@ -477,7 +477,7 @@ public class TopUiManager : MonoBehaviour
 				UIBaseManager.RefreshCountrySprite (CountryManager.selectIndex, ref imgCountry);
 
 				if (imgFBbtm.transform.Find("txtName") != null) {
-						Text txtNameBottom = imgFBbtm.transform.Find ("txtName").GetComponent<Text> () as Text;
+						Text txtNameBottom = imgFBbtm.transform.Find ("txtName").GetComponent<Text> ();
 						txtNameBottom.text = name;
 				}
 		}
@@ -494,7 +494,7 @@ public class TopUiManager : MonoBehaviour
 						txtName.text = GameSDKManager.s_instance.GetFbSelfInfo ().name;
 						//如果获取到图片
 						if (GameSDKManager.s_instance.GetSelfHeadTexture () != null) {
-								imgHead.sprite = Sprite.Create (GameSDKManager.s_instance.GetSelfHeadTexture (), new Rect (0, 0, (float)GameSDKManager.s_instance.GetSelfHeadTexture ().width, (float)GameSDKManager.s_instance.GetSelfHeadTexture ().height), new Vector2 (0.5f, 0.5f));
+								imgHead.sprite = Sprite.Create (GameSDKManager.s_instance.GetSelfHeadTexture (), new Rect (0, 0, GameSDKManager.s_instance.GetSelfHeadTexture().width, GameSDKManager.s_instance.GetSelfHeadTexture().height), new Vector2 (0.5f, 0.5f));
 						} else {
 								downloadPicture (GameSDKManager.s_instance.GetFbSelfInfo ().imageSource, imgHead);
 						}

@@ -1520,7 +1520,7 @@ public class UIBaseManager
     /// </summary>
     public static void CloneFlyToTargetObj(GameObject srcObj, GameObject targetObj, MonoBehaviour whoDoIt, Transform parent, float duration = 0.8f, bool isDestroyLater = true)//加字效果
     {
-        GameObject cloneObj = GameObject.Instantiate(srcObj, parent) as GameObject;
+        GameObject cloneObj = GameObject.Instantiate(srcObj, parent);
         cloneObj.transform.position = srcObj.transform.position;
 
         // An added Canvas with override sorting draws the clone at order 22, above sibling UI,
@@ -1578,7 +1578,7 @@ public class UIBaseManager
 
     public static void CloneFlyToTargetObj(GameObject srcObj, GameObject targetObj, MonoBehaviour whoDoIt, float duration = 0.8f, bool isDestroyLater = true)//加字效果
     {
-        GameObject cloneObj = GameObject.Instantiate(srcObj, srcObj.transform.parent) as GameObject;
+        GameObject cloneObj = GameObject.Instantiate(srcObj, srcObj.transform.parent);
         cloneObj.transform.position = srcObj.transform.position;
         Image imgItem = cloneObj.GetComponent<Image>();
         Tween moveTween = imgItem.rectTransform.DOMove(targetObj.transform.position, duration);
@@ -1625,7 +1625,7 @@ public class UIBaseManager
     {
         // The clone is parented next to the target, so the local move below targets the target's
         // local position in the same space.
-        GameObject cloneObj = GameObject.Instantiate(srcObj, targetObj.transform.parent) as GameObject;
+        GameObject cloneObj = GameObject.Instantiate(srcObj, targetObj.transform.parent);
         cloneObj.transform.position = srcObj.transform.position;
         Image imgItem = cloneObj.GetComponent<Image>();
         Tween moveTween = imgItem.rectTransform.DOLocalMove(targetObj.transform.localPosition, duration);
@@ -1799,7 +1799,7 @@ public class UIBaseManager
 
     public static void CloneEquipFlyToEquip(GameObject srcObj, GameObject targetObj, MonoBehaviour whoDoIt, float duration = 0.8f, bool isDestroyLater = true)//加字效果
     {
-        GameObject cloneObj = GameObject.Instantiate(srcObj, targetObj.transform.parent) as GameObject;
+        GameObject cloneObj = GameObject.Instantiate(srcObj, targetObj.transform.parent);
         cloneObj.transform.position = srcObj.transform.position;
         Image imgItem = cloneObj.GetComponent<Image>();
         Tween moveTween = imgItem.rectTransform.DOLocalMove(targetObj.transform.localPosition, duration);

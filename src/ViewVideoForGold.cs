@@ -62,7 +62,7 @@ public class ViewVideoForGold : MonoBehaviour {
 		rd.count = reward;
 		GameObject goBoEar = UIBaseManager.PushANewBorder("common/GameRewardBorder");
 		GameRewardShow grs = goBoEar.transform.GetComponent<GameRewardShow>();
-		grs.ShowReward(rd, (string)null);
+		grs.ShowReward(rd, null);
 		UIBaseManager.RefreshGold();
 		// With isRepeat the button stays while more videos can be shown.
 		if (isRepeat) {
