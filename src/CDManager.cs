@@ -163,7 +163,7 @@ public class CDManager
 		}
 		else
 		{
-			DateTime localTimeForCD = Convert.ToDateTime(fLastTimeForAdvGoldCd);
+			DateTime localTimeForCD = TimeManager.ReadSavedTime(fLastTimeForAdvGoldCd, now);
 			TimeSpan span = now - localTimeForCD;
 			float ispanTime = (float)span.TotalSeconds;
 			if (ispanTime >= GameConfig.advCdTimeForGold)
@@ -359,8 +359,8 @@ public class CDManager
         }
 
         // Parsing uses the current culture, matching DateTime.ToString used when the value was
-        // saved.
-        DateTime lastTime = Convert.ToDateTime(dateTime);
+        // saved; a value saved in another region's format that it can't read counts as long past.
+        DateTime lastTime = TimeManager.ReadSavedTime(dateTime, DateTime.MinValue);
         DateTime nowTime = System.DateTime.Now;
 
         // Any earlier year counts as due regardless of days, e.g. Dec 31 to Jan 1 returns true.
@@ -391,7 +391,7 @@ public class CDManager
             return true;
         }
 
-        DateTime lastTime = Convert.ToDateTime(dateTime);
+        DateTime lastTime = TimeManager.ReadSavedTime(dateTime, DateTime.MinValue);
         DateTime nowTime = System.DateTime.Now;
 
         if (lastTime.Year < nowTime.Year)
@@ -417,9 +417,10 @@ public class CDManager
         strengthRestoreStartTime = PlayerPrefs.GetString("StrenthRstStrtTm", string.Empty);
         strengthRestoreLastTime = PlayerPrefs.GetFloat("StrenthRstLastTm", 0.0f);
 
-        // This first-run branch calls Save without setting the keys first, so nothing new is
-        // stored here.
-        if (strengthRestoreStartTime == string.Empty)
+        // This first-run branch, also taken for a start time saved in a format that the current
+        // language or region can't read, calls Save without setting the keys first, so nothing new
+        // is stored here.
+        if (TimeManager.ReadSavedTime(strengthRestoreStartTime, DateTime.MinValue) == DateTime.MinValue)
         {
             strengthRestoreStartTime = System.DateTime.Now.ToString();
             strengthRestoreLastTime = 0.0f;
@@ -610,7 +611,7 @@ public class CDManager
     public static string GetPrizeCdTime()
     {
         DateTime now = System.DateTime.Now;
-        TimeSpan span = now - Convert.ToDateTime(lastPrizeFreeTime);
+        TimeSpan span = now - TimeManager.ReadSavedTime(lastPrizeFreeTime, DateTime.MinValue);
 
         // Clamped at zero so the display never goes negative.
         float remainTime = GameConfig.freePrizeCD - (float)span.TotalSeconds;
@@ -643,7 +644,7 @@ public class CDManager
         }
         
         //cd
-        TimeSpan span = now - Convert.ToDateTime(lastPrizeFreeTime);
+        TimeSpan span = now - TimeManager.ReadSavedTime(lastPrizeFreeTime, DateTime.MinValue);
         if (span.TotalSeconds > GameConfig.freePrizeCD)
         {
             return true;
@@ -843,7 +844,7 @@ public class CDManager
         // An empty start time is treated as still locked.
         if (lastChallengeRefreshTime != string.Empty)
         {        
-            DateTime last = Convert.ToDateTime(lastChallengeRefreshTime);
+            DateTime last = TimeManager.ReadSavedTime(lastChallengeRefreshTime, DateTime.MinValue);
             DateTime now = System.DateTime.Now;
 
             TimeSpan span = now - last;
@@ -862,7 +863,7 @@ public class CDManager
     /// </summary>
     public static string GetChanllengeCdTime()
     {
-        DateTime last = Convert.ToDateTime(lastChallengeRefreshTime);
+        DateTime last = TimeManager.ReadSavedTime(lastChallengeRefreshTime, DateTime.MinValue);
         DateTime now = System.DateTime.Now;
 
         TimeSpan span = now - last;        

@@ -180,7 +180,7 @@ public class GameChestDataManager {
             {
                 // With 1 charge only one more can accrue, so a single cooldown length is enough to
                 // reach the cap.
-                DateTime tempTime = Convert.ToDateTime(signChestStart);
+                DateTime tempTime = TimeManager.ReadSavedTime(signChestStart, DateTime.MinValue);
                 if ((now - tempTime).TotalSeconds >= receiveCd)
                 {
                     signChestCount = 2;
@@ -188,7 +188,7 @@ public class GameChestDataManager {
             }
             else
             {
-                DateTime tempTime = Convert.ToDateTime(signChestStart);
+                DateTime tempTime = TimeManager.ReadSavedTime(signChestStart, DateTime.MinValue);
                 TimeSpan sp = now - tempTime;
                 if (sp.TotalSeconds >= receiveCd * 2)
                 {
@@ -457,7 +457,7 @@ public class GameChestDataManager {
 
         DateTime now = TimeManager.GetInstance().Now();
         string startStr = freeSlots.ToList()[index].starTime;
-        TimeSpan sp = string.IsNullOrEmpty(startStr) ? TimeSpan.Zero : (now - Convert.ToDateTime(startStr));
+        TimeSpan sp = string.IsNullOrEmpty(startStr) ? TimeSpan.Zero : (now - TimeManager.ReadSavedTime(startStr, DateTime.MinValue));
 
         float unlockTime = GetChestData(freeSlots.ToList()[index].chestId).unlockTime;
 

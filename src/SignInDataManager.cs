@@ -43,9 +43,9 @@ public class SignInDataManager {
         {
             return true;
         }
-        // Uses the same culture that DateTime.ToString used when writing, so a culture change
-        // could make parsing fail.
-        DateTime lastDt = System.Convert.ToDateTime(lastReciveDateTime);
+        // Uses the same culture that DateTime.ToString used when writing; a time that a culture
+        // change made unreadable counts as long past.
+        DateTime lastDt = TimeManager.ReadSavedTime(lastReciveDateTime, DateTime.MinValue);
         DateTime curDt = DateTime.Now;
 
 		if(receiveCount >= signDatas.Count)
@@ -69,7 +69,7 @@ public class SignInDataManager {
 	private static bool NeedRefresh(){
 		if(lastRefreshDateTime == string.Empty) return true;
 
-        DateTime lastDt = System.Convert.ToDateTime(lastRefreshDateTime);
+        DateTime lastDt = TimeManager.ReadSavedTime(lastRefreshDateTime, DateTime.Now.AddDays(-7));
         DateTime curDt = DateTime.Now;
 
         int lDay = lastDt.Day;

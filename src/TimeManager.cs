@@ -104,6 +104,17 @@ public class TimeManager : MonoBehaviour {
         return t;
     }
 
+    /// <summary>
+    /// Reads a time that the game saved with DateTime.ToString, as Convert.ToDateTime does (null gives
+    /// DateTime.MinValue). A string saved before the device's language or region changed may not read
+    /// in the new format; it then gives <paramref name="unreadable"/> instead of throwing.
+    /// </summary>
+    public static DateTime ReadSavedTime(string time, DateTime unreadable)
+    {
+        DateTime read;
+        return time == null ? DateTime.MinValue : DateTime.TryParse(time, out read) ? read : unreadable;
+    }
+
     public static DateTime ConvertLongToDateTime(long timeStamp)
     {
         System.DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
@@ -141,7 +152,7 @@ public class TimeManager : MonoBehaviour {
     //计算剩余时间
     public float GetLeftTime(string startTime, float finishNeed)
     {
-        DateTime start = Convert.ToDateTime(startTime);
+        DateTime start = ReadSavedTime(startTime, DateTime.MinValue);
         System.TimeSpan useT = Now() - start;
         // Negative once finishNeed seconds have passed since startTime.
         float leftSec = finishNeed - (float)useT.TotalSeconds;
