@@ -218,8 +218,9 @@ public class StartTests
         });
     }
 
-    // A launch after the device's region changed: the battle statistics' refresh time, saved in the old region's date
-    // format, is read again in the new one; the launch reaches the menu and the time is stamped anew.
+    // A launch after the device's region changed: the battle statistics' refresh time and the stamina restore start
+    // time, saved in the old region's date format, can't be read in the new one; the launch reaches the menu and the
+    // refresh time is stamped anew.
     [Fact]
     public void Launch_RefreshTimeSavedInAnotherRegion_ReachesTheMenu()
     {
@@ -234,40 +235,13 @@ public class StartTests
                 Boot.Prepare();
                 PlayerPrefs.SetInt("roundPlayCount", 8);
                 PlayerPrefs.SetString("lstRdWinRateRfrTm", saved);
-                Boot.Start();
-                Assert.True(Boot.Run(() => Boot.FailurePopup() != null), "no network-failure popup");
-                Boot.FailurePopup().ClickBtnOffline();
-                Assert.True(Boot.Run(Boot.AtMenu), "main menu not reached offline");
-                Assert.Empty(EngineHost.Exceptions);
-                Assert.True(System.DateTime.TryParse(PlayerPrefs.GetString("lstRdWinRateRfrTm"), out _));
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = region;
-            }
-        });
-    }
-
-    // A launch after the device's region changed: the stamina restore start time, saved in the old region's date
-    // format, can't be read in the new one; the launch reaches the menu and the restore starts anew.
-    [Fact]
-    public void Launch_StaminaTimeSavedInAnotherRegion_ReachesTheMenu()
-    {
-        Isolated.Run(() =>
-        {
-            CultureInfo region = CultureInfo.CurrentCulture;
-            try
-            {
-                CultureInfo.CurrentCulture = new CultureInfo("en-GB");
-                string saved = new System.DateTime(2025, 12, 28, 10, 0, 0).ToString();     // 28/12/2025 10:00:00
-                CultureInfo.CurrentCulture = new CultureInfo("en-US");
-                Boot.Prepare();
                 PlayerPrefs.SetString("StrenthRstStrtTm", saved);
                 Boot.Start();
                 Assert.True(Boot.Run(() => Boot.FailurePopup() != null), "no network-failure popup");
                 Boot.FailurePopup().ClickBtnOffline();
                 Assert.True(Boot.Run(Boot.AtMenu), "main menu not reached offline");
                 Assert.Empty(EngineHost.Exceptions);
+                Assert.True(System.DateTime.TryParse(PlayerPrefs.GetString("lstRdWinRateRfrTm"), out _));
             }
             finally
             {
