@@ -104,10 +104,10 @@ public class RushControl : GameControl
 
     public override void InitGameUi()
     {
-        string text = ResourceManager.pathGameCorePref;
-        text += "RushUiController";
+        string prefabPath = ResourceManager.pathGameCorePref;
+        prefabPath += "RushUiController";
         rushUiManager = ResourceManager
-            .CreateGameObjFullPath(text)
+            .CreateGameObjFullPath(prefabPath)
             .GetComponent<RushUiManager>();
     }
 
@@ -471,10 +471,10 @@ public class RushControl : GameControl
 
     private void TrackRoundScore()
     {
-        string text = "time_score_" + RushDataManager.curLevel;
+        string eventName = "time_score_" + RushDataManager.curLevel;
         int score = RushDataManager.GetScore(true);
         UmengTrack.Track(UmengTrack.TRACK_ID.gameScore,
-            score, text, score.ToString());
+            score, eventName, score.ToString());
     }
 
     private void OverRushGame()
@@ -558,8 +558,8 @@ public class RushControl : GameControl
         if (RushDataManager.GetCurRushLevelData().isDifficult == 1)
         {
             // Levels marked difficult add 0.2 to 0.5 seconds to every later computer interval.
-            float num = Random.Range(0.2f, 0.5f);
-            delay += num;
+            float extraDelay = Random.Range(0.2f, 0.5f);
+            delay += extraDelay;
         }
 
         StartCoroutine(AiShoot(delay));
@@ -573,12 +573,12 @@ public class RushControl : GameControl
         Vector2 randPos = Random.insideUnitCircle;
         randPos = randPos.normalized *
                   bridleManager.GetRadiusPerRing(0);
-        // Random.Range with ints excludes the top, so num is 0.1 to 0.9. Example: score 10 lands
+        // Random.Range with ints excludes the top, so ringOffset is 0.1 to 0.9. Example: score 10 lands
         // 0.1 to 0.9 ring radii from the centre.
-        float num = Random.Range(1, 10) / 10f;
-        bridleCenterPos.x += ((10 - score + num) * randPos)
+        float ringOffset = Random.Range(1, 10) / 10f;
+        bridleCenterPos.x += ((10 - score + ringOffset) * randPos)
             .x;
-        bridleCenterPos.y += ((10 - score + num) * randPos)
+        bridleCenterPos.y += ((10 - score + ringOffset) * randPos)
             .y;
         return bridleCenterPos;
     }
@@ -820,13 +820,13 @@ public class RushControl : GameControl
         ScoreProc(score, true, precisionScore, realScore);
         // Precision of 8 or more, or 9 or more on level 1, skips the camera flyback and goes
         // straight to the next round.
-        float num = 8f;
+        float skipFlybackPrecision = 8f;
         if (RushDataManager.curLevel == 1)
         {
-            num = 9f;
+            skipFlybackPrecision = 9f;
         }
 
-        if (precisionScore >= (double)num)
+        if (precisionScore >= (double)skipFlybackPrecision)
         {
             MusicManager.PlaySoundWithEvent(SoundEvent.speedUp);
             cameraManager.isCameraToBridleMoving = true;
@@ -983,36 +983,36 @@ public class RushControl : GameControl
         RushLevData curRushLevelData = RushDataManager.GetCurRushLevelData();
         string compositeTargetName
             = TargetsControl.GetCompositeTargetName(curRushLevelData.bridleMoveType);
-        GameObject gameObject = ResourceManager.CreateGameObj(compositeTargetName);
-        TargetsControl component = gameObject.GetComponent<TargetsControl>();
+        GameObject compositeTarget = ResourceManager.CreateGameObj(compositeTargetName);
+        TargetsControl prefabTargetsControl = compositeTarget.GetComponent<TargetsControl>();
         // The prefab's TargetsControl values are copied onto an added RushTargetsControl before
         // Init runs. The original is then destroyed.
-        targetsControl = gameObject.AddComponent<RushTargetsControl>();
-        targetsControl.family = component.family;
-        targetsControl.mainTargetIndex = component.mainTargetIndex;
-        targetsControl.outRange = component.outRange;
+        targetsControl = compositeTarget.AddComponent<RushTargetsControl>();
+        targetsControl.family = prefabTargetsControl.family;
+        targetsControl.mainTargetIndex = prefabTargetsControl.mainTargetIndex;
+        targetsControl.outRange = prefabTargetsControl.outRange;
         targetsControl.isResetWhenNoValidTarget
-            = component.isResetWhenNoValidTarget;
+            = prefabTargetsControl.isResetWhenNoValidTarget;
         targetsControl.Init();
         targetsControl.gameControl = this;
-        Destroy(component);
+        Destroy(prefabTargetsControl);
     }
 
     public TargetType GeneralTypeRandomForLowLev()
     {
         // The int overload excludes the top, so each of the four types has a 25% chance.
-        int num = Random.Range(0, 4);
-        if (num == 0)
+        int typeIndex = Random.Range(0, 4);
+        if (typeIndex == 0)
         {
             return TargetType.line;
         }
 
-        if (num == 1)
+        if (typeIndex == 1)
         {
             return TargetType.VerticalLine;
         }
 
-        if (num == 2)
+        if (typeIndex == 2)
         {
             return TargetType.diamond;
         }
@@ -1023,43 +1023,43 @@ public class RushControl : GameControl
     public TargetType GeneralTypeRandom()
     {
         // Values 0 to moveTypeCount are possible; any value above 7 falls back to line.
-        int num = Random.Range(0, TargetMovement.moveTypeCount + 1);
-        if (num == 0)
+        int typeIndex = Random.Range(0, TargetMovement.moveTypeCount + 1);
+        if (typeIndex == 0)
         {
             return TargetType.line;
         }
 
-        if (num == 1)
+        if (typeIndex == 1)
         {
             return TargetType.circular;
         }
 
-        if (num == 2)
+        if (typeIndex == 2)
         {
             return TargetType.diamond;
         }
 
-        if (num == 3)
+        if (typeIndex == 3)
         {
             return TargetType.VerticalLine;
         }
 
-        if (num == 4)
+        if (typeIndex == 4)
         {
             return TargetType.SArc;
         }
 
-        if (num == 5)
+        if (typeIndex == 5)
         {
             return TargetType.Heart;
         }
 
-        if (num == 6)
+        if (typeIndex == 6)
         {
             return TargetType.Peach;
         }
 
-        if (num == 7)
+        if (typeIndex == 7)
         {
             return TargetType.pendulumClassic;
         }
