@@ -49,12 +49,12 @@ public class PrizeUiManager : GameUiManger {
 
     private void LoadPrizeGameData() {
         GameLevData gameLevData = GameDataManager.GetGameLevData();
-        Image component = this.btmGameData.transform.Find("imghead").GetComponent<Image>();
+        Image imgHead = this.btmGameData.transform.Find("imghead").GetComponent<Image>();
         if (!GameConfig.isUseGoogleHead) {
-            UIBaseManager.RefreshHeadImage(component, HeadManager.selfHead);
+            UIBaseManager.RefreshHeadImage(imgHead, HeadManager.selfHead);
         }
         else if (GameSDKManager.s_instance.GetGoogleLoginStatus()) {
-            UIBaseManager.RefreshGoogleHeadImage(component, TextrueIndex.selfHead);
+            UIBaseManager.RefreshGoogleHeadImage(imgHead, TextrueIndex.selfHead);
         }
         this.ResetDistanceShow(gameLevData.distBridle);
     }
@@ -124,13 +124,13 @@ public class PrizeUiManager : GameUiManger {
     protected override void reflushFinishBoder() {
         this.RefreshEquipPrize();
         this.RefreshSmallPrize();
-        Text component = this.palFinish.transform.Find("txtDesc").GetComponent<Text>();
+        Text txtDesc = this.palFinish.transform.Find("txtDesc").GetComponent<Text>();
         // A count of zero or less means nothing was opened this round.
         if (PrizeDataManager.GetPrizeCount() <= 0) {
-            component.text = "The prize hasn't been opened yet.";
+            txtDesc.text = "The prize hasn't been opened yet.";
         }
         else {
-            component.text = "Your prizes include:";
+            txtDesc.text = "Your prizes include:";
         }
     }
 
@@ -212,15 +212,15 @@ public class PrizeUiManager : GameUiManger {
     }
 
     public override void RefershExtralArrowBorder() {
-        Button component = this.palPayForMoreArrow.transform.Find("palButton").Find("btnAdv").GetComponent<Button>();
+        Button btnAdv = this.palPayForMoreArrow.transform.Find("palButton").Find("btnAdv").GetComponent<Button>();
         // A zero result hides the video option; any other value shows it and is later passed to
         // ShowVideo.
-        int num = GameSDKManager.s_instance.CanShowVideo();
-        if (num != 0) {
-            component.gameObject.SetActive(true);
+        int videoType = GameSDKManager.s_instance.CanShowVideo();
+        if (videoType != 0) {
+            btnAdv.gameObject.SetActive(true);
         }
         else {
-            component.gameObject.SetActive(false);
+            btnAdv.gameObject.SetActive(false);
         }
     }
 
@@ -310,10 +310,10 @@ public class PrizeUiManager : GameUiManger {
         // Spends payForGiftGameOnce diamonds; when the balance is short nothing is granted and the
         // diamond shop opens instead.
         if (GameDataManager.ChangeDiamond(-GameConfig.payForGiftGameOnce, true)) {
-            ArrowCountManager component = this.gameUiShow.GetComponent<ArrowCountManager>();
+            ArrowCountManager arrowCountManager = this.gameUiShow.GetComponent<ArrowCountManager>();
             // A paid revive always grants 3 arrows, while the video revive grants
             // GameConfig.extralArrow.
-            component.arrowCount = 3;
+            arrowCountManager.arrowCount = 3;
             this.HideReviveBorder();
             this.gameControl.JudegeFinishOrGoNextRound();
             this.RefreshArrowCountUi();
@@ -332,8 +332,8 @@ public class PrizeUiManager : GameUiManger {
             return;
         }
         this.isShowVideo = true;
-        int num = GameSDKManager.s_instance.CanShowVideo();
-        GameSDKManager.s_instance.ShowVideo(SDKEventType.viewAdvForDrawPrize, this, num);
+        int videoType = GameSDKManager.s_instance.CanShowVideo();
+        GameSDKManager.s_instance.ShowVideo(SDKEventType.viewAdvForDrawPrize, this, videoType);
     }
 
     public override void ViewAdvForExtralArrow() {
@@ -344,8 +344,8 @@ public class PrizeUiManager : GameUiManger {
         }
         this.isGetExtralArrow = true;
         base.StartCoroutine(this.UnLockGetExtralArrow(1.5f));
-        ArrowCountManager component = this.gameUiShow.GetComponent<ArrowCountManager>();
-        component.arrowCount = GameConfig.extralArrow;
+        ArrowCountManager arrowCountManager = this.gameUiShow.GetComponent<ArrowCountManager>();
+        arrowCountManager.arrowCount = GameConfig.extralArrow;
         this.HideReviveBorder();
         this.gameControl.JudegeFinishOrGoNextRound();
         this.isShowVideo = false;
@@ -360,11 +360,11 @@ public class PrizeUiManager : GameUiManger {
             this.HideNativeAdv();
             GameSDKManager.s_instance.ShowBannerToTop(true);
         }
-        GameObject gameObject = this.cvsGame.transform.Find("palPause").gameObject;
+        GameObject pausePanel = this.cvsGame.transform.Find("palPause").gameObject;
         this.gameControl.resumeStatus();
         this.gameControl.targetsControl.ResumeTargetsMove();
         this.btnPauseGame.gameObject.SetActive(true);
-        this.MoveToTop(gameObject, this.initPausePos.y);
+        this.MoveToTop(pausePanel, this.initPausePos.y);
     }
 
     public override void ClickBtnRestart() {
@@ -387,7 +387,7 @@ public class PrizeUiManager : GameUiManger {
             return;
         }
         this.isShowNative = true;
-        Image component = this.palPause.transform.Find("palNative").GetComponent<Image>();
-        UIBaseManager.ShowNativeAdv(component, this.cvsGame.GetComponent<Canvas>());
+        Image imgNativeAdv = this.palPause.transform.Find("palNative").GetComponent<Image>();
+        UIBaseManager.ShowNativeAdv(imgNativeAdv, this.cvsGame.GetComponent<Canvas>());
     }
 }
