@@ -67,12 +67,12 @@ public class TargetsControl : MonoBehaviour
 
     public virtual void CreateChildTargets()
     {
-        GameObject obj = transform.gameObject;
-        for (int i = 0; i < obj.transform.childCount; i++)
+        GameObject targetsRoot = transform.gameObject;
+        for (int i = 0; i < targetsRoot.transform.childCount; i++)
         {
             string name = "target" + (i + 1).ToString();
-            Transform parent = obj.transform.Find(name);
-            TargetParam param = (obj.transform.GetChild(i)).GetComponent<TargetParam>();
+            Transform parent = targetsRoot.transform.Find(name);
+            TargetParam param = (targetsRoot.transform.GetChild(i)).GetComponent<TargetParam>();
             param.isLive = true;
             CreateOneChildTarget(param, parent, i);
         }
@@ -146,13 +146,13 @@ public class TargetsControl : MonoBehaviour
         if (param.hasMovePivot)
         {
             targetObj.transform.Find("Movement").GetComponent<TargetMovement>().Init(param, GetMoveCycle());
-            Transform obj = targetObj.transform.Find("movepivot").transform;
+            Transform movePivot = targetObj.transform.Find("movepivot").transform;
             int index = 0;
-            for (int i = 0; i < obj.childCount; i++)
+            for (int i = 0; i < movePivot.childCount; i++)
             {
-                if (obj.GetChild(i).gameObject.name == "bridle")
+                if (movePivot.GetChild(i).gameObject.name == "bridle")
                 {
-                    BridleManager targetManager = obj.GetChild(i).GetComponent<BridleManager>();
+                    BridleManager targetManager = movePivot.GetChild(i).GetComponent<BridleManager>();
                     DistributionTargetToShooter(targetManager, shootIndex);
                     targetManager.targetIndex = param.Index;
                     index++;
@@ -1305,37 +1305,37 @@ public class TargetsControl : MonoBehaviour
 
     public virtual void CreateOneNewTarget(TargetParam param)
     {
-        GameObject obj = transform.gameObject;
+        GameObject targetsRoot = transform.gameObject;
         string name = "target" + (param.Index + 1).ToString();
-        Transform parent = obj.transform.Find(name);
+        Transform parent = targetsRoot.transform.Find(name);
         param.isLive = true;
         CreateOneChildTarget(param, parent, 0);
     }
 
     public int GetInPointIndexRandom(int pramIndex)
     {
-        Transform obj = GetTargetObj(pramIndex).transform.Find("aiinpoints").transform;
-        return UnityEngine.Random.Range(0, obj.childCount);
+        Transform aiInPoints = GetTargetObj(pramIndex).transform.Find("aiinpoints").transform;
+        return UnityEngine.Random.Range(0, aiInPoints.childCount);
     }
 
     public int GetOutPointIndexRandom(int pramIndex)
     {
-        Transform obj = GetTargetObj(pramIndex).transform.Find("aioutpoints").transform;
-        return UnityEngine.Random.Range(0, obj.childCount);
+        Transform aiOutPoints = GetTargetObj(pramIndex).transform.Find("aioutpoints").transform;
+        return UnityEngine.Random.Range(0, aiOutPoints.childCount);
     }
 
     public Vector3 GetHitPointPoints(int pramIndex, int inOrOut, int index)
     {
-        Transform obj = null;
+        Transform aiPoints = null;
         if (inOrOut == 0)
         {
-            obj = GetTargetObj(pramIndex).transform.Find("aiinpoints").transform;
+            aiPoints = GetTargetObj(pramIndex).transform.Find("aiinpoints").transform;
         }
         else
         {
-            obj = GetTargetObj(pramIndex).transform.Find("aioutpoints").transform;
+            aiPoints = GetTargetObj(pramIndex).transform.Find("aioutpoints").transform;
         }
-        return obj.GetChild(index).position;
+        return aiPoints.GetChild(index).position;
     }
 
     public Vector3 GetTargetRefPos(int paramIndex)
