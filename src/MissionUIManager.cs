@@ -165,8 +165,8 @@ public class MissionUIManager : MonoBehaviour
         //find MissionItem
         for (int i = 0; i < contentMissions.transform.childCount; i++)
         {
-            GameObject obj = contentMissions.transform.GetChild(i).gameObject;
-            Destroy(obj);
+            GameObject oldItem = contentMissions.transform.GetChild(i).gameObject;
+            Destroy(oldItem);
         }
 
         // The batch is cleared before new items register their effects, so that BatchPlay only
@@ -175,13 +175,13 @@ public class MissionUIManager : MonoBehaviour
 
         for (int i = 0; i < curMissionsPool.Count; i++)
         {
-            GameObject obj = Instantiate(missionItem);
-            obj.transform.SetParent(contentMissions.transform, false);
-            MissionItemManager objBasic = obj.GetComponent<MissionItemManager>();
+            GameObject item = Instantiate(missionItem);
+            item.transform.SetParent(contentMissions.transform, false);
+            MissionItemManager objBasic = item.GetComponent<MissionItemManager>();
             objBasic.SetMissionIdx(i);
 
             
-            SpriteAnimation spriteAnimaiton = obj.transform.Find("imgEffect").GetComponent<SpriteAnimation>();
+            SpriteAnimation spriteAnimaiton = item.transform.Find("imgEffect").GetComponent<SpriteAnimation>();
             spriteAnimaiton.InitSpriteFrame(SpriteFrameManager.missionTargetFrame, true, 15, 1f);
             SpriteFrameManager.BatchAdd(spriteAnimaiton);
             objBasic.SetItemContent();
@@ -213,8 +213,8 @@ public class MissionUIManager : MonoBehaviour
         {
             if (index != i)
             {
-                GameObject obj = contentMissions.transform.GetChild(i).gameObject;
-                MissionItemManager objBasic = obj.GetComponent<MissionItemManager>();
+                GameObject item = contentMissions.transform.GetChild(i).gameObject;
+                MissionItemManager objBasic = item.GetComponent<MissionItemManager>();
                 objBasic.SetMissionIdx(order);
                 order++;
             }
