@@ -51,9 +51,9 @@ public class MissionDataManager
 	/// </summary>
 	public static void LoadLoacalMapsetMission()
 	{
-		int num = 32;
+		int bitsPerInt = 32;
 		// Always adds one int, e.g. 64 missions gives 3 ints where 2 would do.
-		int length = missionDatas.Count / num + 1;
+		int length = missionDatas.Count / bitsPerInt + 1;
 
 		mapsetMission = new int[length];
 		for (int i = 0; i < length; i++) 
@@ -80,10 +80,10 @@ public class MissionDataManager
 
 	public static bool GetBitmapMission (int id)
 	{
-		int num = 32;
+		int bitsPerInt = 32;
 		// Example: id 37 gives int 1, bit 5.
-		int i = id / num;
-		int bit = id % num;
+		int i = id / bitsPerInt;
+		int bit = id % bitsPerInt;
 		int mask = 0;
 		mask = 1 << bit;
 		return Convert.ToBoolean( mapsetMission[i] & mask );
@@ -96,9 +96,9 @@ public class MissionDataManager
 	/// <param name="isFinish">If set to <c>true</c> is finish.</param>
 	public static void SetBitmapMission (int id, bool isFinish)
 	{
-		int num = 32;
-		int i = id / num;
-		int bit = id % num;
+		int bitsPerInt = 32;
+		int i = id / bitsPerInt;
+		int bit = id % bitsPerInt;
 		int mask = 0;
 		mask = 1 << bit;
 		if (isFinish)
