@@ -49,8 +49,8 @@ public class LoadDataBorder : BorderBase
 		// Only the length is checked here; the code itself is checked by the server.
 		if (value.Length != 6)
 		{
-			GameObject obj = UIBaseManager.PushANewBorder("common/FaileNoticeBorder", null, BorderShowMode.scaleUp, null);
-			obj.GetComponent<FailNotice>().SetNotice(DescManager.GetInstance().UserIdInputProm());
+			GameObject failNoticeBorder = UIBaseManager.PushANewBorder("common/FaileNoticeBorder", null, BorderShowMode.scaleUp, null);
+			failNoticeBorder.GetComponent<FailNotice>().SetNotice(DescManager.GetInstance().UserIdInputProm());
 			return false;
 		}
 		TransactonData transData = this.GenenralUseCodeTransData();
@@ -82,15 +82,15 @@ public class LoadDataBorder : BorderBase
 		else
 		{
 			UIBaseManager.OverNetWaiting();
-			GameObject obj = UIBaseManager.PushANewBorder("common/FaileNoticeBorder", null, BorderShowMode.scaleUp, null);
-			obj.GetComponent<FailNotice>().SetNotice(DescManager.GetInstance().UserIdInvalidDesc());
+			GameObject failNoticeBorder = UIBaseManager.PushANewBorder("common/FaileNoticeBorder", null, BorderShowMode.scaleUp, null);
+			failNoticeBorder.GetComponent<FailNotice>().SetNotice(DescManager.GetInstance().UserIdInvalidDesc());
 		}
 	}
 
 	private void NetTimeOutCB()
 	{
 		UIBaseManager.OverNetWaiting();
-		GameObject obj = UIBaseManager.PushANewBorder("common/FaileNoticeBorder", null, BorderShowMode.scaleUp, null);
-		obj.GetComponent<FailNotice>().SetNotice(DescManager.GetInstance().NetTimeOutDesc());
+		GameObject failNoticeBorder = UIBaseManager.PushANewBorder("common/FaileNoticeBorder", null, BorderShowMode.scaleUp, null);
+		failNoticeBorder.GetComponent<FailNotice>().SetNotice(DescManager.GetInstance().NetTimeOutDesc());
 	}
 }
