@@ -39,13 +39,13 @@ public class LeagueThophiesRank : MonoBehaviour
 			// rankContent needs at least GetTrophiesCount children, or GetChild throws.
 			Transform child = this.rankContent.GetChild(i);
 			child.transform.Find("txtRank").GetComponent<Text>().text = (i + 1).ToString();
-			Transform transform = child.transform.Find("btmHead");
-			UIBaseManager.RefreshHeadImage(transform.transform.Find("imgHead ").GetComponent<Image>(), trophiesMemberInfo.head, string.Empty, this);
-			transform.transform.Find("txtName").GetComponent<Text>().text = trophiesMemberInfo.name;
+			Transform btmHead = child.transform.Find("btmHead");
+			UIBaseManager.RefreshHeadImage(btmHead.transform.Find("imgHead ").GetComponent<Image>(), trophiesMemberInfo.head, string.Empty, this);
+			btmHead.transform.Find("txtName").GetComponent<Text>().text = trophiesMemberInfo.name;
 			child.transform.Find("btmWinnings").Find("txtWeekWinnings").GetComponent<Text>().text = PublicFunction.ConvertNumToScientific(trophiesMemberInfo.winning);
 			string str = "country/" + CountryManager.GetCountryPath(trophiesMemberInfo.country);
 			string uiSpritePath = UIBaseManager.GetUiSpritePath(str);
-			transform.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
+			btmHead.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
 			string starUiSpritePath;
 			// trophiesRank is 1-based, so it is compared with i + 1.
 			if (i + 1 == LeagueLevDataManager.GetInstance().trophiesRank)
@@ -62,13 +62,13 @@ public class LeagueThophiesRank : MonoBehaviour
 
 	private void LoadSelfRank()
 	{
-		Transform transform = this.selfRankInfo;
+		Transform selfRow = this.selfRankInfo;
 		// The self row shows trophiesRank from the manager, while the score comes from
 		// GetMultiTotalTrophy.
-		transform.transform.Find("txtRank").GetComponent<Text>().text = LeagueLevDataManager.GetInstance().trophiesRank.ToString();
-		Transform transform2 = transform.transform.Find("btmHead");
-		UIBaseManager.RefreshHeadImage(transform2.transform.Find("imgHead ").GetComponent<Image>(), HeadManager.selfHead, string.Empty, this);
-		transform2.transform.Find("txtName").GetComponent<Text>().text = GameDataManager.GetPlayerName();
-		transform.transform.Find("btmWinnings").Find("txtWeekWinnings").GetComponent<Text>().text = PublicFunction.ConvertNumToScientific(GameDataManager.GetMultiTotalTrophy());
+		selfRow.transform.Find("txtRank").GetComponent<Text>().text = LeagueLevDataManager.GetInstance().trophiesRank.ToString();
+		Transform btmHead = selfRow.transform.Find("btmHead");
+		UIBaseManager.RefreshHeadImage(btmHead.transform.Find("imgHead ").GetComponent<Image>(), HeadManager.selfHead, string.Empty, this);
+		btmHead.transform.Find("txtName").GetComponent<Text>().text = GameDataManager.GetPlayerName();
+		selfRow.transform.Find("btmWinnings").Find("txtWeekWinnings").GetComponent<Text>().text = PublicFunction.ConvertNumToScientific(GameDataManager.GetMultiTotalTrophy());
 	}
 }
