@@ -83,18 +83,18 @@ public class LeagueSeasonResultBorder : BorderBase
 	private void ResetRealMemberItemValue(int rank)
 	{
 		LeagueMemberInfo realMemberInfoRank = LeagueLevDataManager.GetInstance().GetRealMemberInfoRank(rank);
-		Transform transform;
+		Transform rankItem;
 		// Rank is 1-based: rank 5 is promotion child 4 and rank 6 is normal-zone child 0. Each
 		// panel needs at least as many children as the ranks it receives, or GetChild throws.
 		if (rank <= 5)
 		{
-			transform = this.palPpromotion.transform.GetChild(rank - 1);
-			transform.GetComponent<LeagueMemberItem>().SetIndex(rank - 1, rank);
+			rankItem = this.palPpromotion.transform.GetChild(rank - 1);
+			rankItem.GetComponent<LeagueMemberItem>().SetIndex(rank - 1, rank);
 		}
 		else
 		{
-			transform = this.palNormalZone.transform.GetChild(rank - 6);
-			transform.GetComponent<LeagueMemberItem>().SetIndex(rank - 6, rank);
+			rankItem = this.palNormalZone.transform.GetChild(rank - 6);
+			rankItem.GetComponent<LeagueMemberItem>().SetIndex(rank - 6, rank);
 		}
 		string starUiSpritePath = UIBaseManager.GetStarUiSpritePath("public/ty_32");
 		// Compared with playerRank, which by now holds the online rank set in Start.
@@ -102,15 +102,15 @@ public class LeagueSeasonResultBorder : BorderBase
 		{
 			starUiSpritePath = UIBaseManager.GetStarUiSpritePath("public/ty_31");
 		}
-		transform.GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
-		Transform transform2 = transform.transform.Find("btmHead");
+		rankItem.GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
+		Transform btmHead = rankItem.transform.Find("btmHead");
 		// The child name "imgHead " ends in a space, and Find must match it exactly.
-		UIBaseManager.RefreshHeadImage(transform2.transform.Find("imgHead ").GetComponent<Image>(), realMemberInfoRank.head, string.Empty, this);
+		UIBaseManager.RefreshHeadImage(btmHead.transform.Find("imgHead ").GetComponent<Image>(), realMemberInfoRank.head, string.Empty, this);
 		string str = "country/" + CountryManager.GetCountryPath(realMemberInfoRank.country);
 		string uiSpritePath = UIBaseManager.GetUiSpritePath(str);
-		transform2.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
-		transform2.transform.Find("txtName").GetComponent<Text>().text = realMemberInfoRank.name;
-		transform.transform.Find("btmWinnings").Find("txtWeekWinnings").GetComponent<Text>().text = PublicFunction.ConvertNumToScientific(realMemberInfoRank.winning);
+		btmHead.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
+		btmHead.transform.Find("txtName").GetComponent<Text>().text = realMemberInfoRank.name;
+		rankItem.transform.Find("btmWinnings").Find("txtWeekWinnings").GetComponent<Text>().text = PublicFunction.ConvertNumToScientific(realMemberInfoRank.winning);
 	}
 
 	private void LoadWeekLeagueInfo()
@@ -170,50 +170,50 @@ public class LeagueSeasonResultBorder : BorderBase
 
 	private void ResetSelfItemValue(int rank)
 	{
-		Transform transform;
+		Transform rankItem;
 		if (rank <= 5)
 		{
-			transform = this.palPpromotion.transform.GetChild(rank - 1);
-			transform.GetComponent<LeagueMemberItem>().SetIndex(rank - 1, rank);
+			rankItem = this.palPpromotion.transform.GetChild(rank - 1);
+			rankItem.GetComponent<LeagueMemberItem>().SetIndex(rank - 1, rank);
 		}
 		else
 		{
-			transform = this.palNormalZone.transform.GetChild(rank - 6);
-			transform.GetComponent<LeagueMemberItem>().SetIndex(rank - 6, rank);
+			rankItem = this.palNormalZone.transform.GetChild(rank - 6);
+			rankItem.GetComponent<LeagueMemberItem>().SetIndex(rank - 6, rank);
 		}
 		string starUiSpritePath = UIBaseManager.GetStarUiSpritePath("public/ty_31");
-		transform.GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
-		Transform transform2 = transform.transform.Find("btmHead");
-		UIBaseManager.RefreshHeadImage(transform2.transform.Find("imgHead ").GetComponent<Image>(), HeadManager.selfHead, string.Empty, this);
+		rankItem.GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
+		Transform btmHead = rankItem.transform.Find("btmHead");
+		UIBaseManager.RefreshHeadImage(btmHead.transform.Find("imgHead ").GetComponent<Image>(), HeadManager.selfHead, string.Empty, this);
 		string str = "country/" + CountryManager.GetCountryPath(CountryManager.selectIndex);
 		string uiSpritePath = UIBaseManager.GetUiSpritePath(str);
-		transform2.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
-		transform2.transform.Find("txtName").GetComponent<Text>().text = GameDataManager.GetPlayerName();
+		btmHead.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
+		btmHead.transform.Find("txtName").GetComponent<Text>().text = GameDataManager.GetPlayerName();
 		transform.transform.Find("btmWinnings").Find("txtWeekWinnings").GetComponent<Text>().text = PublicFunction.ConvertNumToScientific(LeagueLevDataManager.GetInstance().playerWeekWinning);
 	}
 
 	private void ResetMemberItemValue(int rank, int mergeRank)
 	{
 		LeagueMemberInfo memberInfoByRank = LeagueLevDataManager.GetInstance().GetMemberInfoByRank(rank);
-		Transform transform;
+		Transform rankItem;
 		if (mergeRank <= 5)
 		{
-			transform = this.palPpromotion.transform.GetChild(mergeRank - 1);
-			transform.GetComponent<LeagueMemberItem>().SetIndex(mergeRank - 1, mergeRank);
+			rankItem = this.palPpromotion.transform.GetChild(mergeRank - 1);
+			rankItem.GetComponent<LeagueMemberItem>().SetIndex(mergeRank - 1, mergeRank);
 		}
 		else
 		{
-			transform = this.palNormalZone.transform.GetChild(mergeRank - 6);
-			transform.GetComponent<LeagueMemberItem>().SetIndex(mergeRank - 6, mergeRank);
+			rankItem = this.palNormalZone.transform.GetChild(mergeRank - 6);
+			rankItem.GetComponent<LeagueMemberItem>().SetIndex(mergeRank - 6, mergeRank);
 		}
 		string starUiSpritePath = UIBaseManager.GetStarUiSpritePath("public/ty_32");
-		transform.GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
-		Transform transform2 = transform.transform.Find("btmHead");
-		UIBaseManager.RefreshHeadImage(transform2.transform.Find("imgHead ").GetComponent<Image>(), memberInfoByRank.head, string.Empty, this);
+		rankItem.GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
+		Transform btmHead = rankItem.transform.Find("btmHead");
+		UIBaseManager.RefreshHeadImage(btmHead.transform.Find("imgHead ").GetComponent<Image>(), memberInfoByRank.head, string.Empty, this);
 		string str = "country/" + CountryManager.GetCountryPath(memberInfoByRank.country);
 		string uiSpritePath = UIBaseManager.GetUiSpritePath(str);
-		transform2.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
-		transform2.transform.Find("txtName").GetComponent<Text>().text = memberInfoByRank.name;
+		btmHead.transform.Find("imgContry").GetComponent<Image>().sprite = (Resources.Load(uiSpritePath, typeof(Sprite)) as Sprite);
+		btmHead.transform.Find("txtName").GetComponent<Text>().text = memberInfoByRank.name;
 		transform.transform.Find("btmWinnings").Find("txtWeekWinnings").GetComponent<Text>().text = PublicFunction.ConvertNumToScientific(memberInfoByRank.winning);
 	}
 
