@@ -2441,9 +2441,9 @@ public class UIBaseManager
     static void ShowPropLimited(int curPropValue, int requiredPropValue, int threshold, MonoBehaviour whoDothis)
     {
         // The limit prompt is parented next to the caller's own object, under the same parent.
-        GameObject obj = UIBaseManager.PushNewBorder("palPropLimited", whoDothis.transform.parent, BorderShowMode.scaleUp, null);
+        GameObject palPropLimited = UIBaseManager.PushNewBorder("palPropLimited", whoDothis.transform.parent, BorderShowMode.scaleUp, null);
 
-        PromptPropLimited comp = obj.transform.GetComponent<PromptPropLimited>();
+        PromptPropLimited comp = palPropLimited.transform.GetComponent<PromptPropLimited>();
         comp.SetSelectUi(whoDothis, threshold);
         comp.SetPromptContent(curPropValue, requiredPropValue);
     }
