@@ -1927,8 +1927,8 @@ public class PlatformSdkBase
 
         // One entry is made per recharge row, keyed by product id. A repeated id overwrites the
         // earlier entry.
-        int num = RechargeDataManager.GetRechargeDataList().Count;
-        for (int i = 0; i < num; i++)
+        int rechargeCount = RechargeDataManager.GetRechargeDataList().Count;
+        for (int i = 0; i < rechargeCount; i++)
         {
             JSONClass itemInfo = new JSONClass();
             RechargeData rechargeData = RechargeDataManager.GetRechargeData(i);
@@ -1962,10 +1962,10 @@ public class PlatformSdkBase
 
         JSONClass info = new JSONClass();
 
-        // This asks GetIapData for i + 1, so IAP data is indexed from 1 to num. Only rows with
+        // This asks GetIapData for i + 1, so IAP data is indexed from 1 to iapDataCount. Only rows with
         // useIap == 1 are listed.
-        int num = GameSDKManager.GetInstance().GetIapIns().GetIapDataCount();
-        for (int i = 0; i < num; i++)
+        int iapDataCount = GameSDKManager.GetInstance().GetIapIns().GetIapDataCount();
+        for (int i = 0; i < iapDataCount; i++)
         {
             JSONClass itemInfo = new JSONClass();
             IapData iapData = GameSDKManager.GetInstance().GetIapIns().GetIapData(i + 1);
