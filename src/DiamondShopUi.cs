@@ -26,16 +26,16 @@ public class DiamondShopUi : CoinsShopUi
             UnityEngine.Object.Destroy(child);
         }
 
-        int num = RechargeDataManager.GetDiamondDatasCount();
-        for (int j = 0; j < num; j++)
+        int itemCount = RechargeDataManager.GetDiamondDatasCount();
+        for (int j = 0; j < itemCount; j++)
         {
-            GameObject obj = UnityEngine.Object.Instantiate(this.coinsItem);
-            obj.transform.SetParent(this.content.transform, false);
-            CoinsShopItem component = obj.GetComponent<CoinsShopItem>();
+            GameObject itemObj = UnityEngine.Object.Instantiate(this.coinsItem);
+            itemObj.transform.SetParent(this.content.transform, false);
+            CoinsShopItem csItem = itemObj.GetComponent<CoinsShopItem>();
             // The row position j is the diamond data index; BuyCallback later reads
             // GetDiamondData(selectIndex).
-            component.SetCurrencyInfo(CurrencyType.diamond, j);
-            component.SetItemContent();
+            csItem.SetCurrencyInfo(CurrencyType.diamond, j);
+            csItem.SetItemContent();
         }
     }
     protected override IEnumerator BuyProduct(string productid)
