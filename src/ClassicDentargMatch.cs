@@ -337,8 +337,8 @@ public class ClassicDentargMatch:GameDentargBase
             // 1 about one shot in ten.
             result = UnityEngine.Random.Range(aiMatchData.minScore, aiMatchData.maxScore);
             if (result > 10){
-                int num = UnityEngine.Random.Range(0, 10);
-                if (num == 1){
+                int roll = UnityEngine.Random.Range(0, 10);
+                if (roll == 1){
                     result -= UnityEngine.Random.Range(0.5f, 1f);
                 }
             }
@@ -348,8 +348,8 @@ public class ClassicDentargMatch:GameDentargBase
             result = UnityEngine.Random.Range(aiMatchData.minScore, aiMatchData.maxScore);
             // A near-max losing shot drops 0.7 to 2 with a 1 in 4 chance.
             if (result > aiMatchData.maxScore - 1){
-                int num = UnityEngine.Random.Range(0, 4);
-                if (num == 1){
+                int roll = UnityEngine.Random.Range(0, 4);
+                if (roll == 1){
                     float increment = UnityEngine.Random.Range(0.7f, 2f);
                     result -= increment;
                 }
