@@ -205,9 +205,9 @@ public class BingoTarget : MultiChildsTargets
                 // the loop runs.
                 Destroy(scorePos.GetChild(n).gameObject);
             }
-            GameObject obj = ResourceManager.CreateGameObj(GetBingoNumName(i));
-            obj.transform.SetParent(childTarget.Find("scorePos"), false);
-            obj.transform.localPosition = new Vector3(0, 0, 0);
+            GameObject bingoNum = ResourceManager.CreateGameObj(GetBingoNumName(i));
+            bingoNum.transform.SetParent(childTarget.Find("scorePos"), false);
+            bingoNum.transform.localPosition = new Vector3(0, 0, 0);
         }
     }
 
@@ -494,9 +494,9 @@ public class BingoTarget : MultiChildsTargets
             Destroy(scorePos.GetChild(n).gameObject);
         }
 
-        GameObject obj = ResourceManager.CreateGameObj(GetBingoNumName(index));
-        obj.transform.SetParent(childTarget.Find("scorePos"), false);
-        obj.transform.localPosition = new Vector3(0, 0, 0);
+        GameObject bingoNum = ResourceManager.CreateGameObj(GetBingoNumName(index));
+        bingoNum.transform.SetParent(childTarget.Find("scorePos"), false);
+        bingoNum.transform.localPosition = new Vector3(0, 0, 0);
 
     }
 

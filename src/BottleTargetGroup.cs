@@ -51,23 +51,23 @@ public class BottleTargetGroup : BridleManager
         int giftCount = 0;
         for (int i = 0; i < targetData.rowCount; i++)
         {
-            GameObject obj = ResourceManager.CreateGameObj(name);
-            obj.transform.SetParent(transform, false);
+            GameObject bottleRow = ResourceManager.CreateGameObj(name);
+            bottleRow.transform.SetParent(transform, false);
             // Rows sit 28 units apart along local z.
-            obj.transform.localPosition = new Vector3(0, 0, 28 * i);
-            giftCount = obj.transform.childCount;
+            bottleRow.transform.localPosition = new Vector3(0, 0, 28 * i);
+            giftCount = bottleRow.transform.childCount;
             
             // Flags are sized from the first row only, so every row needs the same slot count.
             // Slots are shared by rows, and the last row written sets each flag.
             if (i == 0)
             {
-                for (int n = 0; n < obj.transform.childCount; n++)
+                for (int n = 0; n < bottleRow.transform.childCount; n++)
                 {
                     giftsFlag.Add(0);
                 }   
             }
 
-            for (int n = 0; n < obj.transform.childCount; n++)
+            for (int n = 0; n < bottleRow.transform.childCount; n++)
             {             
                 CreateABottle(i, n, targetData.arrayType);
             }
@@ -87,10 +87,10 @@ public class BottleTargetGroup : BridleManager
     void InitForChangeMode(SpecicalTargetData targetData)
     {
         string name = "target/bottleRow" + targetData.childArray;
-        GameObject obj = ResourceManager.CreateGameObj(name);
-        obj.transform.SetParent(transform, false);
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        for (int n = 0; n < obj.transform.childCount; n++)
+        GameObject bottleRow = ResourceManager.CreateGameObj(name);
+        bottleRow.transform.SetParent(transform, false);
+        bottleRow.transform.localPosition = new Vector3(0, 0, 0);
+        for (int n = 0; n < bottleRow.transform.childCount; n++)
         {
             giftsFlag.Add(0);
         }  
