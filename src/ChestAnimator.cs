@@ -54,9 +54,9 @@ public class ChestAnimator : MonoBehaviour {
 
 	public void ChestDrop()
 	{
-		GameObject obj = transform.Find ("tx_yanchen").gameObject;
-		obj.SetActive (true);
-		StartCoroutine (HideGameObjDelay (obj, 1.5f));
+		GameObject txYanchen = transform.Find ("tx_yanchen").gameObject;
+		txYanchen.SetActive (true);
+		StartCoroutine (HideGameObjDelay (txYanchen, 1.5f));
 		// The dust object hides after 1.5 s while the show effect appears at 0.5 s, so the two
 		// overlap for one second.
 		StartCoroutine (ShowEffect(0.5f));

@@ -75,8 +75,8 @@ public class DailyUi : MonoBehaviour
     public void ClearItemContents()
     {
         int i = 0;
-        int num = dailyContent.transform.childCount;
-        while (i < num)
+        int itemCount = dailyContent.transform.childCount;
+        while (i < itemCount)
         {
             // Destroy is deferred to the end of the frame, so childCount and GetChild stay valid
             // throughout this loop.

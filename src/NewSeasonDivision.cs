@@ -17,18 +17,18 @@ public class NewSeasonDivision : BorderBase
 	public void InitNewDivisionInfo(bool isUp)
 	{
 		MusicManager.PlaySoundWithEvent(SoundEvent.leagueUpdate, -1);
-		Transform transform = base.transform.Find("body");
+		Transform body = base.transform.Find("body");
 		string starUiSpritePath = UIBaseManager.GetStarUiSpritePath("league/" + LeagueLevDataManager.GetInstance().GetLeagueData().icon);
-		transform.transform.Find("imgLev").GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
-		transform.transform.Find("txtName").GetComponent<Text>().text = LeagueLevDataManager.GetInstance().GetLeagueData().name;
+		body.transform.Find("imgLev").GetComponent<Image>().overrideSprite = (Resources.Load(starUiSpritePath, typeof(Sprite)) as Sprite);
+		body.transform.Find("txtName").GetComponent<Text>().text = LeagueLevDataManager.GetInstance().GetLeagueData().name;
 		if (isUp)
 		{
-			transform.transform.Find("imgReuslt").GetComponent<Image>().overrideSprite = (Resources.Load(DescManager.GetInstance().GetLeagueRankupDescPath(), typeof(Sprite)) as Sprite);
-			transform.transform.Find("tx_division").gameObject.SetActive(true);
+			body.transform.Find("imgReuslt").GetComponent<Image>().overrideSprite = (Resources.Load(DescManager.GetInstance().GetLeagueRankupDescPath(), typeof(Sprite)) as Sprite);
+			body.transform.Find("tx_division").gameObject.SetActive(true);
 		}
 		else
 		{
-			transform.transform.Find("imgReuslt").GetComponent<Image>().overrideSprite = (Resources.Load(DescManager.GetInstance().GetLeagueStayDescPath(), typeof(Sprite)) as Sprite);
+			body.transform.Find("imgReuslt").GetComponent<Image>().overrideSprite = (Resources.Load(DescManager.GetInstance().GetLeagueStayDescPath(), typeof(Sprite)) as Sprite);
 		}
 	}
 }

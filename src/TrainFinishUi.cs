@@ -230,8 +230,8 @@ public class TrainFinishUi : MonoBehaviour
 
             imgAwardFlag = SuccessElem.transform.Find("imgAwardFlag").GetComponent<Image>();
             // Star count is offset by 8 to pick the icon: 3 stars loads icon_11.
-            int num = 8 + GameLevTargetManager.starCount;
-            string tmpPath = UIBaseManager.GetStarUiSpritePath("trainstage/icon_") + num;
+            int iconIndex = 8 + GameLevTargetManager.starCount;
+            string tmpPath = UIBaseManager.GetStarUiSpritePath("trainstage/icon_") + iconIndex;
             imgAwardFlag.overrideSprite = Resources.Load(tmpPath, typeof(Sprite)) as Sprite;
 
         }
