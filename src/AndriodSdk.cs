@@ -707,8 +707,8 @@ public class AndriodSdk : PlatformSdkBase
 	
 	public override void OnMessageOfferReward(string str)
 	{
-		int num = 0;
-		int.TryParse(str, out num);
+		int reward = 0;
+		int.TryParse(str, out reward);
 	}
 	
 	public override void BeginWatchVideoEvent(SDKEventType type)

@@ -1268,13 +1268,13 @@ public class GameDataManager : MonoBehaviour
     /// </summary>
     public static void ReceiveAwards(List<AwardType> awtypes, List<int> awards)
     {
-        int num = awtypes.Count;
-        if (awards.Count < num)
+        int pairCount = awtypes.Count;
+        if (awards.Count < pairCount)
         {
-            num = awards.Count;
+            pairCount = awards.Count;
         }
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < pairCount; i++)
         {
             if (awtypes[i] == AwardType.gold)
             {

@@ -289,7 +289,7 @@ public class LeagueLevDataManager
         }
         int point = leagueMemberInfos.ToList()[leagueMemberOrdered[left]].winning;
         int low = left, high = right;
-        int num = leagueMemberOrdered[left];
+        int pivotMember = leagueMemberOrdered[left];
         while (low < high)
         {
             while (low < high && leagueMemberInfos.ToList()[leagueMemberOrdered[high]].winning <= point)
@@ -303,7 +303,7 @@ public class LeagueLevDataManager
             }
             leagueMemberOrdered[high] = leagueMemberOrdered[low];
         }
-        leagueMemberOrdered[low] = num;
+        leagueMemberOrdered[low] = pivotMember;
         QSortMember(left, low - 1);
         QSortMember(low + 1, right);
     }

@@ -427,14 +427,14 @@ public class RoundDataManager {
 	public static int GetCurGameFee(){
 		// Fee doubles per repeat play, capped at three doublings: fee 100 with samePlayCount 5
 		// gives 100 * 2^3 = 800. Stages above 5 never double.
-		int num = RoundMatchBase.GetInstance ().samePlayCount;
+		int doublingCount = RoundMatchBase.GetInstance ().samePlayCount;
 		int limitCount = 3;
 		if(curLevel > 5){
 			limitCount = 0;
 		}
-		if(num > limitCount){
-			num = limitCount;
+		if(doublingCount > limitCount){
+			doublingCount = limitCount;
 		}
-		return GetCurRoundData().fee * Mathf.RoundToInt (Mathf.Pow (2, num));
+		return GetCurRoundData().fee * Mathf.RoundToInt (Mathf.Pow (2, doublingCount));
 	}
 }

@@ -192,17 +192,17 @@ public class RushDataManager {
 		{
 			return 0;
 		}
-		int num = RushDentargMatch.GetInstance ().samePlayCount;
+		int doublingCount = RushDentargMatch.GetInstance ().samePlayCount;
 		int limitCount = 3;
 		// Repeat doubling stops at stage 4 here: fee 50 with samePlayCount 2 gives 200; above
 		// stage 4 the base fee is charged.
 		if(curLevel > 4){
 			limitCount = 0;
 		}
-		if(num > limitCount){
-			num = limitCount;
+		if(doublingCount > limitCount){
+			doublingCount = limitCount;
 		}
-		return rushDatas [curLevel - 1].fee * Mathf.RoundToInt (Mathf.Pow (2, num));
+		return rushDatas [curLevel - 1].fee * Mathf.RoundToInt (Mathf.Pow (2, doublingCount));
 	}
 
 	
