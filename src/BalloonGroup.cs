@@ -33,11 +33,11 @@ public class BalloonGroup : BridleManager
         string name = "target/ballonrow" + targetData.childArray;
         for (int i = 0; i < targetData.rowCount; i++)
         {
-            GameObject obj = ResourceManager.CreateGameObj(name);
-            obj.transform.SetParent(transform, false);
+            GameObject ballonRow = ResourceManager.CreateGameObj(name);
+            ballonRow.transform.SetParent(transform, false);
             // Rows sit 20 units apart along local z; row 2 is at z = 40.
-            obj.transform.localPosition = new Vector3(0, 0, 20 * i);
-            Transform childArrayTran = obj.transform.Find("ChildArray");
+            ballonRow.transform.localPosition = new Vector3(0, 0, 20 * i);
+            Transform childArrayTran = ballonRow.transform.Find("ChildArray");
             for (int n = 0; n < childArrayTran.childCount; n++)
             {
                 Transform child = childArrayTran.GetChild(n);

@@ -162,20 +162,20 @@ public class ClassicSleceUI : MonoBehaviour {
 	protected virtual void LoadItem(int index) {
 		ClassicSoloData sdata = ClassicDataManager.GetClassicData (index);
 
-        GameObject obj = ResourceManager.CreateGameObjFullPath(ResourceManager.pathUiPref + "ClassicItem");
-		obj.transform.SetParent (imgContent.transform, false);
+        GameObject classicItem = ResourceManager.CreateGameObjFullPath(ResourceManager.pathUiPref + "ClassicItem");
+		classicItem.transform.SetParent (imgContent.transform, false);
 
-        obj.GetComponent<ClassicSoloItem>().SetSelectUi(this);
+        classicItem.GetComponent<ClassicSoloItem>().SetSelectUi(this);
 
-        GameObject f = obj.transform.Find("palMap").gameObject;
+        GameObject f = classicItem.transform.Find("palMap").gameObject;
 
 		f.transform.Find("palFee").Find("txtFee").GetComponent<Text>().text = sdata.fee.ToString();
 		// The prize shown is always twice the entry fee, e.g. a fee of 500 shows 1000.
 		f.transform.Find("palPrize").Find("txtAward").GetComponent<Text>().text= (sdata.fee*2).ToString();
 		int curTrophy = GameDataManager.GetMultiTrophy (sdata.stage);
-		obj.transform.Find ("palMap").Find ("palIntegration").Find ("txtIntegration").GetComponent<Text> ().text = curTrophy.ToString () + "/" + GameDataManager.GetMultiStageTrophyData (sdata.stage).maxTrophy.ToString ();//玩家所持积分上限
-		obj.transform.Find ("palMap").Find ("palIntegration").Find ("txtWinIntegration").GetComponent<Text> ().text = GameDataManager.GetMultiStageTrophyData (sdata.stage).winTrophy.ToString();//加的积分
-		obj.transform.Find ("palMap").Find ("palIntegration").Find ("txtLoseIntegration").GetComponent<Text> ().text = "-" + GameDataManager.GetMultiStageTrophyData (sdata.stage).loseTrophy.ToString();//扣分
+		classicItem.transform.Find ("palMap").Find ("palIntegration").Find ("txtIntegration").GetComponent<Text> ().text = curTrophy.ToString () + "/" + GameDataManager.GetMultiStageTrophyData (sdata.stage).maxTrophy.ToString ();//玩家所持积分上限
+		classicItem.transform.Find ("palMap").Find ("palIntegration").Find ("txtWinIntegration").GetComponent<Text> ().text = GameDataManager.GetMultiStageTrophyData (sdata.stage).winTrophy.ToString();//加的积分
+		classicItem.transform.Find ("palMap").Find ("palIntegration").Find ("txtLoseIntegration").GetComponent<Text> ().text = "-" + GameDataManager.GetMultiStageTrophyData (sdata.stage).loseTrophy.ToString();//扣分
 
         string fullname = UIBaseManager.GetStarUiSpritePath("classicselect/");
 
@@ -183,7 +183,7 @@ public class ClassicSleceUI : MonoBehaviour {
 		fullname += sdata.mapPath;
         imgMap.overrideSprite = Resources.Load(fullname, typeof(Sprite)) as Sprite;
 
-		GameObject goRule = obj.transform.Find ("palRule").gameObject;
+		GameObject goRule = classicItem.transform.Find ("palRule").gameObject;
 
 		Text nameText = goRule.transform.Find ("Text").GetComponent<Text>();
 		nameText.text = "The player who gets 2 set points first wins the game";
@@ -196,17 +196,17 @@ public class ClassicSleceUI : MonoBehaviour {
 			nameTxt.text = DescManager.GetInstance().GetStageNickName(sdata.scene);
 		}
 		if (GameDataManager.IsMutiStageUnlock (sdata.stage)) {
-			obj.GetComponent<Button> ().interactable = true;
-			obj.transform.Find ("palMap").Find ("palLock").gameObject.SetActive (false);
-			obj.transform.Find ("palMap").Find("palFee").gameObject.SetActive(true);
+			classicItem.GetComponent<Button> ().interactable = true;
+			classicItem.transform.Find ("palMap").Find ("palLock").gameObject.SetActive (false);
+			classicItem.transform.Find ("palMap").Find("palFee").gameObject.SetActive(true);
 		} else {
-			obj.GetComponent<Button> ().interactable = false;
-			obj.transform.Find ("palMap").Find ("palLock").gameObject.SetActive (true);
-			obj.transform.Find ("palMap").Find("palFee").gameObject.SetActive(false);
-			obj.transform.Find ("palMap").Find ("palLock").Find ("txtCond").GetComponent<Text> ().text = GameDataManager.GetTotalTrophy().ToString() + "/" + GameDataManager.GetMultiStageTrophyData (sdata.stage).unlockTrophy.ToString ();
+			classicItem.GetComponent<Button> ().interactable = false;
+			classicItem.transform.Find ("palMap").Find ("palLock").gameObject.SetActive (true);
+			classicItem.transform.Find ("palMap").Find("palFee").gameObject.SetActive(false);
+			classicItem.transform.Find ("palMap").Find ("palLock").Find ("txtCond").GetComponent<Text> ().text = GameDataManager.GetTotalTrophy().ToString() + "/" + GameDataManager.GetMultiStageTrophyData (sdata.stage).unlockTrophy.ToString ();
 		}		
 
-		SetFreeAdvToPlay (obj.transform, index);
+		SetFreeAdvToPlay (classicItem.transform, index);
 	}
 
 	protected virtual void SetFreeAdvToPlay(Transform item, int index) {

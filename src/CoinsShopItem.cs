@@ -19,9 +19,9 @@ public class CoinsShopItem : MonoBehaviour {
 	void Start () {
 		// Looked up by scene object name, so renaming either controller leaves the matching field
 		// unset and ClickBuy for that currency fails.
-		GameObject obj = GameObject.Find ("CoinShopUiController");
-		if (obj != null) {
-			this.coinsShopUi = obj.GetComponent<CoinsShopUi> ();
+		GameObject objCoins = GameObject.Find ("CoinShopUiController");
+		if (objCoins != null) {
+			this.coinsShopUi = objCoins.GetComponent<CoinsShopUi> ();
 		}
 
         GameObject objDiamond = GameObject.Find("DiamondShopUiController");

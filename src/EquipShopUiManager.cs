@@ -775,8 +775,8 @@ public class EquipShopUiManager : MonoBehaviour
         // An empty name means the unlock condition has no free way, so no dialog opens.
         if (pushName != string.Empty)
         {
-            GameObject obj = UIBaseManager.PushNewBorder(pushName, transform.parent, BorderShowMode.scaleUp);
-            obj.GetComponent<FreeWayForEquip>().InitEquipInfo(equipId, this);            
+            GameObject freeWayBorder = UIBaseManager.PushNewBorder(pushName, transform.parent, BorderShowMode.scaleUp);
+            freeWayBorder.GetComponent<FreeWayForEquip>().InitEquipInfo(equipId, this);            
         }
     }
 

@@ -16,8 +16,8 @@ public class MultiEpicOfferControl : MonoBehaviour {
 
 	public void Init()
 	{		
-        GameObject obj = ResourceManager.CreateUiObj("shop/MultiEpicOfferBtn");	
-		obj.transform.SetParent(transform, false);
+        GameObject offerBtn = ResourceManager.CreateUiObj("shop/MultiEpicOfferBtn");	
+		offerBtn.transform.SetParent(transform, false);
 	}
 
 	protected bool CheckHasEpicOffer()

@@ -15,8 +15,8 @@ public class MultiFeeOfferController : MonoBehaviour {
 
 	public void Init()
 	{		
-        GameObject obj = ResourceManager.CreateUiObj("shop/MultiFeeOfferBtn");	
-		obj.transform.SetParent(transform, false);
+        GameObject offerBtn = ResourceManager.CreateUiObj("shop/MultiFeeOfferBtn");	
+		offerBtn.transform.SetParent(transform, false);
 	}
 
 	protected bool CheckHasFeeOffer()
