@@ -119,18 +119,7 @@ namespace UnityEngine.EventSystems
         // that throws is logged and the others still run. True when any handler was called.
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
         {
-            if (target == null || !target.activeInHierarchy)
-                return false;
-            var handlers = new List<T>();
-            foreach (Component c in target.GetComponents<Component>())
-            {
-                if (!(c is T))
-                    continue;
-                Behaviour b = c as Behaviour;
-                if (b != null && !b.enabled)
-                    continue;
-                handlers.Add((T)(object)c);
-            }
+            List<T> handlers = Handlers<T>(target);
             foreach (T handler in handlers)
             {
                 try
@@ -148,15 +137,25 @@ namespace UnityEngine.EventSystems
         // True when go has an active, enabled component that implements T.
         public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
         {
+            return Handlers<T>(go).Count > 0;
+        }
+
+        // The enabled components of an active go that implement T.
+        static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler
+        {
+            var handlers = new List<T>();
             if (go == null || !go.activeInHierarchy)
-                return false;
+                return handlers;
             foreach (Component c in go.GetComponents<Component>())
             {
+                if (!(c is T))
+                    continue;
                 Behaviour b = c as Behaviour;
-                if (c is T && (b == null || b.enabled))
-                    return true;
+                if (b != null && !b.enabled)
+                    continue;
+                handlers.Add((T)(object)c);
             }
-            return false;
+            return handlers;
         }
     }
 }
