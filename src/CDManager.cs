@@ -420,7 +420,8 @@ public class CDManager
         // This first-run branch, also taken for a start time saved in a format that the current
         // language or region can't read, calls Save without setting the keys first, so nothing new
         // is stored here.
-        if (TimeManager.ReadSavedTime(strengthRestoreStartTime, DateTime.MinValue) == DateTime.MinValue)
+        DateTime localTime = TimeManager.ReadSavedTime(strengthRestoreStartTime, DateTime.MinValue);
+        if (localTime == DateTime.MinValue)
         {
             strengthRestoreStartTime = System.DateTime.Now.ToString();
             strengthRestoreLastTime = 0.0f;
@@ -429,7 +430,6 @@ public class CDManager
         else
         {   
             //recalculate
-            DateTime localTime = Convert.ToDateTime(strengthRestoreStartTime);
             TimeSpan span = now - localTime;
             float diffTime = (float)span.TotalSeconds;
 
