@@ -1600,6 +1600,7 @@ public class ClassicControl : GameControl {
 
     override protected void CheckRankup(int fee) {
         int old = LeagueLevDataManager.GetInstance().GetPlayerLeagueRank();
+        LeagueLevDataManager.GetInstance().AddPlayerWeekWinningsCatch(fee);
         LeagueLevDataManager.GetInstance().AddPlayerWeekWinnings();
         int _new = LeagueLevDataManager.GetInstance().GetPlayerLeagueRank();
         // A smaller rank value counts as moving up.

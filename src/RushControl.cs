@@ -1070,6 +1070,7 @@ public class RushControl : GameControl
     protected override void CheckRankup(int fee)
     {
         int playerLeagueRank = LeagueLevDataManager.GetInstance().GetPlayerLeagueRank();
+        LeagueLevDataManager.GetInstance().AddPlayerWeekWinningsCatch(fee);
         LeagueLevDataManager.GetInstance().AddPlayerWeekWinnings();
         int playerLeagueRank2 = LeagueLevDataManager.GetInstance().GetPlayerLeagueRank();
         // A smaller rank number counts as a rise, which fires the rankUp event.
