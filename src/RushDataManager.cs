@@ -130,6 +130,7 @@ public class RushDataManager {
 	 */
 	public static void ReadConf(){
 		rushDatas = JsonUtil.parseRushSoloDatas();
+		rushAiMatchDatas = JsonUtil.ParseRushAiMatchDatas();
 		RushDentargMatch.GetInstance ().ReadConf ();
 
 		rushLevDatas = JsonUtil.ParseRushLevDatas();
