@@ -434,7 +434,7 @@ public class TargetsControl : MonoBehaviour
         }
         else if (movenType == TargetModelType.pearWithShotRope)
         {
-            goName += "watermelonShortRope";
+            goName += "pearWithShortRope";
         }
         else if (movenType == TargetModelType.pumpkinWithShotRope)
         {
