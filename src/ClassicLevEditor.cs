@@ -308,6 +308,11 @@ public class ClassicLevEditor : MonoBehaviour {
 
 	protected void DeleteData()
 	{
+		// The only level stays, since the panel always shows one.
+		if (gameLevEditData.ToList().Count == 1)
+		{
+			return;
+		}
 		gameLevEditData.ToList().RemoveAt(curLev - 1);
 		// After RemoveAt, the entries from the removed index onward move forward one place. Their
 		// ids are set to match their new index.
@@ -316,8 +321,7 @@ public class ClassicLevEditor : MonoBehaviour {
 			gameLevEditData.ToList()[i].id = i;
 		}
 		// Deleting the last level leaves curLev one past the end, so it is clamped to the new last
-		// level. If the list is now empty, curLev stays as it is, and the refresh that follows
-		// will index past the end.
+		// level.
 		if (curLev > gameLevEditData.ToList().Count && gameLevEditData.ToList().Count > 0)
 		{
 			curLev = gameLevEditData.ToList().Count;

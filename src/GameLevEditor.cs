@@ -412,6 +412,11 @@ public class GameLevEditor : MonoBehaviour
 
     protected void DeleteData()
     {
+        // The only level stays, since the panel always shows one.
+        if (gameLevEditData.ToList().Count == 1)
+        {
+            return;
+        }
         // Removing shifts all later entries up by one, so the loop renumbers ids from the removed
         // position onward to keep id equal to list index.
         gameLevEditData.ToList().RemoveAt(curLev - 1);

@@ -247,6 +247,10 @@ public class RoundLevEditor : MonoBehaviour {
 
 	protected void DeleteData(){
 
+        // The only level stays, since the panel always shows one.
+        if (gameLevEditData.ToList().Count == 1) {
+            return;
+        }
         gameLevEditData.ToList().RemoveAt(curLev - 1);
         // Removing index curLev-1 shifts the later entries down, so their ids are rewritten to
         // equal their index again, keeping id == list position.

@@ -277,16 +277,19 @@ public class RushLevEditor : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removes the current level and renumbers the ids from that point on.
+	/// Removes the current level and renumbers the ids from that point on; the only level is kept.
 	/// </summary>
 	protected void DeleteData()
 	{
+		// The only level stays, since the panel always shows one.
+		if (gameLevEditData.ToList ().Count == 1) {
+			return;
+		}
 		gameLevEditData.ToList ().RemoveAt (curLev-1);
 		for (int i = curLev-1; i < gameLevEditData.ToList ().Count; i++) {
 			gameLevEditData.ToList ()[i].id = i;
 		}
-		// If the last level was removed, step back to the new last one. When the list becomes
-		// empty, curLev stays 1 and the next refresh indexes past the end.
+		// If the last level was removed, step back to the new last one.
 		if (curLev > gameLevEditData.ToList ().Count && curLev > 1) {
 			curLev = gameLevEditData.ToList ().Count;
 		}
