@@ -49,7 +49,7 @@ public class GameUiManger :  GameUiBaseManager
 	
 	private Vector3 posPalSkip;
 
-	private GameObject palWaitingForAi;
+	public GameObject palWaitingForAi;
 
 	private GameObject palCurRank;
 
