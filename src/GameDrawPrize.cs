@@ -415,7 +415,7 @@ public class GameDrawPrize : MonoBehaviour {
 		// 药水
 		if (prizeInfo.awardType == AwardType.strength)
 		{
-			GameDataManager.ChangeProp((GamePropType)prizeInfo.id, prizeInfo.count);
+			GameDataManager.ChangeStrenth(prizeInfo.count);
 			
 			UmengTrack.Track(UmengTrack.TRACK_ID.miniGame, 0, "strength", "", prizeInfo.count);
 			

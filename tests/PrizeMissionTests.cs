@@ -131,7 +131,7 @@ public class PrizeMissionTests
                 int firstEquip = -1;
                 for (int hit = 0; hit < 8; hit++)
                 {
-                    int prizes = PrizeDataManager.GetPrizeCount(), gold = GameDataManager.gold, diamond = GameDataManager.diamond;
+                    int prizes = PrizeDataManager.GetPrizeCount(), gold = GameDataManager.gold, diamond = GameDataManager.diamond, strenth = GameDataManager.strenth;
                     game.gameDrawPrize.PrizeDraw(true);
                     if (PrizeDataManager.GetPrizeCount() == prizes)
                     {
@@ -143,6 +143,7 @@ public class PrizeMissionTests
                     if (p.awardType == AwardType.gold) Assert.True(p.count % 1000 == 0 && p.count >= 1000 && p.count <= 10000);
                     Assert.Equal(gold + (p.awardType == AwardType.gold ? p.count : 0), GameDataManager.gold);
                     Assert.Equal(diamond + (p.awardType == AwardType.diamond ? p.count : 0), GameDataManager.diamond);
+                    Assert.Equal(strenth + (p.awardType == AwardType.strength ? p.count : 0), GameDataManager.strenth);
                 }
                 // Equipment is forced from the 5th win, and at the last gift, until some is won.
                 Assert.InRange(firstEquip, 0, 4);
